@@ -1,0 +1,137 @@
+namespace DCSUIComponent
+{
+    using System;
+
+    /// <summary>
+    /// Describes a value a display item is bound to; SourceType and StrSourceType are kept in step,
+    /// so setting either one rewrites the other.
+    /// </summary>
+    public class DCSUIData
+    {
+        private UIDataType _sourceType;
+        private string _name = string.Empty;
+        private string _strSourceType = "Unknown";
+
+        public DCSUIData()
+        {
+            this.Id = Guid.NewGuid();
+            this.DataType = "STRING";
+            this.ItemValue = string.Empty;
+        }
+
+        /// <summary>
+        /// This constructor writes the field directly, so StrSourceType stays "Unknown" whatever
+        /// type is passed until SourceType or StrSourceType is set through its property.
+        /// </summary>
+        public DCSUIData(string name, UIDataType type)
+        {
+            this.Id = Guid.NewGuid();
+            this._name = name;
+            this._sourceType = type;
+            this.DisplayName = name;
+            this.DataType = "STRING";
+            this.ItemValue = string.Empty;
+        }
+
+        /// <summary>
+        /// The copy keeps the same Id, so original and copy compare as the same data entry by Id. A
+        /// null argument throws here, unlike the other copy constructors.
+        /// </summary>
+        public DCSUIData(DCSUIData data)
+        {
+            this.Id = data.Id;
+            this._name = data.Name;
+            // Only the enum field is copied, so the copy's StrSourceType starts as "Unknown".
+            this._sourceType = data.SourceType;
+            this.DisplayName = data.DisplayName;
+            this.DataType = data.DataType;
+            this.ItemValue = data.ItemValue;
+        }
+
+        public Guid Id { get; set; }
+
+        public string Name
+        {
+            get { return this._name; }
+            set { this._name = value; }
+        }
+
+        public UIDataType SourceType
+        {
+            get { return this._sourceType; }
+            set
+            {
+                this._sourceType = value;
+                this.SetStrSourceType(this._sourceType);
+            }
+        }
+
+        public string DisplayName { get; set; }
+
+        public string DataType { get; set; }
+
+        public string ItemValue { get; set; }
+
+        public string StrSourceType
+        {
+            get { return this._strSourceType; }
+            set
+            {
+                this._strSourceType = value;
+                this.SetSourceType(this._strSourceType);
+            }
+        }
+
+        /// <summary>
+        /// Maps each enum value to its matching text; any value outside the four named ones becomes
+        /// "Unknown".
+        /// </summary>
+        private void SetStrSourceType(UIDataType iType)
+        {
+            switch (iType)
+            {
+                case UIDataType.Event:
+                    this._strSourceType = "Event";
+                    break;
+                case UIDataType.EventData:
+                    this._strSourceType = "EventData";
+                    break;
+                case UIDataType.CfgItem:
+                    this._strSourceType = "CfgItem";
+                    break;
+                case UIDataType.PlcItem:
+                    this._strSourceType = "PlcItem";
+                    break;
+                default:
+                    this._strSourceType = "Unknown";
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Matching is exact and case-sensitive: "event" or "Event " both fall to Unknown, which in
+        /// turn leaves the stored text as given.
+        /// </summary>
+        private void SetSourceType(string iType)
+        {
+            switch (iType)
+            {
+                case "Event":
+                    this._sourceType = UIDataType.Event;
+                    break;
+                case "EventData":
+                    this._sourceType = UIDataType.EventData;
+                    break;
+                case "CfgItem":
+                    this._sourceType = UIDataType.CfgItem;
+                    break;
+                case "PlcItem":
+                    this._sourceType = UIDataType.PlcItem;
+                    break;
+                default:
+                    this._sourceType = UIDataType.Unknown;
+                    break;
+            }
+        }
+    }
+}

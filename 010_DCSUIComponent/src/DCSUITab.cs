@@ -1,0 +1,138 @@
+namespace DCSUIComponent
+{
+    using System;
+    using System.Linq;
+    using System.Collections.Generic;
+
+    /// <summary>
+    /// Screen tab that owns the lists of items, frames and labels shown on it.
+    /// </summary>
+    public class DCSUITab
+    {
+        private string _name = string.Empty;
+        private List<DCSUIItem> _items = new List<DCSUIItem>();
+        private List<DCSUIFrame> _frames = new List<DCSUIFrame>();
+        private List<DCSUILabel> _labels = new List<DCSUILabel>();
+
+        public DCSUITab()
+        {
+            this.Id = Guid.NewGuid();
+            this.Visible = true;
+        }
+
+        public DCSUITab(Guid id, string name)
+        {
+            this.Id = id;
+            this._name = name;
+            this.Visible = true;
+        }
+
+        /// <summary>
+        /// The new lists hold the same element objects as the source, so editing an item through
+        /// one tab also changes it in the other.
+        /// </summary>
+        public DCSUITab(DCSUITab tab)
+        {
+            if (tab != null)
+            {
+                this.Id = tab.Id;
+                this._name = tab.Name;
+                this.Visible = tab.Visible;
+                this.TabIndex = tab.TabIndex;
+                this.DisplayName = tab.DisplayName;
+                // A null source list would throw here, since Count is read before AddRange.
+                if (tab.Items.Count > 0)
+                {
+                    this._items.AddRange(tab._items);
+                }
+                if (tab.Frames.Count > 0)
+                {
+                    this._frames.AddRange(tab._frames);
+                }
+                if (tab.Labels.Count > 0)
+                {
+                    this._labels.AddRange(tab._labels);
+                }
+            }
+        }
+
+        public Guid Id { get; set; }
+
+        public string DisplayName { get; set; }
+
+        public bool Visible { get; set; }
+
+        public int TabIndex { get; set; }
+
+        public string Name
+        {
+            get { return this._name; }
+            set { this._name = value; }
+        }
+
+        /// <summary>
+        /// Assigning null empties the current list in place instead of storing null, so the getter
+        /// never returns null; a non-null value is stored as that same list, not copied.
+        /// </summary>
+        public List<DCSUIItem> Items
+        {
+            get { return this._items; }
+            set
+            {
+                if (value == null)
+                {
+                    this._items.Clear();
+                }
+                else
+                {
+                    this._items = value;
+                }
+            }
+        }
+
+        public List<DCSUIFrame> Frames
+        {
+            get { return this._frames; }
+            set
+            {
+                if (value == null)
+                {
+                    this._frames.Clear();
+                }
+                else
+                {
+                    this._frames = value;
+                }
+            }
+        }
+
+        public List<DCSUILabel> Labels
+        {
+            get { return this._labels; }
+            set
+            {
+                if (value == null)
+                {
+                    this._labels.Clear();
+                }
+                else
+                {
+                    this._labels = value;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Returns null for an empty Guid or when no item matches; if several items share the Id,
+        /// the first in list order wins.
+        /// </summary>
+        public DCSUIItem GetItem(Guid itemId)
+        {
+            if (itemId == Guid.Empty || this.Items == null)
+            {
+                return null;
+            }
+            return this.Items.FirstOrDefault(s => s.ItemId.Equals(itemId));
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Windows;
+using DynamicCellSupervisor.ViewModels;
+
+namespace DynamicCellSupervisor
+{
+    public partial class App : Application
+    {
+    }
+}
