@@ -3,11 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Globalization;
 using System.ServiceModel;
-using asePLCIo;
-using Com.Dravevio.ase.ccbas.Common.INotificationManagement;
-using Com.Dravevio.ase.ccbas.Common.DAL.NotificationManagment;
-using Com.Dravevio.ase.ccbas.Common.DAL.SCM;
-using Com.Dravevio.Ccbas.Common.DAL.SCM;
 
 namespace MelsaNix
 {
