@@ -15,7 +15,12 @@ namespace CellSupervisor
             EventBusClient client = new EventBusClient("CellSupervisorWebApp");
             // Message type 6 is registered as the response type before connecting.
             client.RegisterMessageObject(6, typeof(ASESys_ConnectionTableResponse));
-            if (!client.Connect()) { return null; }
+            // The EventBusAddress/EventBusPort settings (Web.config) point the client at one event bus
+            // instead of the broadcast discovery.
+            string busAddress = System.Configuration.ConfigurationManager.AppSettings["EventBusAddress"];
+            bool connected = string.IsNullOrEmpty(busAddress) ? client.Connect()
+                : client.Connect(busAddress, int.Parse(System.Configuration.ConfigurationManager.AppSettings["EventBusPort"]));
+            if (!connected) { return null; }
             if (!client.SetFilters()) { client.Disconnect(); return null; }
 
             ASESys_ConnectionTableRequest request = new ASESys_ConnectionTableRequest();

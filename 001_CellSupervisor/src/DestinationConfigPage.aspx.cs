@@ -2,7 +2,6 @@ using System;
 using System.Web.UI.WebControls;
 using System.Collections.Generic;
 using System.ServiceModel;
-using WAI.ApplicationsSuite.CS.Utilities;
 using MelsaNix;
 
 namespace CellSupervisor
@@ -11,11 +10,11 @@ namespace CellSupervisor
     {
         #region Private Member Variables
 
-        private WAIDestinationCollection _destinations = 
-            new WAIDestinationCollection();
+        private SOLLETIXDestinationCollection _destinations = 
+            new SOLLETIXDestinationCollection();
 
         // the selection
-        private WAIDestination _selectedDestination = null;
+        private SOLLETIXDestination _selectedDestination = null;
 
         private List<string> _details = new List<string>();
 
@@ -95,7 +94,7 @@ namespace CellSupervisor
             if (Session["SelectedDestination"] != null)
             {
                 // get the selected destination
-                _selectedDestination = (WAIDestination)Session["SelectedDestination"];
+                _selectedDestination = (SOLLETIXDestination)Session["SelectedDestination"];
                 DeleteDestination(_selectedDestination.Id, _selectedDestination.Type);
 
                 Session["SelectedDestination"] = null;
@@ -146,7 +145,7 @@ namespace CellSupervisor
             if (selectedDestination != null)
             {
                 LoadAvailableDestination();
-                foreach (WAIDestination dest in this._destinations)
+                foreach (SOLLETIXDestination dest in this._destinations)
                 {
                     if (dest.Name == selectedDestination.Text)
                     {
@@ -217,7 +216,7 @@ namespace CellSupervisor
 
                     // for user destinations, retrieve the address info
                     NotificationUser user = null;
-                    foreach (WAIDestination dest in _destinations)
+                    foreach (SOLLETIXDestination dest in _destinations)
                     {
                         user = (NotificationUser)dest;
                         if (user != null)
@@ -242,7 +241,7 @@ namespace CellSupervisor
         /// \param type type of the destination to be deleted
         /// \return true, if the destination is removed successfully; false, otherwise
         /// </summary>
-        private bool DeleteDestination(Guid destId, WAINotificationType type)
+        private bool DeleteDestination(Guid destId, SOLLETIXNotificationType type)
         {
             // check the session first to see if client IP is already provided
             if (Session["CellSupervisorWCFAddress"] == null)
@@ -315,9 +314,9 @@ namespace CellSupervisor
             _details.Clear();
             if (_selectedDestination != null)
             {
-                WAINotificationType type = _selectedDestination.Type;
+                SOLLETIXNotificationType type = _selectedDestination.Type;
 
-                if (type == WAINotificationType.User)
+                if (type == SOLLETIXNotificationType.NOTIFY_USER)
                 {
                     NotificationUser user = (NotificationUser)_selectedDestination;
                     if (user != null)
@@ -331,7 +330,7 @@ namespace CellSupervisor
                         }
                     }
                 }
-                else if (type == WAINotificationType.PLC)
+                else if (type == SOLLETIXNotificationType.NOTIFY_PLC)
                 {
                     NotificationPLC plc = (NotificationPLC)_selectedDestination;
                     if (plc != null)

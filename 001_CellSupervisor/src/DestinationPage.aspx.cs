@@ -5,7 +5,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.ServiceModel;
 using MelsaNix;
-using WAI.ApplicationsSuite.CS.Utilities;
 
 namespace CellSupervisor
 {
@@ -15,8 +14,8 @@ namespace CellSupervisor
         private List<ASEPLCStatus> _availablePLCs =
             new List<ASEPLCStatus>();
 
-        private WAIDestination _destination = 
-            new WAIDestination();
+        private SOLLETIXDestination _destination = 
+            new SOLLETIXDestination();
 
         private bool _plcOn = true;
         #endregion
@@ -57,7 +56,7 @@ namespace CellSupervisor
                 // edit?
                 if (this.IsEdit())
                 {
-                    this._destination = (WAIDestination)Session["SelectedDestination"];
+                    this._destination = (SOLLETIXDestination)Session["SelectedDestination"];
                     this.InitializeControl(this._destination);
                 }
                 else
@@ -167,7 +166,7 @@ namespace CellSupervisor
         /// populate the controls using the specified destination
         /// </summary>
         /// <param name="dest"></param>
-        private void InitializeControl(WAIDestination dest)
+        private void InitializeControl(SOLLETIXDestination dest)
         {
             if (dest == null)
             {
@@ -297,8 +296,8 @@ namespace CellSupervisor
             {
                 string name = this.destName.Text.Trim();
 
-                WAIDestinationCollection collection = proxy.GetAllTypesDestinations();
-                foreach (WAIDestination dest in collection)
+                SOLLETIXDestinationCollection collection = proxy.GetAllTypesDestinations();
+                foreach (SOLLETIXDestination dest in collection)
                 {
                     if (dest.Name == name)
                     {

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Web;
 using System.Web.Security;
 using System.Web.UI.WebControls;
-using CellSupervisor.Account;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.ServiceModel;
@@ -20,7 +19,7 @@ namespace CellSupervisor
     /// </summary>
     public class GeneralConfigPage : CSBasePage
     {
-        private List<Component> _availableComponents = new List<Component>();
+        private List<RenmeVex.Component> _availableComponents = new List<RenmeVex.Component>();
         private string _selectedComponentName = string.Empty;
         private List<ConfigData> _configItems = new List<ConfigData>();
         private int _activeIndex = 0;

@@ -8,7 +8,6 @@ using System.Linq;
 using WelnoTec;
 using MelsaNix;
 using WAIASEventBusFoundation;
-using CellSupervisor.Model;
 using RenmeVex;
 
 namespace CellSupervisor

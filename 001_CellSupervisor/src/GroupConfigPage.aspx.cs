@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ServiceModel;
 using MelsaNix;
-using WAI.ApplicationsSuite.CS.Utilities;
 using System.Web.UI.WebControls;
 
 
@@ -14,8 +13,8 @@ namespace CellSupervisor
     public partial class GroupConfigPage : CSBasePage
     {
 #region Private member variables
-        private WAINotificationGroupCollection _notificationGroups = new WAINotificationGroupCollection();
-        private WAINotificationGroup _selectedGroup = null;
+        private SOLLETIXNotificationGroupCollection _notificationGroups = new SOLLETIXNotificationGroupCollection();
+        private SOLLETIXNotificationGroup _selectedGroup = null;
 #endregion
 #region Event Handlers
         /// <summary>
@@ -95,7 +94,7 @@ namespace CellSupervisor
             if (Session["SelectedGroup"] != null)
             {
                 // get the selected group
-                _selectedGroup = (WAINotificationGroup)Session["SelectedGroup"];
+                _selectedGroup = (SOLLETIXNotificationGroup)Session["SelectedGroup"];
                 DeleteNotificationGroup();
 
                 // clear the selection
@@ -127,7 +126,7 @@ namespace CellSupervisor
             if (selectedGroup != null)
             {
                 LoadNotificationGroups();
-                foreach (WAINotificationGroup group in _notificationGroups)
+                foreach (SOLLETIXNotificationGroup group in _notificationGroups)
                 {
                     if (group.GroupName ==  selectedGroup.Text)
                     {
@@ -189,7 +188,7 @@ namespace CellSupervisor
                 _notificationGroups.Clear();
                 _notificationGroups = proxy.GetNotificationGroups();
 
-                foreach (WAINotificationGroup group in _notificationGroups)
+                foreach (SOLLETIXNotificationGroup group in _notificationGroups)
                 {
                     group.Destination = proxy.GetDestinationsForGroup(group.Id);
                 }
@@ -249,10 +248,10 @@ namespace CellSupervisor
         private void PopulateDestination()
         {
             // convert the Destination collection to proper format
-            WAIDestinationCollection destinations = new WAIDestinationCollection();
+            SOLLETIXDestinationCollection destinations = new SOLLETIXDestinationCollection();
             if (_selectedGroup != null)
             {
-                foreach (WAIDestination dest in _selectedGroup.Destination)
+                foreach (SOLLETIXDestination dest in _selectedGroup.Destination)
                 {
                     destinations.Add(dest);
                 }    

@@ -254,7 +254,7 @@ namespace CellSupervisor
 			string name = this.groupName.Text.Trim();
 			if (IsGroupNameinUse(name))
 			{
-				lbMessage.Text = string.Format(CellSupervisor.Resources.CSStrings.WAICS_NameInUse, name);
+				lbMessage.Text = string.Format(Resources.CSStrings.WAICS_NameInUse, name);
 				lbMessage.Visible = true;
 				return;
 			}
@@ -303,7 +303,7 @@ namespace CellSupervisor
 					{
 						destString = item.Value;
 						Guid id  = new Guid(destString);
-						SOLLETIXDestination dest = proxy.GetDestinationById(id, SOLLETIXNotificationType.User);
+						SOLLETIXDestination dest = proxy.GetDestinationById(id, SOLLETIXNotificationType.NOTIFY_USER);
 
 						selectedDestinations.Add(dest);
 					}
@@ -315,7 +315,7 @@ namespace CellSupervisor
 					{
 						destString = item.Value;
 						Guid id = new Guid(destString);
-						SOLLETIXDestination dest = proxy.GetDestinationById(id, SOLLETIXNotificationType.PLC);
+						SOLLETIXDestination dest = proxy.GetDestinationById(id, SOLLETIXNotificationType.NOTIFY_PLC);
 						selectedDestinations.Add(dest);
 					}
 				}

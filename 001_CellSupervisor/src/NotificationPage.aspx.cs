@@ -4,7 +4,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using MelsaNix;
-using CSAccessControlClass;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Description;
@@ -142,7 +141,7 @@ namespace CellSupervisor
             {
                 foreach (SOLLETIXDestination dest in _availableUserDestinations)
                 {
-                    if (dest.Active == true && dest.Type == SOLLETIXNotificationType.User)
+                    if (dest.Active == true && dest.Type == SOLLETIXNotificationType.NOTIFY_USER)
                     {
                         TreeNode childNode = new TreeNode(dest.Name);
                         childNode.ShowCheckBox = true;
@@ -165,7 +164,7 @@ namespace CellSupervisor
             {
                 foreach (SOLLETIXDestination dest in _availablePLCDestinations)
                 {
-                    if (dest.Active == true && dest.Type == SOLLETIXNotificationType.PLC)
+                    if (dest.Active == true && dest.Type == SOLLETIXNotificationType.NOTIFY_PLC)
                     {
                         TreeNode childNode = new TreeNode(dest.Name);
                         childNode.ShowCheckBox = true;
@@ -266,7 +265,7 @@ namespace CellSupervisor
                 return;
             }
             // Only user destinations expand further, into their active addresses.
-            if (dest.Type == SOLLETIXNotificationType.User)
+            if (dest.Type == SOLLETIXNotificationType.NOTIFY_USER)
             {
                 NotificationUser user = (NotificationUser)dest;
                 foreach (NotificationAddress addr in user.Addresses)
@@ -335,11 +334,11 @@ namespace CellSupervisor
                 // Destinations of any type other than User or PLC are dropped here.
                 foreach (SOLLETIXDestination dest in destColl)
                 {
-                    if (dest.Type == SOLLETIXNotificationType.User)
+                    if (dest.Type == SOLLETIXNotificationType.NOTIFY_USER)
                     {
                         _availableUserDestinations.Add(dest);
                     }
-                    else if (dest.Type == SOLLETIXNotificationType.PLC)
+                    else if (dest.Type == SOLLETIXNotificationType.NOTIFY_PLC)
                     {
                         _availablePLCDestinations.Add(dest);
                     }
@@ -455,14 +454,14 @@ namespace CellSupervisor
                 // checked children are matched by display text against the list for that type.
                 if (topNode.Value != "Groups")
                 {
-                    SOLLETIXNotificationType notifType = SOLLETIXNotificationType.NotSet;
+                    SOLLETIXNotificationType notifType = SOLLETIXNotificationType.UNDEFINED;
                     if (topNode.Value == "Users")
                     {
-                        notifType = SOLLETIXNotificationType.User;
+                        notifType = SOLLETIXNotificationType.NOTIFY_USER;
                     }
                     else if (topNode.Value == "PLCs")
                     {
-                        notifType = SOLLETIXNotificationType.PLC;
+                        notifType = SOLLETIXNotificationType.NOTIFY_PLC;
                     }
 
                     TreeNodeCollection childColl = topNode.ChildNodes;
@@ -511,11 +510,11 @@ namespace CellSupervisor
         private SOLLETIXDestination GetDestinationsByName(string name, SOLLETIXNotificationType type)
         {
             SOLLETIXDestination dest = null;
-            if (type == SOLLETIXNotificationType.User)
+            if (type == SOLLETIXNotificationType.NOTIFY_USER)
             {
                 dest = _availableUserDestinations.FirstOrDefault(d => d.Name == name);
             }
-            else if (type == SOLLETIXNotificationType.PLC)
+            else if (type == SOLLETIXNotificationType.NOTIFY_PLC)
             {
                 dest = _availablePLCDestinations.FirstOrDefault(d => d.Name == name);
             }

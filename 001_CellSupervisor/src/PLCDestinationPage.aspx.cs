@@ -31,11 +31,12 @@ namespace CellSupervisor
 
             if (IsEdit())
             {
-                WAIDestination dest = (WAIDestination)Session["SelectedDestination"];
+                SOLLETIXDestination dest = (SOLLETIXDestination)Session["SelectedDestination"];
                 _plcDestination = (NotificationPLC)dest;
                 tbName.Text = _plcDestination.Name;
                 chxActive.Checked = _plcDestination.Active;
                 _selectedIndex = GetSelectedPLCStatusIndex(_plcDestination.UniqueName);
+                _plcOn = _plcDestination.On;
             }
             else
             {
@@ -116,14 +117,14 @@ namespace CellSupervisor
         {
             if (IsEdit())
             {
-                WAIDestination dest = (WAIDestination)Session["SelectedDestination"];
+                SOLLETIXDestination dest = (SOLLETIXDestination)Session["SelectedDestination"];
                 _plcDestination = (NotificationPLC)dest;
             }
 
             string name = tbName.Text.Trim();
             if (IsPLCDestinationNameinUse(name))
             {
-                lbMessage.Text = String.Format(CellSupervisor.Resources.CSStrings.WAICS_NameInUse, name);
+                lbMessage.Text = String.Format(Resources.CSStrings.WAICS_NameInUse, name);
                 lbMessage.Visible = true;
                 return;
             }
@@ -143,9 +144,9 @@ namespace CellSupervisor
             _plcDestination.On = isOn;
             _plcDestination.Active = chxActive.Checked;
             if (SaveDestination())
-                lbMessage.Text = CellSupervisor.Resources.CSStrings.WAICS_DestinationCreationSuccess;
+                lbMessage.Text = Resources.CSStrings.WAICS_DestinationCreationSuccess;
             else
-                lbMessage.Text = CellSupervisor.Resources.CSStrings.WAICS_DestinationCreationFailed;
+                lbMessage.Text = Resources.CSStrings.WAICS_DestinationCreationFailed;
             lbMessage.Visible = true;
 
             Response.Redirect("DestinationConfigPage.aspx");
@@ -229,7 +230,7 @@ namespace CellSupervisor
 
             if (factoryChannel != null)
             {
-                WAIDestination dest = factoryChannel.GetDestinationByName(name, WAINotificationType.PLC);
+                SOLLETIXDestination dest = factoryChannel.GetDestinationByName(name, SOLLETIXNotificationType.NOTIFY_PLC);
                 if ((!IsEdit() && dest != null) ||
                     (IsEdit() && dest != null && dest.Id != _plcDestination.Id))
                     isUsed = true;

@@ -24,8 +24,8 @@ namespace CellSupervisor
                 LoginStatus stat = this.HeadLoginView.FindControl("HeadLoginStatus") as LoginStatus;
                 if (stat != null)
                 {
-                    stat.LogoutText = CellSupervisor.Resources.CSStrings.WAICS_LogOut;
-                    stat.LoginText = CellSupervisor.Resources.CSStrings.WAICS_LogIn;
+                    stat.LogoutText = Resources.CSStrings.WAICS_LogOut;
+                    stat.LoginText = Resources.CSStrings.WAICS_LogIn;
                 }
                 lbtnToConfigMgr.Visible = true;
             }

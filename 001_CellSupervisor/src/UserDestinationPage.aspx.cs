@@ -24,7 +24,7 @@ namespace CellSupervisor
 
             if (IsEdit())
             {
-                WAIDestination dest = (WAIDestination)Session["SelectedDestination"];
+                SOLLETIXDestination dest = (SOLLETIXDestination)Session["SelectedDestination"];
                 _userDestination = (NotificationUser)dest;
                 _addresses = _userDestination.Addresses;
                 Session["CurrentAddresses"] = _addresses;
@@ -64,7 +64,7 @@ namespace CellSupervisor
             if (Session["CurrentAddresses"] != null)
                 _addresses = (NotificationAddressCollection)Session["CurrentAddresses"];
             NotificationAddress addr = new NotificationAddress(tbEmail.Text, true);
-            addr.Type = WAINotificationType.E_MAIL;
+            addr.Type = SOLLETIXNotificationType.NOTIFY_EMAIL;
             _addresses.Add(addr);
             gvAddresses.DataSource = _addresses;
             gvAddresses.DataBind();
@@ -80,7 +80,7 @@ namespace CellSupervisor
             if (Session["CurrentAddresses"] != null)
                 _addresses = (NotificationAddressCollection)Session["CurrentAddresses"];
             NotificationAddress addr = new NotificationAddress(tbSMS.Text, true);
-            addr.Type = WAINotificationType.SMS;
+            addr.Type = SOLLETIXNotificationType.NOTIFY_SMS;
             _addresses.Add(addr);
             gvAddresses.DataSource = _addresses;
             gvAddresses.DataBind();
@@ -218,14 +218,14 @@ namespace CellSupervisor
             if (Session["SelectedDestination"] != null)
             {
                 isUpdate = true;
-                WAIDestination dest = (WAIDestination)Session["SelectedDestination"];
+                SOLLETIXDestination dest = (SOLLETIXDestination)Session["SelectedDestination"];
                 _userDestination = (NotificationUser)dest;
             }
 
             string name = tbUserName.Text.Trim();
             if (IsUserDestinationNameinUse(name))
             {
-                lbMessage.Text = String.Format(CellSupervisor.Resources.CSStrings.WAICS_NameInUse, name);
+                lbMessage.Text = String.Format(Resources.CSStrings.WAICS_NameInUse, name);
                 lbMessage.Visible = true;
                 return;
             }
@@ -283,7 +283,7 @@ namespace CellSupervisor
 
             if (factoryChannel != null)
             {
-                WAIDestination dest = factoryChannel.GetDestinationByName(name, WAINotificationType.NOTIFY_USER);
+                SOLLETIXDestination dest = factoryChannel.GetDestinationByName(name, SOLLETIXNotificationType.NOTIFY_USER);
                 if ((!IsEdit() && dest != null) ||
                     (IsEdit() && dest != null && dest.Id != _userDestination.Id))
                     isUsed = true;
