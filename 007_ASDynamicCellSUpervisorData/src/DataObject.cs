@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 
 namespace AS_DynamicCellSUpervisorData
 {
@@ -29,46 +30,46 @@ namespace AS_DynamicCellSUpervisorData
         private DCS_DataType type;
 
         private string data;
-        private DCS_DataSource Source;
+        private DCS_DataObjectType Source;
         private List<AS_Data> dataList;
 
         public AS_Data()
         {
             this.type = DCS_DataType.UNKNOWN;
-            this.Source = DCS_DataSource.LITERAL;
+            this.Source = DCS_DataObjectType.LITERAL;
         }
 
         public AS_Data(string Value)
         {
             this.StrData = Value;
-            this.Source = DCS_DataSource.LITERAL;
+            this.Source = DCS_DataObjectType.LITERAL;
         }
         public AS_Data(long Value)
         {
             this.IntData = Value;
-            this.Source = DCS_DataSource.LITERAL;
+            this.Source = DCS_DataObjectType.LITERAL;
         }
         public AS_Data(double Value)
         {
             this.DoubleData = Value;
-            this.Source = DCS_DataSource.LITERAL;
+            this.Source = DCS_DataObjectType.LITERAL;
         }
         public AS_Data(bool Value)
         {
             this.BoolData = Value;
-            this.Source = DCS_DataSource.LITERAL;
+            this.Source = DCS_DataObjectType.LITERAL;
         }
         public AS_Data(char Value)
         {
             this.CharData = Value;
-            this.Source = DCS_DataSource.LITERAL;
+            this.Source = DCS_DataObjectType.LITERAL;
         }
         
         /// <summary>
         /// Type is not set here, so a value built only from a source stays UNKNOWN until a setter
         /// runs, and it compares unequal to everything.
         /// </summary>
-        protected AS_Data(DCS_DataSource Src)
+        protected AS_Data(DCS_DataObjectType Src)
         {
             this.Source = Src;
         }
@@ -76,27 +77,27 @@ namespace AS_DynamicCellSUpervisorData
         //instance of some derived class, 
         //not to set data source when creating
         //literal values.
-        protected AS_Data(string Value, DCS_DataSource Src)
+        protected AS_Data(string Value, DCS_DataObjectType Src)
         {
             this.StrData = Value;
             this.Source = Src;
         }
-        protected AS_Data(long Value, DCS_DataSource Src)
+        protected AS_Data(long Value, DCS_DataObjectType Src)
         {
             this.IntData = Value;
             this.Source = Src;
         }
-        protected AS_Data(double Value, DCS_DataSource Src)
+        protected AS_Data(double Value, DCS_DataObjectType Src)
         {
             this.DoubleData = Value;
             this.Source = Src;
         }
-        protected AS_Data(bool Value, DCS_DataSource Src)
+        protected AS_Data(bool Value, DCS_DataObjectType Src)
         {
             this.BoolData = Value;
             this.Source = Src;
         }
-        protected AS_Data(char Value, DCS_DataSource Src)
+        protected AS_Data(char Value, DCS_DataObjectType Src)
         {
             this.CharData = Value;
             this.Source = Src;
@@ -177,20 +178,29 @@ namespace AS_DynamicCellSUpervisorData
             }
         }
         
+        /// <summary>
+        /// Null for a plain value. A value with children (nested event data) is given its list.
+        /// </summary>
         public List<AS_Data> DataList
         {
-            // The list is created on first access and kept, so callers can add to it directly.
             get
             {
-                if (dataList != null)
-                {
-                    return dataList;
-                }
-                else
-                {
-                    return dataList = new List<AS_Data>();
-                }
+                return dataList;
             }
+            set
+            {
+                this.dataList = value;
+            }
+        }
+
+        /// <summary>
+        /// Where the value is read from and written to: a config entry, a PLC item, an event or a
+        /// literal.
+        /// </summary>
+        public DCS_DataObjectType ObjectType
+        {
+            get { return this.Source; }
+            set { this.Source = value; }
         }
 
         public DCS_DataType Type
@@ -346,27 +356,27 @@ namespace AS_DynamicCellSUpervisorData
         private AS_CfgData()
         {
         }
-        public AS_CfgData(string dataName) : base(DCS_DataSource.CONFIG)
+        public AS_CfgData(string dataName) : base(DCS_DataObjectType.CONFIG)
         {
             this.Name = dataName;
         }
-        public AS_CfgData(string dataName, string Value) : base(Value, DCS_DataSource.CONFIG)
+        public AS_CfgData(string dataName, string Value) : base(Value, DCS_DataObjectType.CONFIG)
         {
             this.Name = dataName;
         }
-        public AS_CfgData(string dataName, long Value) : base(Value, DCS_DataSource.CONFIG)
+        public AS_CfgData(string dataName, long Value) : base(Value, DCS_DataObjectType.CONFIG)
         {
             this.Name = dataName;
         }
-        public AS_CfgData(string dataName, double Value) : base(Value, DCS_DataSource.CONFIG)
+        public AS_CfgData(string dataName, double Value) : base(Value, DCS_DataObjectType.CONFIG)
         {
             this.Name = dataName;
         }
-        public AS_CfgData(string dataName, bool Value) : base(Value, DCS_DataSource.CONFIG)
+        public AS_CfgData(string dataName, bool Value) : base(Value, DCS_DataObjectType.CONFIG)
         {
             this.Name = dataName;
         }
-        public AS_CfgData(string dataName, char Value) : base(Value, DCS_DataSource.CONFIG)
+        public AS_CfgData(string dataName, char Value) : base(Value, DCS_DataObjectType.CONFIG)
         {
             this.Name = dataName;
         }
@@ -380,29 +390,77 @@ namespace AS_DynamicCellSUpervisorData
         private AS_PlcData()
         {
         }
-        public AS_PlcData(string dataName) : base(DCS_DataSource.PLC)
+        public AS_PlcData(string dataName) : base(DCS_DataObjectType.PLC)
         {
             this.Name = dataName;
         }
-        public AS_PlcData(string dataName, string Value) : base(Value, DCS_DataSource.PLC)
+        public AS_PlcData(string dataName, string Value) : base(Value, DCS_DataObjectType.PLC)
         {
             this.Name = dataName;
         }
-        public AS_PlcData(string dataName, long Value) : base(Value, DCS_DataSource.PLC)
+        public AS_PlcData(string dataName, long Value) : base(Value, DCS_DataObjectType.PLC)
         {
             this.Name = dataName;
         }
-        public AS_PlcData(string dataName, double Value) : base(Value, DCS_DataSource.PLC)
+        public AS_PlcData(string dataName, double Value) : base(Value, DCS_DataObjectType.PLC)
         {
             this.Name = dataName;
         }
-        public AS_PlcData(string dataName, bool Value) : base(Value, DCS_DataSource.PLC)
+        public AS_PlcData(string dataName, bool Value) : base(Value, DCS_DataObjectType.PLC)
         {
             this.Name = dataName;
         }
-        public AS_PlcData(string dataName, char Value) : base(Value, DCS_DataSource.PLC)
+        public AS_PlcData(string dataName, char Value) : base(Value, DCS_DataObjectType.PLC)
         {
             this.Name = dataName;
+        }
+    }
+
+    /// <summary>
+    /// A value whose ObjectType says where it is read from, combined with sourceData by Update
+    /// according to Action.
+    /// </summary>
+    public class AS_DynamicData : AS_Data
+    {
+        public AS_Data sourceData;
+        public DCS_DataAction Action;
+
+        private AS_DynamicData()
+        {
+        }
+        public AS_DynamicData(string dataName, DCS_DataObjectType objectType, DCS_DataAction action, AS_Data source) : base(objectType)
+        {
+            this.Name = dataName;
+            this.Action = action;
+            this.sourceData = source;
+        }
+
+        /// <summary>
+        /// ASSIGN takes the source's value. ADD and SUBTRACT work on numbers and leave the value
+        /// unchanged when either side is not one.
+        /// </summary>
+        public void Update()
+        {
+            double dest, src;
+
+            if (sourceData == null)
+            {
+                return;
+            }
+            switch (this.Action)
+            {
+                case DCS_DataAction.ASSIGN:
+                    this.StrData = sourceData.StrData;
+                    break;
+                case DCS_DataAction.ADD:
+                case DCS_DataAction.SUBTRACT:
+                    if (double.TryParse(this.StrData, NumberStyles.Float, CultureInfo.InvariantCulture, out dest) &&
+                        double.TryParse(sourceData.StrData, NumberStyles.Float, CultureInfo.InvariantCulture, out src))
+                    {
+                        this.StrData = ((this.Action == DCS_DataAction.ADD) ? dest + src : dest - src).ToString(CultureInfo.InvariantCulture);
+                    }
+                    break;
+            }
         }
     }
 
@@ -417,37 +475,37 @@ namespace AS_DynamicCellSUpervisorData
         /// Unlike the value constructors below, this one does not add itself to the parent's
         /// DataList.
         /// </summary>
-        public AS_EventData(AS_Event parentEvent,string dataName): base(DCS_DataSource.EVENT)
+        public AS_EventData(AS_Event parentEvent,string dataName): base(DCS_DataObjectType.EVENT)
         {
             this.ParentEvent = parentEvent;
             this.Name = dataName;
         }
 
-        public AS_EventData(AS_Event parentEvent,string dataName, string Value) : base(Value, DCS_DataSource.EVENT)
+        public AS_EventData(AS_Event parentEvent,string dataName, string Value) : base(Value, DCS_DataObjectType.EVENT)
         {
             this.ParentEvent = parentEvent;
             this.Name = dataName;
             AddToParent();
         }
-        public AS_EventData(AS_Event parentEvent,string dataName, long Value) : base(Value, DCS_DataSource.EVENT)
+        public AS_EventData(AS_Event parentEvent,string dataName, long Value) : base(Value, DCS_DataObjectType.EVENT)
         {
             this.ParentEvent = parentEvent;
             this.Name = dataName;
             AddToParent();
         }
-        public AS_EventData(AS_Event parentEvent,string dataName, double Value) : base(Value, DCS_DataSource.EVENT)
+        public AS_EventData(AS_Event parentEvent,string dataName, double Value) : base(Value, DCS_DataObjectType.EVENT)
         {
             this.ParentEvent = parentEvent;
             this.Name = dataName;
             AddToParent();
         }
-        public AS_EventData(AS_Event parentEvent,string dataName, bool Value) : base(Value, DCS_DataSource.EVENT)
+        public AS_EventData(AS_Event parentEvent,string dataName, bool Value) : base(Value, DCS_DataObjectType.EVENT)
         {
             this.ParentEvent = parentEvent;
             this.Name = dataName;
             AddToParent();
         }
-        public AS_EventData(AS_Event parentEvent,string dataName, char Value) : base(Value, DCS_DataSource.EVENT)
+        public AS_EventData(AS_Event parentEvent,string dataName, char Value) : base(Value, DCS_DataObjectType.EVENT)
         {
             this.ParentEvent = parentEvent;
             this.Name = dataName;
@@ -462,40 +520,52 @@ namespace AS_DynamicCellSUpervisorData
         {
             if (this.ParentEvent != null)
             {
-                this.ParentEvent.DataList.Add(this);
+                this.ParentEvent.EventDataList.Add(this);
             }
         }
     }
 
-    public class AS_Event : DCS_Object
+    public class AS_Event : AS_Data
     {
-        public string eventName;
-        private List<AS_EventData> dataList;
+        private List<AS_Data> dataList;
+        /// <summary>
+        /// When true, reading this event's data takes the event off the repository queue.
+        /// </summary>
+        public bool RemoveFromQueue;
+        /// <summary>
+        /// The component a sent event goes to; empty sends it to every listener.
+        /// </summary>
+        public string DestSrcComponent = "";
 
         private AS_Event()
         {
         }
 
-        public AS_Event(string Name)
+        public AS_Event(string Name) : base(DCS_DataObjectType.EVENT)
         {
-            this.eventName = Name;
+            this.Name = Name;
         }
         /// <summary>
-        /// The given list is kept by reference, not copied, and each item's ParentEvent is
-        /// overwritten to point at this event. A null list throws NullReferenceException in the
-        /// loop.
+        /// The given list is kept by reference, not copied, and each AS_EventData item's
+        /// ParentEvent is overwritten to point at this event. A null list throws
+        /// NullReferenceException in the loop.
         /// </summary>
-        public AS_Event(string Name, List<AS_EventData> list)
+        public AS_Event(string Name, List<AS_Data> list) : base(DCS_DataObjectType.EVENT)
         {
-            this.eventName = Name;
+            this.Name = Name;
             this.dataList = list;
-            foreach (AS_EventData data in list)
+            foreach (AS_Data data in list)
             {
-                data.ParentEvent = this;
+                AS_EventData eventData = data as AS_EventData;
+
+                if (eventData != null)
+                {
+                    eventData.ParentEvent = this;
+                }
             }
         }
 
-        public List<AS_EventData> DataList
+        public List<AS_Data> EventDataList
         {
             get
             {
@@ -505,7 +575,7 @@ namespace AS_DynamicCellSUpervisorData
                 }
                 else
                 {
-                    return dataList = new List<AS_EventData>();
+                    return dataList = new List<AS_Data>();
                 }
             }
         }
@@ -550,7 +620,7 @@ namespace AS_DynamicCellSUpervisorData
 
         public override string ToString()
         {
-            return "Event" + ((Event == null) ? "" : ": " + this.Event.eventName);
+            return "Event" + ((Event == null) ? "" : ": " + this.Event.Name);
         }
     }
 
@@ -621,6 +691,11 @@ namespace AS_DynamicCellSUpervisorData
         protected AS_Data _DestData;
         protected AS_Data _SrcData;
         /// <summary>
+        /// Set by the run-time engine when an event or connection trigger is met; the state's
+        /// Reset clears it.
+        /// </summary>
+        public bool Complete;
+        /// <summary>
         /// This compares DestData against SrcData with Condition. If either one is null, or
         /// Condition is UNKNOWN, the result is false. DestData and SrcData here are the base
         /// properties, so hidden versions in derived classes do not change what is compared.
@@ -678,7 +753,11 @@ namespace AS_DynamicCellSUpervisorData
     {
       
         public AS_Event Event;
-        private List<AS_EventDataTrigger> _dataList;
+        /// <summary>
+        /// Empty accepts the event from any component.
+        /// </summary>
+        public string SourceComponent = "";
+        private List<AS_DataTrigger> _dataList;
 
         private AS_EventTrigger()
         {
@@ -688,7 +767,7 @@ namespace AS_DynamicCellSUpervisorData
             this.TriggerType = DCS_TriggerType.EVENT;
             this.Event = _Event;
         }
-        public AS_EventTrigger(AS_Event _Event, List<AS_EventDataTrigger> list)
+        public AS_EventTrigger(AS_Event _Event, List<AS_DataTrigger> list)
             : base()
         {
             this.TriggerType = DCS_TriggerType.EVENT;
@@ -696,7 +775,12 @@ namespace AS_DynamicCellSUpervisorData
             this._dataList = list;
         }
 
-        public List<AS_EventDataTrigger> DataList
+        public string EventName
+        {
+            get { return (Event == null) ? "" : Event.Name; }
+        }
+
+        public List<AS_DataTrigger> DataList
         {
             get
             {
@@ -706,20 +790,18 @@ namespace AS_DynamicCellSUpervisorData
                 }
                 else
                 {
-                    return _dataList = new List<AS_EventDataTrigger>();
+                    return _dataList = new List<AS_DataTrigger>();
                 }
             }
         }
 
         /// <summary>
-        /// This overload always returns false. Event triggers are evaluated through
-        /// Evaluate(List&lt;AS_Event&gt;) instead.
+        /// True once the run-time engine has seen the event (Complete) and every condition on its
+        /// data holds.
         /// </summary>
         public override bool Evaluate()
         {
-            bool retvalue = false;
-
-            return retvalue;
+            return Complete && DataList.TrueForAll(i => i.Evaluate());
         }
 
         public bool Evaluate(List<AS_Event> eventList)
@@ -729,12 +811,52 @@ namespace AS_DynamicCellSUpervisorData
             // The trigger fires when any event in the list has an eventName equal to
             // DestData.Name. An empty list gives false. A null list or a null DestData throws
             // NullReferenceException.
-            retvalue = !(null == eventList.Find(i => i.eventName == this.DestData.Name));
+            retvalue = !(null == eventList.Find(i => i.Name == this.DestData.Name));
             return retvalue;
         }
     }
 
-    public class AS_EventDataTrigger : AS_Trigger
+    /// <summary>
+    /// Compares DestData with SrcData; the run-time engine reads both from their sources first.
+    /// </summary>
+    public class AS_DataTrigger : AS_Trigger
+    {
+        public AS_DataTrigger() : base()
+        {
+            this.TriggerType = DCS_TriggerType.DATA;
+        }
+        public AS_DataTrigger(AS_Data destData, DCS_TriggerCondition condition, AS_Data srcData) : base()
+        {
+            this.TriggerType = DCS_TriggerType.DATA;
+            this._DestData = destData;
+            this.Condition = condition;
+            this._SrcData = srcData;
+        }
+    }
+
+    /// <summary>
+    /// Met while the named component is in RequiredState; the run-time engine sets Complete on
+    /// every pass.
+    /// </summary>
+    public class AS_ConnectionTrigger : AS_Trigger
+    {
+        public string ConnectionName = "";
+        public DCS_ConnectionState RequiredState;
+
+        public AS_ConnectionTrigger(string connectionName, DCS_ConnectionState requiredState) : base()
+        {
+            this.TriggerType = DCS_TriggerType.CONNECTION;
+            this.ConnectionName = connectionName;
+            this.RequiredState = requiredState;
+        }
+
+        public override bool Evaluate()
+        {
+            return Complete;
+        }
+    }
+
+    public class AS_EventDataTrigger : AS_DataTrigger
     {
         public AS_EventTrigger TriggerParent;
 
@@ -885,6 +1007,10 @@ namespace AS_DynamicCellSUpervisorData
     public class AS_Transition : DCS_Object
     {
         public AS_State destinationState;
+        /// <summary>
+        /// The run-time engine looks the destination state up by this name.
+        /// </summary>
+        public string destinationName = "";
         private List<AS_Trigger> _triggerList;
         public List<AS_Trigger> triggerList
         {
@@ -902,12 +1028,12 @@ namespace AS_DynamicCellSUpervisorData
                 }
             }
         }
-        private List<AS_Action> _actionList;
+        private List<AS_Data> _actionList;
         /// <summary>
         /// The same rule applies as for triggerList: with no list given, each call returns a fresh
         /// empty list.
         /// </summary>
-        public List<AS_Action> actionList
+        public List<AS_Data> actionList
         {
             get
             {
@@ -917,7 +1043,7 @@ namespace AS_DynamicCellSUpervisorData
                 }
                 else
                 {
-                    return new List<AS_Action>();
+                    return new List<AS_Data>();
                 }
             }
         }
@@ -928,18 +1054,20 @@ namespace AS_DynamicCellSUpervisorData
         public AS_Transition(AS_State destination, List<AS_Trigger> triggers)
         {
             this.destinationState = destination;
+            this.destinationName = (destination == null) ? "" : destination.Name;
             this._triggerList = triggers;
         }
-        public AS_Transition(AS_State destination, List<AS_Trigger> triggers, List<AS_Action> actions)
+        public AS_Transition(AS_State destination, List<AS_Trigger> triggers, List<AS_Data> actions)
         {
             this.destinationState = destination;
+            this.destinationName = (destination == null) ? "" : destination.Name;
             this._triggerList = triggers;
             this._actionList = actions;
         }
 
         /// <summary>
-        /// With no triggers the result is true and no action runs. The triggers are checked in
-        /// order, and evaluation stops at the first one that is false.
+        /// With no triggers the result is true. The triggers are checked in order, and evaluation
+        /// stops at the first one that is false. The run-time engine runs the actions.
         /// </summary>
         public bool IsComplete()
         {
@@ -950,21 +1078,6 @@ namespace AS_DynamicCellSUpervisorData
                 {
                     retvalue = false;
                     break;
-                }
-                else
-                {
-                    // The whole action list runs after each trigger that passes, before the next
-                    // trigger is checked. For example, with three triggers where the third fails,
-                    // the actions run twice and the result is false.
-                    if (retvalue)
-                    {
-                        //we should perform all Action in the transition.
-                        foreach (AS_Action act in this.actionList)
-                        {
-                            act.Execute();
-                        }
-                    }
-
                 }
             }
 
@@ -994,21 +1107,21 @@ namespace AS_DynamicCellSUpervisorData
 
     public abstract class AS_ActionStage : AS_Stage
     {
-        private List<AS_Action> _List;
+        private List<AS_Data> _List;
         protected AS_ActionStage(DCS_StageType type) : base(type)
         {
-            this._List = new List<AS_Action>();
+            this._List = new List<AS_Data>();
         }
         /// <summary>
         /// The list is kept as given, so a null list makes ActionList return null.
         /// </summary>
-        protected AS_ActionStage(DCS_StageType type, List<AS_Action> list) : base(type)
+        protected AS_ActionStage(DCS_StageType type, List<AS_Data> list) : base(type)
         {
             this._List = list;
         }
         #region Properties
      
-        public List<AS_Action> ActionList
+        public List<AS_Data> ActionList
         {
            get { return this._List; }
         }
@@ -1019,7 +1132,7 @@ namespace AS_DynamicCellSUpervisorData
     {
         public AS_EntryStage() : base(DCS_StageType.ENTRY)
         {}
-        public AS_EntryStage(List<AS_Action> list) : base(DCS_StageType.ENTRY,list)
+        public AS_EntryStage(List<AS_Data> list) : base(DCS_StageType.ENTRY,list)
         {}
     }
 
@@ -1027,13 +1140,17 @@ namespace AS_DynamicCellSUpervisorData
     {
         public AS_ExitStage() : base(DCS_StageType.EXIT)
         { }
-        public AS_ExitStage(List<AS_Action> list): base(DCS_StageType.EXIT,list)
+        public AS_ExitStage(List<AS_Data> list): base(DCS_StageType.EXIT,list)
         { }
     }
 
     public class AS_TransitionStage : AS_Stage
     {
         private List<AS_Transition> _List;
+        /// <summary>
+        /// Set by the run-time engine to the state of the transition that completed.
+        /// </summary>
+        public AS_State destinationState;
         public AS_TransitionStage() : base(DCS_StageType.TRANSITION)
         {
             this._List = new List<AS_Transition>();
@@ -1060,6 +1177,11 @@ namespace AS_DynamicCellSUpervisorData
     {
         private List<AS_Stage> _Stages;
         public string Name = "";
+        public DCS_StateType Type;
+        /// <summary>
+        /// When true, the events queued before the state starts are dropped.
+        /// </summary>
+        public bool RemoveEvents;
         private AS_State()
         {
         }
@@ -1087,6 +1209,32 @@ namespace AS_DynamicCellSUpervisorData
         }
 
         #endregion
+
+        /// <summary>
+        /// Clears the completion of every trigger in the state's transition stages.
+        /// </summary>
+        public void Reset()
+        {
+            if (_Stages == null)
+            {
+                return;
+            }
+            foreach (AS_Stage stage in _Stages)
+            {
+                AS_TransitionStage transStage = stage as AS_TransitionStage;
+
+                if (transStage != null && transStage.TransitionList != null)
+                {
+                    foreach (AS_Transition trans in transStage.TransitionList)
+                    {
+                        foreach (AS_Trigger trig in trans.triggerList)
+                        {
+                            trig.Complete = false;
+                        }
+                    }
+                }
+            }
+        }
     }
 
     public class AS_StateMachine : DCS_Object
@@ -1168,13 +1316,14 @@ namespace AS_DynamicCellSUpervisorData
         LIST = 6
     }
 
-    public enum DCS_DataSource
+    public enum DCS_DataObjectType
     {
         UNKNOWN = 0,
         EVENT = 1,
         CONFIG = 2,
         PLC = 3,
-        LITERAL = 4
+        LITERAL = 4,
+        REUSE = 5
     }
 
     public enum DCS_TriggerType
@@ -1183,7 +1332,9 @@ namespace AS_DynamicCellSUpervisorData
         EVENT = 1, 
         EVENT_DATA = 2,
         CFG_DATA = 3,
-        PLC_DATA = 4
+        PLC_DATA = 4,
+        CONNECTION = 5,
+        DATA = 6
     }
 
     public enum DCS_TriggerCondition
@@ -1203,6 +1354,33 @@ namespace AS_DynamicCellSUpervisorData
         ENTRY = 1,
         TRANSITION = 2,
         EXIT = 3
+    }
+
+    public enum DCS_StateType
+    {
+        UNKNOWN = 0,
+        STARTUP = 1,
+        NORMAL = 2,
+        BACKGROUND = 3,
+        EXIT = 4
+    }
+
+    /// <summary>
+    /// The component state a connection trigger waits for: ALIVE is any live state.
+    /// </summary>
+    public enum DCS_ConnectionState
+    {
+        ALIVE = 0,
+        INITIALIZED = 1,
+        ERROR = 2
+    }
+
+    public enum DCS_DataAction
+    {
+        UNKNOWN = 0,
+        ASSIGN = 1,
+        ADD = 2,
+        SUBTRACT = 3
     }
 
     public enum DCS_ActionType
