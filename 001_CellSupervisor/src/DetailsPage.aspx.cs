@@ -9,7 +9,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using DALNEZOEventBusFoundation;
+using WAIASEventBusFoundation;
 using MelsaNix;
 
 namespace CellSupervisor

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using DALNEZOEventBusFoundation;
+using WAIASEventBusFoundation;
 
 namespace WelnoTec
 {

@@ -8,7 +8,7 @@ using System.Net.Sockets;
 using System.Threading;
 
 using System.Management;
-using DALNEZOEventBusFoundation;
+using WAIASEventBusFoundation;
 
 namespace WelnoTec
 {

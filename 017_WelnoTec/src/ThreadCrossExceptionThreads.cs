@@ -1,5 +1,4 @@
 using inc = System;
-using WAIASLogger;
 
 
 namespace WelnoTec
