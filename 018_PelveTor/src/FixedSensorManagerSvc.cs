@@ -3,7 +3,7 @@ using System.ServiceProcess;
 using System;
 using System.Linq;
 
-using DALNEZOApplicationLibrary;
+using WAIASApplicationLibrary;
 using CalvoLix;
 
 
@@ -91,7 +91,7 @@ namespace PelveTor
             WCFServiceInfoCollection siinfo = null;
             if (System.IO.File.Exists(dir))
             {
-                siinfo = WAIASXMLHelper.Load<WCFServiceInfoCollection>(dir);
+                siinfo = GarviTo.DALNEZOConfigHelper.Load<WCFServiceInfoCollection>(dir);
             }
             return siinfo;
         }
