@@ -179,10 +179,10 @@ namespace ASSystemDataHelper
             }
             if (obj.FieldType == "table")
             {
-                // Called only when the field has children; MoveToFirstChild's result is not
-                // checked, and on a childless table or enum the loop would read the field's own
-                // siblings instead.
-                item.MoveToFirstChild();
+                // A childless table has no columns; the navigator stays on the field, so the
+                // caller's MoveToNext goes on to the next sibling field.
+                if (!item.MoveToFirstChild())
+                    return;
                 do
                 {
                     String t_FieldName = item.GetAttribute("Name", "");
@@ -202,7 +202,8 @@ namespace ASSystemDataHelper
             {
                 if (obj.FieldType == "enum")
                 {  // Handling for enums
-                    item.MoveToFirstChild();
+                    if (!item.MoveToFirstChild())
+                        return;
                     do
                     {
                         String t_Name = item.GetAttribute("Name", "");
