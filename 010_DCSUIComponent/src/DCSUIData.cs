@@ -1,12 +1,13 @@
 namespace DCSUIComponent
 {
     using System;
+    using System.Xml;
 
     /// <summary>
     /// Describes a value a display item is bound to; SourceType and StrSourceType are kept in step,
     /// so setting either one rewrites the other.
     /// </summary>
-    public class DCSUIData
+    public class DCSUIData : IXmlPresistStorage
     {
         private UIDataType _sourceType;
         private string _name = string.Empty;
@@ -46,6 +47,7 @@ namespace DCSUIComponent
             this.DisplayName = data.DisplayName;
             this.DataType = data.DataType;
             this.ItemValue = data.ItemValue;
+            this.IsEditable = data.IsEditable;
         }
 
         public Guid Id { get; set; }
@@ -72,6 +74,8 @@ namespace DCSUIComponent
 
         public string ItemValue { get; set; }
 
+        public bool IsEditable { get; set; }
+
         public string StrSourceType
         {
             get { return this._strSourceType; }
@@ -80,6 +84,49 @@ namespace DCSUIComponent
                 this._strSourceType = value;
                 this.SetSourceType(this._strSourceType);
             }
+        }
+
+        /// <summary>
+        /// Id is required; SourceType is stored as its number and set through its property, so
+        /// StrSourceType follows it.
+        /// </summary>
+        public bool ImportXML(XmlNode node, ref string errdesc)
+        {
+            bool err = false;
+
+            errdesc = "";
+            this.Id = ImportExportHelper.ConvertToGuid(ImportExportHelper.GetAttribute(node, "Id"), ref err);
+            if (err == true)
+            {
+                errdesc = "(DCSUIData) Bad / invalid value for Id : " + node.Name;
+                return false;
+            }
+            this.Name = ImportExportHelper.GetAttribute(node, "Name") ?? this.Name;
+            this.DisplayName = ImportExportHelper.GetAttribute(node, "DisplayName") ?? this.DisplayName;
+            this.DataType = ImportExportHelper.GetAttribute(node, "DataType") ?? this.DataType;
+            this.ItemValue = ImportExportHelper.GetAttribute(node, "ItemValue") ?? this.ItemValue;
+            this.IsEditable = ImportExportHelper.ReadBoolAttribute(node, "IsEditable", this.IsEditable);
+            this.SourceType = (UIDataType)ImportExportHelper.ReadIntAttribute(node, "SourceType", (int)this.SourceType, ref errdesc);
+            if (errdesc != "")
+            {
+                errdesc = "(DCSUIData) " + errdesc;
+                return false;
+            }
+            return true;
+        }
+
+        public XmlNode ExportXML(XmlDocument doc)
+        {
+            XmlNode node = doc.CreateElement("UIData");
+
+            ImportExportHelper.AppendAttribute(doc, node, "Id", ImportExportHelper.FormatGuid(this.Id));
+            ImportExportHelper.AppendAttribute(doc, node, "Name", this.Name);
+            ImportExportHelper.AppendAttribute(doc, node, "DisplayName", this.DisplayName);
+            ImportExportHelper.AppendAttribute(doc, node, "DataType", this.DataType);
+            ImportExportHelper.AppendAttribute(doc, node, "ItemValue", this.ItemValue);
+            ImportExportHelper.AppendAttribute(doc, node, "IsEditable", ImportExportHelper.FormatBoolean(this.IsEditable));
+            ImportExportHelper.AppendAttribute(doc, node, "SourceType", ImportExportHelper.FormatInt((int)this.SourceType));
+            return node;
         }
 
         /// <summary>
@@ -96,10 +143,10 @@ namespace DCSUIComponent
                 case UIDataType.EventData:
                     this._strSourceType = "EventData";
                     break;
-                case UIDataType.CfgItem:
+                case UIDataType.CONFIG_ITEM:
                     this._strSourceType = "CfgItem";
                     break;
-                case UIDataType.PlcItem:
+                case UIDataType.PLC_ITEM:
                     this._strSourceType = "PlcItem";
                     break;
                 default:
@@ -123,10 +170,10 @@ namespace DCSUIComponent
                     this._sourceType = UIDataType.EventData;
                     break;
                 case "CfgItem":
-                    this._sourceType = UIDataType.CfgItem;
+                    this._sourceType = UIDataType.CONFIG_ITEM;
                     break;
                 case "PlcItem":
-                    this._sourceType = UIDataType.PlcItem;
+                    this._sourceType = UIDataType.PLC_ITEM;
                     break;
                 default:
                     this._sourceType = UIDataType.Unknown;

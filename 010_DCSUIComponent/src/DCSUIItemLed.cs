@@ -1,6 +1,7 @@
 namespace DCSUIComponent
 {
     using System;
+    using System.Xml;
 
     /// <summary>
     /// Indicator light with one colour for on and one for off. Its own Id is separate from the
@@ -51,6 +52,40 @@ namespace DCSUIComponent
         {
             get { return this._offColorCode; }
             set { this._offColorCode = value; }
+        }
+
+        public bool HasTag { get; set; }
+
+        protected override string GetXmlTagName()
+        {
+            return "ItemLed";
+        }
+
+        /// <summary>
+        /// Id is required; colour codes and HasTag left out keep their current value.
+        /// </summary>
+        protected override bool ImportXmlExtension(XmlNode node, ref string errdesc)
+        {
+            bool err = false;
+
+            this.Id = ImportExportHelper.ConvertToGuid(ImportExportHelper.GetAttribute(node, "Id"), ref err);
+            if (err == true)
+            {
+                errdesc = "(DCSUIItemLed) Bad / invalid value for Id : " + node.Name;
+                return false;
+            }
+            this._onColorCode = ImportExportHelper.GetAttribute(node, "OnColorCode") ?? this._onColorCode;
+            this._offColorCode = ImportExportHelper.GetAttribute(node, "OffColorCode") ?? this._offColorCode;
+            this.HasTag = ImportExportHelper.ReadBoolAttribute(node, "HasTag", this.HasTag);
+            return true;
+        }
+
+        protected override void ExportXmlExtension(XmlDocument doc, XmlNode node)
+        {
+            ImportExportHelper.AppendAttribute(doc, node, "Id", ImportExportHelper.FormatGuid(this.Id));
+            ImportExportHelper.AppendAttribute(doc, node, "OnColorCode", this._onColorCode);
+            ImportExportHelper.AppendAttribute(doc, node, "OffColorCode", this._offColorCode);
+            ImportExportHelper.AppendAttribute(doc, node, "HasTag", ImportExportHelper.FormatBoolean(this.HasTag));
         }
     }
 }

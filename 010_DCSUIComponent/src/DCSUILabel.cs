@@ -1,12 +1,13 @@
 namespace DCSUIComponent
 {
     using System;
+    using System.Xml;
 
     /// <summary>
     /// Static text on a tab. New labels are visible, 14 point, plain style, with an opaque black
     /// colour in #AARRGGBB form.
     /// </summary>
-    public class DCSUILabel
+    public class DCSUILabel : IXmlPresistStorage
     {
         public DCSUILabel()
         {
@@ -74,5 +75,55 @@ namespace DCSUIComponent
         public bool Underline { get; set; }
 
         public string TextColor { get; set; }
+
+        /// <summary>
+        /// Id is required; other attributes left out keep their current value.
+        /// </summary>
+        public bool ImportXML(XmlNode node, ref string errdesc)
+        {
+            bool err = false;
+
+            errdesc = "";
+            this.Id = ImportExportHelper.ConvertToGuid(ImportExportHelper.GetAttribute(node, "Id"), ref err);
+            if (err == true)
+            {
+                errdesc = "(DCSUILabel) Bad / invalid value for Id : " + node.Name;
+                return false;
+            }
+            this.TabId = ImportExportHelper.ConvertToGuid(ImportExportHelper.GetAttribute(node, "TabId"), ref err);
+            this.Text = ImportExportHelper.GetAttribute(node, "Text") ?? this.Text;
+            this.TextColor = ImportExportHelper.GetAttribute(node, "TextColor") ?? this.TextColor;
+            this.Visible = ImportExportHelper.ReadBoolAttribute(node, "Visible", this.Visible);
+            this.Bold = ImportExportHelper.ReadBoolAttribute(node, "Bold", this.Bold);
+            this.Italic = ImportExportHelper.ReadBoolAttribute(node, "Italic", this.Italic);
+            this.Underline = ImportExportHelper.ReadBoolAttribute(node, "Underline", this.Underline);
+            this.OriginX = ImportExportHelper.ReadIntAttribute(node, "OriginX", this.OriginX, ref errdesc);
+            this.OriginY = ImportExportHelper.ReadIntAttribute(node, "OriginY", this.OriginY, ref errdesc);
+            this.FontSize = ImportExportHelper.ReadIntAttribute(node, "FontSize", this.FontSize, ref errdesc);
+            if (errdesc != "")
+            {
+                errdesc = "(DCSUILabel) " + errdesc;
+                return false;
+            }
+            return true;
+        }
+
+        public XmlNode ExportXML(XmlDocument doc)
+        {
+            XmlNode node = doc.CreateElement("Label");
+
+            ImportExportHelper.AppendAttribute(doc, node, "Id", ImportExportHelper.FormatGuid(this.Id));
+            ImportExportHelper.AppendAttribute(doc, node, "TabId", ImportExportHelper.FormatGuid(this.TabId));
+            ImportExportHelper.AppendAttribute(doc, node, "Text", this.Text);
+            ImportExportHelper.AppendAttribute(doc, node, "TextColor", this.TextColor);
+            ImportExportHelper.AppendAttribute(doc, node, "Visible", ImportExportHelper.FormatBoolean(this.Visible));
+            ImportExportHelper.AppendAttribute(doc, node, "Bold", ImportExportHelper.FormatBoolean(this.Bold));
+            ImportExportHelper.AppendAttribute(doc, node, "Italic", ImportExportHelper.FormatBoolean(this.Italic));
+            ImportExportHelper.AppendAttribute(doc, node, "Underline", ImportExportHelper.FormatBoolean(this.Underline));
+            ImportExportHelper.AppendAttribute(doc, node, "OriginX", ImportExportHelper.FormatInt(this.OriginX));
+            ImportExportHelper.AppendAttribute(doc, node, "OriginY", ImportExportHelper.FormatInt(this.OriginY));
+            ImportExportHelper.AppendAttribute(doc, node, "FontSize", ImportExportHelper.FormatInt(this.FontSize));
+            return node;
+        }
     }
 }

@@ -3,11 +3,12 @@ namespace DCSUIComponent
     using System;
     using System.Linq;
     using System.Collections.Generic;
+    using System.Xml;
 
     /// <summary>
     /// Screen tab that owns the lists of items, frames and labels shown on it.
     /// </summary>
-    public class DCSUITab
+    public class DCSUITab : IXmlPresistStorage
     {
         private string _name = string.Empty;
         private List<DCSUIItem> _items = new List<DCSUIItem>();
@@ -133,6 +134,97 @@ namespace DCSUIComponent
                 return null;
             }
             return this.Items.FirstOrDefault(s => s.ItemId.Equals(itemId));
+        }
+
+        /// <summary>
+        /// Id and Name are required. Items are made by ImportExportHelper.CreateItem from their
+        /// element names and get this tab as their Tab; the first entry that fails aborts the import.
+        /// </summary>
+        public bool ImportXML(XmlNode node, ref string errdesc)
+        {
+            bool err = false;
+            DCSUIItem item = null;
+            DCSUIFrame frame = null;
+            DCSUILabel label = null;
+
+            errdesc = "";
+            this._items.Clear();
+            this._frames.Clear();
+            this._labels.Clear();
+            if (node.Name != "Tab")
+            {
+                errdesc = "(DCSUITab) Invalid node type : " + node.Name;
+                return false;
+            }
+            this.Id = ImportExportHelper.ConvertToGuid(ImportExportHelper.GetAttribute(node, "Id"), ref err);
+            if (err == true)
+            {
+                errdesc = "(DCSUITab) Bad / invalid value for Id : " + node.Name;
+                return false;
+            }
+            this._name = ImportExportHelper.GetAttribute(node, "Name");
+            if (this._name == null)
+            {
+                errdesc = "(DCSUITab) Name attribute not found : " + node.Name;
+                return false;
+            }
+            this.DisplayName = ImportExportHelper.GetAttribute(node, "DisplayName") ?? this.DisplayName;
+            this.Visible = ImportExportHelper.ReadBoolAttribute(node, "Visible", this.Visible);
+            this.TabIndex = ImportExportHelper.ReadIntAttribute(node, "TabIndex", this.TabIndex, ref errdesc);
+            if (errdesc != "")
+            {
+                errdesc = "(DCSUITab) " + errdesc;
+                return false;
+            }
+            foreach (XmlNode child in node.SelectNodes("ItemList/*"))
+            {
+                item = ImportExportHelper.CreateItem(child, ref errdesc);
+                if (item == null) { return false; }
+                item.Tab = this;
+                this._items.Add(item);
+            }
+            foreach (XmlNode child in node.SelectNodes("FrameList/Frame"))
+            {
+                frame = new DCSUIFrame();
+                if (frame.ImportXML(child, ref errdesc) == false) { return false; }
+                this._frames.Add(frame);
+            }
+            foreach (XmlNode child in node.SelectNodes("LabelList/Label"))
+            {
+                label = new DCSUILabel();
+                if (label.ImportXML(child, ref errdesc) == false) { return false; }
+                this._labels.Add(label);
+            }
+            return true;
+        }
+
+        public XmlNode ExportXML(XmlDocument doc)
+        {
+            XmlNode node = doc.CreateElement("Tab");
+            XmlNode child = null;
+
+            ImportExportHelper.AppendAttribute(doc, node, "Id", ImportExportHelper.FormatGuid(this.Id));
+            ImportExportHelper.AppendAttribute(doc, node, "Name", this._name);
+            ImportExportHelper.AppendAttribute(doc, node, "DisplayName", this.DisplayName);
+            ImportExportHelper.AppendAttribute(doc, node, "Visible", ImportExportHelper.FormatBoolean(this.Visible));
+            ImportExportHelper.AppendAttribute(doc, node, "TabIndex", ImportExportHelper.FormatInt(this.TabIndex));
+
+            child = node.AppendChild(doc.CreateElement("ItemList"));
+            foreach (DCSUIItem item in this._items)
+            {
+                child.AppendChild(item.ExportXML(doc));
+            }
+            child = node.AppendChild(doc.CreateElement("FrameList"));
+            foreach (DCSUIFrame frame in this._frames)
+            {
+                child.AppendChild(frame.ExportXML(doc));
+            }
+            child = node.AppendChild(doc.CreateElement("LabelList"));
+            foreach (DCSUILabel label in this._labels)
+            {
+                child.AppendChild(label.ExportXML(doc));
+            }
+            return node;
         }
     }
 }

@@ -83,6 +83,42 @@ namespace DCSUIComponent
         }
 
         /// <summary>
+        /// The value of the named attribute, or null when the node does not carry it.
+        /// </summary>
+        public static string GetAttribute(XmlNode node, string name)
+        {
+            XmlAttribute attr = (node.Attributes == null) ? null : node.Attributes[name];
+            return (attr == null) ? null : attr.Value;
+        }
+
+        public static void AppendAttribute(XmlDocument doc, XmlNode node, string name, string value)
+        {
+            XmlAttribute attr = doc.CreateAttribute(name);
+            attr.Value = value;
+            node.Attributes.Append(attr);
+        }
+
+        /// <summary>
+        /// An absent attribute gives def; one that is not a whole number sets errdesc.
+        /// </summary>
+        public static int ReadIntAttribute(XmlNode node, string name, int def, ref string errdesc)
+        {
+            bool err = false;
+            string value = GetAttribute(node, name);
+            if (value == null) { return def; }
+            int result = ConvertToInt(value, ref err);
+            if (err == true) { errdesc = "Bad / invalid value for " + name + " : " + node.Name; }
+            return result;
+        }
+
+        public static bool ReadBoolAttribute(XmlNode node, string name, bool def)
+        {
+            bool err = false;
+            string value = GetAttribute(node, name);
+            return (value == null) ? def : ConvertToBool(value, ref err);
+        }
+
+        /// <summary>
         /// Maps an element name to an item type; an unknown name or a failed import returns null
         /// with errdesc set.
         /// </summary>

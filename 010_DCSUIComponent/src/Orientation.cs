@@ -5,7 +5,7 @@ namespace DCSUIComponent
     /// </summary>
     public enum Orientation
     {
-        NoTag = 0,
+        Hide = 0,
         Vertical = 1,
         Horizontal = 2
     }

@@ -8,7 +8,7 @@ namespace DCSUIComponent
         Unknown = 0,
         Event = 1,
         EventData = 2,
-        CfgItem = 3,
-        PlcItem = 4,
+        CONFIG_ITEM = 3,
+        PLC_ITEM = 4,
     }
 }

@@ -1,0 +1,88 @@
+using System;
+using System.IO;
+using DCSUIComponent;
+using Xunit;
+
+namespace CellSupervision.Tests
+{
+    public class DcsLayoutTests
+    {
+        internal static DCSUILayout SampleLayout()
+        {
+            var tab = new DCSUITab(Guid.NewGuid(), "Main") { DisplayName = "Main tab", TabIndex = 2 };
+            var data = new DCSUIData("Speed", UIDataType.CONFIG_ITEM) { ItemValue = "7", IsEditable = true, DataType = "INTEGER" };
+            var baseItem = new DCSUIItem("Speed", "TextBox") { UIData = data, ItemOriginX = 20, ItemOriginY = 30, FontSize = 11, Bold = true, IsEditable = true, ItemValue = "7", TextColor = "#FF112233" };
+            tab.Items.Add(new DCSUIItemLed(baseItem, "#FFFF0000", "#FFFFFF00") { HasTag = true, ItemValue = "true" });
+            tab.Items.Add(new DCSUIItemTextBox(baseItem, 120, 30, 60, 25) { TextDirection = Orientation.Vertical });
+            tab.Items.Add(new DCSUIItemCheckbox(baseItem, true) { Italic = true });
+            tab.Frames.Add(new DCSUIFrame { Name = "Box", TabId = tab.Id, Visible = true, OriginX = 5, OriginY = 6, Width = 300, Height = 200 });
+            tab.Labels.Add(new DCSUILabel("Cell 1") { TabId = tab.Id, OriginX = 8, OriginY = 9, FontSize = 18, Underline = true, TextColor = "#FF00FF00" });
+            var layout = new DCSUILayout("Cell layout") { Comments = "first", ImageString = "img" };
+            layout.Tabs.Add(tab);
+            return layout;
+        }
+
+        [Fact]
+        public void LayoutWithEveryItemKindRoundTripsThroughAFile()
+        {
+            DCSUILayout layout = SampleLayout();
+            string file = Path.GetTempFileName();
+            string err = null;
+            try
+            {
+                Assert.True(ImportExportHelper.ExportXmlAsFile(layout, file));
+                DCSUILayout back = ImportExportHelper.ImportXmlFromFile(file, ref err);
+                Assert.Equal("", err);
+                Assert.Equal(ImportExportHelper.ExportXmlAsString(layout), ImportExportHelper.ExportXmlAsString(back));
+
+                DCSUITab tab = back.Tabs[0];
+                Assert.Equal(new[] { "Main", "Main tab" }, new[] { tab.Name, tab.DisplayName });
+                var led = Assert.IsType<DCSUIItemLed>(tab.Items[0]);
+                var box = Assert.IsType<DCSUIItemTextBox>(tab.Items[1]);
+                var check = Assert.IsType<DCSUIItemCheckbox>(tab.Items[2]);
+                Assert.Same(tab, led.Tab);
+                Assert.Equal(((DCSUIItemLed)layout.Tabs[0].Items[0]).Id, led.Id);
+                Assert.Equal("#FFFF0000", led.OnColorCode);
+                Assert.True(led.HasTag);
+                Assert.Equal(new[] { 120, 30, 60, 25, 20 }, new[] { box.OriginX, box.OriginY, box.Width, box.Height, box.ItemOriginX });
+                Assert.Equal(Orientation.Vertical, box.TextDirection);
+                Assert.True(box.IsEditable && box.Bold);
+                Assert.Equal(UIDataType.CONFIG_ITEM, box.UIData.SourceType);
+                Assert.Equal("CfgItem", box.UIData.StrSourceType);
+                Assert.True(box.UIData.IsEditable);
+                Assert.True(check.Status && check.Italic);
+                Assert.Equal(300, tab.Frames[0].Width);
+                Assert.Equal("Cell 1", tab.Labels[0].Text);
+                Assert.True(tab.Labels[0].Underline);
+            }
+            finally { File.Delete(file); }
+        }
+
+        [Fact]
+        public void TextBoxMadeFromAnItemKeepsTheItemsFields()
+        {
+            var item = new DCSUIItem("Temp", "TextBox") { ItemOriginX = 20, FontSize = 9 };
+            var box = new DCSUIItemTextBox(item);
+            Assert.Equal(new object[] { "Temp", item.ItemId, 9, 120 }, new object[] { box.Name, box.ItemId, box.FontSize, box.OriginX });
+        }
+
+        [Fact]
+        public void BadLayoutGivesTheErrorTextNotAThrow()
+        {
+            string xml = ImportExportHelper.ExportXmlAsString(SampleLayout());
+            string err = null;
+
+            Assert.Null(ImportExportHelper.ImportXmlFromString(xml.Replace("FontSize=\"18\"", "FontSize=\"big\""), ref err));
+            Assert.Equal("(DCSUILabel) Bad / invalid value for FontSize : Label", err);
+
+            Assert.Null(ImportExportHelper.ImportXmlFromString(xml.Replace("ItemLed", "ItemLamp"), ref err));
+            Assert.StartsWith("(CreateItem) Bad / invalid DCSUIItem node name : ItemLamp", err);
+
+            Assert.Null(ImportExportHelper.ImportXmlFromString(xml.Replace("<Tab Id=\"", "<Tab Id=\"x"), ref err));
+            Assert.Equal("(DCSUITab) Bad / invalid value for Id : Tab", err);
+
+            Assert.Null(ImportExportHelper.ImportXmlFromString("<Layout Id=", ref err));
+            Assert.StartsWith("Unable to parse XML : ", err);
+        }
+    }
+}
