@@ -1,6 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Xml;
+using AS_DynamicCellSUpervisorData;
+using CyraRo;
 using DCSUIComponent;
+using GarviTo;
 using Xunit;
 
 namespace CellSupervision.Tests
@@ -83,6 +88,62 @@ namespace CellSupervision.Tests
 
             Assert.Null(ImportExportHelper.ImportXmlFromString("<Layout Id=", ref err));
             Assert.StartsWith("Unable to parse XML : ", err);
+        }
+    }
+
+    public class DcsProjectFileTests
+    {
+        internal static DcsProject SampleProject(string name)
+        {
+            var idle = new AS_State("Idle") { Type = DCS_StateType.STARTUP };
+            var run = new AS_State("Run") { Type = DCS_StateType.NORMAL };
+            var trigger = new AS_CfgTrigger(new AS_CfgData("Speed", 5L), new AS_Data(5L), DCS_TriggerCondition.EQ);
+            var transition = new AS_Transition(run, new List<AS_Trigger> { trigger }) { destinationName = "Run" };
+            idle.StageList.Add(new AS_TransitionStage(new List<AS_Transition> { transition }));
+            var project = new DcsProject
+            {
+                ProjectName = name,
+                Layout = DcsLayoutTests.SampleLayout(),
+                StateMachine = new AS_StateMachine(name, "Cell1", "demo", new List<AS_State> { idle, run }),
+            };
+            project.ConfigurationItems.Add(new ConfigSettingParameter { Name = "Speed", DefaultValue = "5" });
+            return project;
+        }
+
+        [Fact]
+        public void ProjectWithAStateMachineRoundTripsThroughAFile()
+        {
+            string file = Path.GetTempFileName();
+            string err = null;
+            try
+            {
+                var doc = new XmlDocument();
+                doc.AppendChild(SampleProject("Press").ExportXML(doc));
+                doc.Save(file);
+                doc = new XmlDocument();
+                doc.Load(file);
+                var back = new DcsProject();
+                Assert.True(back.ImportXML(doc.DocumentElement, ref err), err);
+
+                Assert.Equal("Press", back.ProjectName);
+                Assert.Equal(3, back.Layout.Tabs[0].Items.Count);
+                Assert.Equal("5", back.ConfigurationItems[0].DefaultValue);
+                AS_StateMachine sm = back.StateMachine;
+                Assert.Equal(new[] { "Press", "Cell1", "demo" }, new[] { sm.Name, sm.CellID, sm.Description });
+                Assert.Equal(DCS_StateType.STARTUP, sm.StateList[0].Type);
+                var stage = Assert.IsType<AS_TransitionStage>(sm.StateList[0].StageList[0]);
+                AS_Transition transition = stage.TransitionList[0];
+                Assert.Same(sm.StateList[1], transition.destinationState);
+                Assert.Equal("Run", transition.destinationName);
+                var trigger = Assert.IsType<AS_CfgTrigger>(transition.triggerList[0]);
+                Assert.Equal("Speed", trigger.DestData.Name);
+                Assert.True(trigger.Evaluate());
+
+                doc.DocumentElement.SelectSingleNode("StateMachine").InnerXml = "<AS_StateMachine/>";
+                Assert.False(back.ImportXML(doc.DocumentElement, ref err));
+                Assert.StartsWith("(DcsProject) Bad / invalid state machine", err);
+            }
+            finally { File.Delete(file); }
         }
     }
 }

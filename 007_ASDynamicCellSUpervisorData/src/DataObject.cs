@@ -5,6 +5,7 @@ using System.Globalization;
 
 namespace AS_DynamicCellSUpervisorData
 {
+    [Serializable]
     public abstract class DCS_Object
     {
         /// <summary>
@@ -22,6 +23,7 @@ namespace AS_DynamicCellSUpervisorData
     /// Every value is kept as one string in data, and the typed getters parse it back. Type records
     /// which setter ran last, and only Type decides how the comparison operators read the value.
     /// </summary>
+    [Serializable]
     public class AS_Data : DCS_Object
     {
 
@@ -351,6 +353,7 @@ namespace AS_DynamicCellSUpervisorData
     /// A value that comes from configuration, identified by Name. The private parameterless
     /// constructor forces every instance to carry a name.
     /// </summary>
+    [Serializable]
     public class AS_CfgData : AS_Data
     {
         private AS_CfgData()
@@ -385,6 +388,7 @@ namespace AS_DynamicCellSUpervisorData
     /// <summary>
     /// A value that comes from the PLC, identified by Name.
     /// </summary>
+    [Serializable]
     public class AS_PlcData : AS_Data
     {
         private AS_PlcData()
@@ -420,6 +424,7 @@ namespace AS_DynamicCellSUpervisorData
     /// A value whose ObjectType says where it is read from, combined with sourceData by Update
     /// according to Action.
     /// </summary>
+    [Serializable]
     public class AS_DynamicData : AS_Data
     {
         public AS_Data sourceData;
@@ -464,6 +469,7 @@ namespace AS_DynamicCellSUpervisorData
         }
     }
 
+    [Serializable]
     public class AS_EventData : AS_Data
     {
         public AS_Event ParentEvent;
@@ -525,6 +531,7 @@ namespace AS_DynamicCellSUpervisorData
         }
     }
 
+    [Serializable]
     public class AS_Event : AS_Data
     {
         private List<AS_Data> dataList;
@@ -581,6 +588,7 @@ namespace AS_DynamicCellSUpervisorData
         }
     }
 
+    [Serializable]
     public abstract class AS_Action : DCS_Object
     {
         public DCS_ActionType Type;
@@ -600,6 +608,7 @@ namespace AS_DynamicCellSUpervisorData
         }
     }
 
+    [Serializable]
     public class AS_ActionEvent : AS_Action
     {
         public AS_Event Event;
@@ -624,6 +633,7 @@ namespace AS_DynamicCellSUpervisorData
         }
     }
 
+    [Serializable]
     public class AS_ActionCfg : AS_Action
     {
         public AS_CfgData CfgItem;
@@ -654,6 +664,7 @@ namespace AS_DynamicCellSUpervisorData
         }
     }
 
+    [Serializable]
     public class AS_ActionPlc : AS_Action
     {
         public AS_PlcData PlcItem;
@@ -684,6 +695,7 @@ namespace AS_DynamicCellSUpervisorData
         }
     }
 
+    [Serializable]
     public abstract class AS_Trigger : DCS_Object
     {
         public DCS_TriggerCondition Condition;
@@ -749,6 +761,7 @@ namespace AS_DynamicCellSUpervisorData
         }
     }
 
+    [Serializable]
     public class AS_EventTrigger : AS_Trigger
     {
       
@@ -819,6 +832,7 @@ namespace AS_DynamicCellSUpervisorData
     /// <summary>
     /// Compares DestData with SrcData; the run-time engine reads both from their sources first.
     /// </summary>
+    [Serializable]
     public class AS_DataTrigger : AS_Trigger
     {
         public AS_DataTrigger() : base()
@@ -838,6 +852,7 @@ namespace AS_DynamicCellSUpervisorData
     /// Met while the named component is in RequiredState; the run-time engine sets Complete on
     /// every pass.
     /// </summary>
+    [Serializable]
     public class AS_ConnectionTrigger : AS_Trigger
     {
         public string ConnectionName = "";
@@ -856,6 +871,7 @@ namespace AS_DynamicCellSUpervisorData
         }
     }
 
+    [Serializable]
     public class AS_EventDataTrigger : AS_DataTrigger
     {
         public AS_EventTrigger TriggerParent;
@@ -917,6 +933,7 @@ namespace AS_DynamicCellSUpervisorData
         }
     }
 
+    [Serializable]
     public class AS_CfgTrigger : AS_Trigger
     {
         
@@ -962,6 +979,7 @@ namespace AS_DynamicCellSUpervisorData
         }
     }
 
+    [Serializable]
     public class AS_PlcTrigger : AS_Trigger
     {
      
@@ -1004,6 +1022,7 @@ namespace AS_DynamicCellSUpervisorData
         }
     }
 
+    [Serializable]
     public class AS_Transition : DCS_Object
     {
         public AS_State destinationState;
@@ -1085,6 +1104,7 @@ namespace AS_DynamicCellSUpervisorData
         }
     }
 
+    [Serializable]
     public abstract class AS_Stage : DCS_Object
     {
         protected DCS_StageType _Type;
@@ -1105,6 +1125,7 @@ namespace AS_DynamicCellSUpervisorData
         #endregion //properties
     }
 
+    [Serializable]
     public abstract class AS_ActionStage : AS_Stage
     {
         private List<AS_Data> _List;
@@ -1128,6 +1149,7 @@ namespace AS_DynamicCellSUpervisorData
         #endregion
     }
 
+    [Serializable]
     public class AS_EntryStage : AS_ActionStage
     {
         public AS_EntryStage() : base(DCS_StageType.ENTRY)
@@ -1136,6 +1158,7 @@ namespace AS_DynamicCellSUpervisorData
         {}
     }
 
+    [Serializable]
     public class AS_ExitStage : AS_ActionStage
     {
         public AS_ExitStage() : base(DCS_StageType.EXIT)
@@ -1144,6 +1167,7 @@ namespace AS_DynamicCellSUpervisorData
         { }
     }
 
+    [Serializable]
     public class AS_TransitionStage : AS_Stage
     {
         private List<AS_Transition> _List;
@@ -1173,6 +1197,7 @@ namespace AS_DynamicCellSUpervisorData
 
     }
 
+    [Serializable]
     public class AS_State : DCS_Object
     {
         private List<AS_Stage> _Stages;
@@ -1237,6 +1262,7 @@ namespace AS_DynamicCellSUpervisorData
         }
     }
 
+    [Serializable]
     public class AS_StateMachine : DCS_Object
     {
         private List<AS_State> _StateList;
