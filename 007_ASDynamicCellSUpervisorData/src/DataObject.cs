@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Globalization;
 
 namespace AS_DynamicCellSUpervisorData
 {
+    [Serializable]
     public abstract class DCS_Object
     {
         /// <summary>
@@ -21,6 +23,7 @@ namespace AS_DynamicCellSUpervisorData
     /// Every value is kept as one string in data, and the typed getters parse it back. Type records
     /// which setter ran last, and only Type decides how the comparison operators read the value.
     /// </summary>
+    [Serializable]
     public class AS_Data : DCS_Object
     {
 
@@ -29,46 +32,46 @@ namespace AS_DynamicCellSUpervisorData
         private DCS_DataType type;
 
         private string data;
-        private DCS_DataSource Source;
+        private DCS_DataObjectType Source;
         private List<AS_Data> dataList;
 
         public AS_Data()
         {
             this.type = DCS_DataType.UNKNOWN;
-            this.Source = DCS_DataSource.LITERAL;
+            this.Source = DCS_DataObjectType.LITERAL;
         }
 
         public AS_Data(string Value)
         {
             this.StrData = Value;
-            this.Source = DCS_DataSource.LITERAL;
+            this.Source = DCS_DataObjectType.LITERAL;
         }
         public AS_Data(long Value)
         {
             this.IntData = Value;
-            this.Source = DCS_DataSource.LITERAL;
+            this.Source = DCS_DataObjectType.LITERAL;
         }
         public AS_Data(double Value)
         {
             this.DoubleData = Value;
-            this.Source = DCS_DataSource.LITERAL;
+            this.Source = DCS_DataObjectType.LITERAL;
         }
         public AS_Data(bool Value)
         {
             this.BoolData = Value;
-            this.Source = DCS_DataSource.LITERAL;
+            this.Source = DCS_DataObjectType.LITERAL;
         }
         public AS_Data(char Value)
         {
             this.CharData = Value;
-            this.Source = DCS_DataSource.LITERAL;
+            this.Source = DCS_DataObjectType.LITERAL;
         }
         
         /// <summary>
         /// Type is not set here, so a value built only from a source stays UNKNOWN until a setter
         /// runs, and it compares unequal to everything.
         /// </summary>
-        protected AS_Data(DCS_DataSource Src)
+        protected AS_Data(DCS_DataObjectType Src)
         {
             this.Source = Src;
         }
@@ -76,27 +79,27 @@ namespace AS_DynamicCellSUpervisorData
         //instance of some derived class, 
         //not to set data source when creating
         //literal values.
-        protected AS_Data(string Value, DCS_DataSource Src)
+        protected AS_Data(string Value, DCS_DataObjectType Src)
         {
             this.StrData = Value;
             this.Source = Src;
         }
-        protected AS_Data(long Value, DCS_DataSource Src)
+        protected AS_Data(long Value, DCS_DataObjectType Src)
         {
             this.IntData = Value;
             this.Source = Src;
         }
-        protected AS_Data(double Value, DCS_DataSource Src)
+        protected AS_Data(double Value, DCS_DataObjectType Src)
         {
             this.DoubleData = Value;
             this.Source = Src;
         }
-        protected AS_Data(bool Value, DCS_DataSource Src)
+        protected AS_Data(bool Value, DCS_DataObjectType Src)
         {
             this.BoolData = Value;
             this.Source = Src;
         }
-        protected AS_Data(char Value, DCS_DataSource Src)
+        protected AS_Data(char Value, DCS_DataObjectType Src)
         {
             this.CharData = Value;
             this.Source = Src;
@@ -177,20 +180,29 @@ namespace AS_DynamicCellSUpervisorData
             }
         }
         
+        /// <summary>
+        /// Null for a plain value. A value with children (nested event data) is given its list.
+        /// </summary>
         public List<AS_Data> DataList
         {
-            // The list is created on first access and kept, so callers can add to it directly.
             get
             {
-                if (dataList != null)
-                {
-                    return dataList;
-                }
-                else
-                {
-                    return dataList = new List<AS_Data>();
-                }
+                return dataList;
             }
+            set
+            {
+                this.dataList = value;
+            }
+        }
+
+        /// <summary>
+        /// Where the value is read from and written to: a config entry, a PLC item, an event or a
+        /// literal.
+        /// </summary>
+        public DCS_DataObjectType ObjectType
+        {
+            get { return this.Source; }
+            set { this.Source = value; }
         }
 
         public DCS_DataType Type
@@ -341,32 +353,33 @@ namespace AS_DynamicCellSUpervisorData
     /// A value that comes from configuration, identified by Name. The private parameterless
     /// constructor forces every instance to carry a name.
     /// </summary>
+    [Serializable]
     public class AS_CfgData : AS_Data
     {
         private AS_CfgData()
         {
         }
-        public AS_CfgData(string dataName) : base(DCS_DataSource.CONFIG)
+        public AS_CfgData(string dataName) : base(DCS_DataObjectType.CONFIG)
         {
             this.Name = dataName;
         }
-        public AS_CfgData(string dataName, string Value) : base(Value, DCS_DataSource.CONFIG)
+        public AS_CfgData(string dataName, string Value) : base(Value, DCS_DataObjectType.CONFIG)
         {
             this.Name = dataName;
         }
-        public AS_CfgData(string dataName, long Value) : base(Value, DCS_DataSource.CONFIG)
+        public AS_CfgData(string dataName, long Value) : base(Value, DCS_DataObjectType.CONFIG)
         {
             this.Name = dataName;
         }
-        public AS_CfgData(string dataName, double Value) : base(Value, DCS_DataSource.CONFIG)
+        public AS_CfgData(string dataName, double Value) : base(Value, DCS_DataObjectType.CONFIG)
         {
             this.Name = dataName;
         }
-        public AS_CfgData(string dataName, bool Value) : base(Value, DCS_DataSource.CONFIG)
+        public AS_CfgData(string dataName, bool Value) : base(Value, DCS_DataObjectType.CONFIG)
         {
             this.Name = dataName;
         }
-        public AS_CfgData(string dataName, char Value) : base(Value, DCS_DataSource.CONFIG)
+        public AS_CfgData(string dataName, char Value) : base(Value, DCS_DataObjectType.CONFIG)
         {
             this.Name = dataName;
         }
@@ -375,37 +388,88 @@ namespace AS_DynamicCellSUpervisorData
     /// <summary>
     /// A value that comes from the PLC, identified by Name.
     /// </summary>
+    [Serializable]
     public class AS_PlcData : AS_Data
     {
         private AS_PlcData()
         {
         }
-        public AS_PlcData(string dataName) : base(DCS_DataSource.PLC)
+        public AS_PlcData(string dataName) : base(DCS_DataObjectType.PLC)
         {
             this.Name = dataName;
         }
-        public AS_PlcData(string dataName, string Value) : base(Value, DCS_DataSource.PLC)
+        public AS_PlcData(string dataName, string Value) : base(Value, DCS_DataObjectType.PLC)
         {
             this.Name = dataName;
         }
-        public AS_PlcData(string dataName, long Value) : base(Value, DCS_DataSource.PLC)
+        public AS_PlcData(string dataName, long Value) : base(Value, DCS_DataObjectType.PLC)
         {
             this.Name = dataName;
         }
-        public AS_PlcData(string dataName, double Value) : base(Value, DCS_DataSource.PLC)
+        public AS_PlcData(string dataName, double Value) : base(Value, DCS_DataObjectType.PLC)
         {
             this.Name = dataName;
         }
-        public AS_PlcData(string dataName, bool Value) : base(Value, DCS_DataSource.PLC)
+        public AS_PlcData(string dataName, bool Value) : base(Value, DCS_DataObjectType.PLC)
         {
             this.Name = dataName;
         }
-        public AS_PlcData(string dataName, char Value) : base(Value, DCS_DataSource.PLC)
+        public AS_PlcData(string dataName, char Value) : base(Value, DCS_DataObjectType.PLC)
         {
             this.Name = dataName;
         }
     }
 
+    /// <summary>
+    /// A value whose ObjectType says where it is read from, combined with sourceData by Update
+    /// according to Action.
+    /// </summary>
+    [Serializable]
+    public class AS_DynamicData : AS_Data
+    {
+        public AS_Data sourceData;
+        public DCS_DataAction Action;
+
+        private AS_DynamicData()
+        {
+        }
+        public AS_DynamicData(string dataName, DCS_DataObjectType objectType, DCS_DataAction action, AS_Data source) : base(objectType)
+        {
+            this.Name = dataName;
+            this.Action = action;
+            this.sourceData = source;
+        }
+
+        /// <summary>
+        /// ASSIGN takes the source's value. ADD and SUBTRACT work on numbers and leave the value
+        /// unchanged when either side is not one.
+        /// </summary>
+        public void Update()
+        {
+            double dest, src;
+
+            if (sourceData == null)
+            {
+                return;
+            }
+            switch (this.Action)
+            {
+                case DCS_DataAction.ASSIGN:
+                    this.StrData = sourceData.StrData;
+                    break;
+                case DCS_DataAction.ADD:
+                case DCS_DataAction.SUBTRACT:
+                    if (double.TryParse(this.StrData, NumberStyles.Float, CultureInfo.InvariantCulture, out dest) &&
+                        double.TryParse(sourceData.StrData, NumberStyles.Float, CultureInfo.InvariantCulture, out src))
+                    {
+                        this.StrData = ((this.Action == DCS_DataAction.ADD) ? dest + src : dest - src).ToString(CultureInfo.InvariantCulture);
+                    }
+                    break;
+            }
+        }
+    }
+
+    [Serializable]
     public class AS_EventData : AS_Data
     {
         public AS_Event ParentEvent;
@@ -417,37 +481,37 @@ namespace AS_DynamicCellSUpervisorData
         /// Unlike the value constructors below, this one does not add itself to the parent's
         /// DataList.
         /// </summary>
-        public AS_EventData(AS_Event parentEvent,string dataName): base(DCS_DataSource.EVENT)
+        public AS_EventData(AS_Event parentEvent,string dataName): base(DCS_DataObjectType.EVENT)
         {
             this.ParentEvent = parentEvent;
             this.Name = dataName;
         }
 
-        public AS_EventData(AS_Event parentEvent,string dataName, string Value) : base(Value, DCS_DataSource.EVENT)
+        public AS_EventData(AS_Event parentEvent,string dataName, string Value) : base(Value, DCS_DataObjectType.EVENT)
         {
             this.ParentEvent = parentEvent;
             this.Name = dataName;
             AddToParent();
         }
-        public AS_EventData(AS_Event parentEvent,string dataName, long Value) : base(Value, DCS_DataSource.EVENT)
+        public AS_EventData(AS_Event parentEvent,string dataName, long Value) : base(Value, DCS_DataObjectType.EVENT)
         {
             this.ParentEvent = parentEvent;
             this.Name = dataName;
             AddToParent();
         }
-        public AS_EventData(AS_Event parentEvent,string dataName, double Value) : base(Value, DCS_DataSource.EVENT)
+        public AS_EventData(AS_Event parentEvent,string dataName, double Value) : base(Value, DCS_DataObjectType.EVENT)
         {
             this.ParentEvent = parentEvent;
             this.Name = dataName;
             AddToParent();
         }
-        public AS_EventData(AS_Event parentEvent,string dataName, bool Value) : base(Value, DCS_DataSource.EVENT)
+        public AS_EventData(AS_Event parentEvent,string dataName, bool Value) : base(Value, DCS_DataObjectType.EVENT)
         {
             this.ParentEvent = parentEvent;
             this.Name = dataName;
             AddToParent();
         }
-        public AS_EventData(AS_Event parentEvent,string dataName, char Value) : base(Value, DCS_DataSource.EVENT)
+        public AS_EventData(AS_Event parentEvent,string dataName, char Value) : base(Value, DCS_DataObjectType.EVENT)
         {
             this.ParentEvent = parentEvent;
             this.Name = dataName;
@@ -462,40 +526,53 @@ namespace AS_DynamicCellSUpervisorData
         {
             if (this.ParentEvent != null)
             {
-                this.ParentEvent.DataList.Add(this);
+                this.ParentEvent.EventDataList.Add(this);
             }
         }
     }
 
-    public class AS_Event : DCS_Object
+    [Serializable]
+    public class AS_Event : AS_Data
     {
-        public string eventName;
-        private List<AS_EventData> dataList;
+        private List<AS_Data> dataList;
+        /// <summary>
+        /// When true, reading this event's data takes the event off the repository queue.
+        /// </summary>
+        public bool RemoveFromQueue;
+        /// <summary>
+        /// The component a sent event goes to; empty sends it to every listener.
+        /// </summary>
+        public string DestSrcComponent = "";
 
         private AS_Event()
         {
         }
 
-        public AS_Event(string Name)
+        public AS_Event(string Name) : base(DCS_DataObjectType.EVENT)
         {
-            this.eventName = Name;
+            this.Name = Name;
         }
         /// <summary>
-        /// The given list is kept by reference, not copied, and each item's ParentEvent is
-        /// overwritten to point at this event. A null list throws NullReferenceException in the
-        /// loop.
+        /// The given list is kept by reference, not copied, and each AS_EventData item's
+        /// ParentEvent is overwritten to point at this event. A null list throws
+        /// NullReferenceException in the loop.
         /// </summary>
-        public AS_Event(string Name, List<AS_EventData> list)
+        public AS_Event(string Name, List<AS_Data> list) : base(DCS_DataObjectType.EVENT)
         {
-            this.eventName = Name;
+            this.Name = Name;
             this.dataList = list;
-            foreach (AS_EventData data in list)
+            foreach (AS_Data data in list)
             {
-                data.ParentEvent = this;
+                AS_EventData eventData = data as AS_EventData;
+
+                if (eventData != null)
+                {
+                    eventData.ParentEvent = this;
+                }
             }
         }
 
-        public List<AS_EventData> DataList
+        public List<AS_Data> EventDataList
         {
             get
             {
@@ -505,12 +582,13 @@ namespace AS_DynamicCellSUpervisorData
                 }
                 else
                 {
-                    return dataList = new List<AS_EventData>();
+                    return dataList = new List<AS_Data>();
                 }
             }
         }
     }
 
+    [Serializable]
     public abstract class AS_Action : DCS_Object
     {
         public DCS_ActionType Type;
@@ -530,6 +608,7 @@ namespace AS_DynamicCellSUpervisorData
         }
     }
 
+    [Serializable]
     public class AS_ActionEvent : AS_Action
     {
         public AS_Event Event;
@@ -550,10 +629,11 @@ namespace AS_DynamicCellSUpervisorData
 
         public override string ToString()
         {
-            return "Event" + ((Event == null) ? "" : ": " + this.Event.eventName);
+            return "Event" + ((Event == null) ? "" : ": " + this.Event.Name);
         }
     }
 
+    [Serializable]
     public class AS_ActionCfg : AS_Action
     {
         public AS_CfgData CfgItem;
@@ -584,6 +664,7 @@ namespace AS_DynamicCellSUpervisorData
         }
     }
 
+    [Serializable]
     public class AS_ActionPlc : AS_Action
     {
         public AS_PlcData PlcItem;
@@ -614,12 +695,18 @@ namespace AS_DynamicCellSUpervisorData
         }
     }
 
+    [Serializable]
     public abstract class AS_Trigger : DCS_Object
     {
         public DCS_TriggerCondition Condition;
 		public DCS_TriggerType TriggerType;
         protected AS_Data _DestData;
         protected AS_Data _SrcData;
+        /// <summary>
+        /// Set by the run-time engine when an event or connection trigger is met; the state's
+        /// Reset clears it.
+        /// </summary>
+        public bool Complete;
         /// <summary>
         /// This compares DestData against SrcData with Condition. If either one is null, or
         /// Condition is UNKNOWN, the result is false. DestData and SrcData here are the base
@@ -674,11 +761,16 @@ namespace AS_DynamicCellSUpervisorData
         }
     }
 
+    [Serializable]
     public class AS_EventTrigger : AS_Trigger
     {
       
         public AS_Event Event;
-        private List<AS_EventDataTrigger> _dataList;
+        /// <summary>
+        /// Empty accepts the event from any component.
+        /// </summary>
+        public string SourceComponent = "";
+        private List<AS_DataTrigger> _dataList;
 
         private AS_EventTrigger()
         {
@@ -688,7 +780,7 @@ namespace AS_DynamicCellSUpervisorData
             this.TriggerType = DCS_TriggerType.EVENT;
             this.Event = _Event;
         }
-        public AS_EventTrigger(AS_Event _Event, List<AS_EventDataTrigger> list)
+        public AS_EventTrigger(AS_Event _Event, List<AS_DataTrigger> list)
             : base()
         {
             this.TriggerType = DCS_TriggerType.EVENT;
@@ -696,7 +788,12 @@ namespace AS_DynamicCellSUpervisorData
             this._dataList = list;
         }
 
-        public List<AS_EventDataTrigger> DataList
+        public string EventName
+        {
+            get { return (Event == null) ? "" : Event.Name; }
+        }
+
+        public List<AS_DataTrigger> DataList
         {
             get
             {
@@ -706,20 +803,18 @@ namespace AS_DynamicCellSUpervisorData
                 }
                 else
                 {
-                    return _dataList = new List<AS_EventDataTrigger>();
+                    return _dataList = new List<AS_DataTrigger>();
                 }
             }
         }
 
         /// <summary>
-        /// This overload always returns false. Event triggers are evaluated through
-        /// Evaluate(List&lt;AS_Event&gt;) instead.
+        /// True once the run-time engine has seen the event (Complete) and every condition on its
+        /// data holds.
         /// </summary>
         public override bool Evaluate()
         {
-            bool retvalue = false;
-
-            return retvalue;
+            return Complete && DataList.TrueForAll(i => i.Evaluate());
         }
 
         public bool Evaluate(List<AS_Event> eventList)
@@ -729,12 +824,55 @@ namespace AS_DynamicCellSUpervisorData
             // The trigger fires when any event in the list has an eventName equal to
             // DestData.Name. An empty list gives false. A null list or a null DestData throws
             // NullReferenceException.
-            retvalue = !(null == eventList.Find(i => i.eventName == this.DestData.Name));
+            retvalue = !(null == eventList.Find(i => i.Name == this.DestData.Name));
             return retvalue;
         }
     }
 
-    public class AS_EventDataTrigger : AS_Trigger
+    /// <summary>
+    /// Compares DestData with SrcData; the run-time engine reads both from their sources first.
+    /// </summary>
+    [Serializable]
+    public class AS_DataTrigger : AS_Trigger
+    {
+        public AS_DataTrigger() : base()
+        {
+            this.TriggerType = DCS_TriggerType.DATA;
+        }
+        public AS_DataTrigger(AS_Data destData, DCS_TriggerCondition condition, AS_Data srcData) : base()
+        {
+            this.TriggerType = DCS_TriggerType.DATA;
+            this._DestData = destData;
+            this.Condition = condition;
+            this._SrcData = srcData;
+        }
+    }
+
+    /// <summary>
+    /// Met while the named component is in RequiredState; the run-time engine sets Complete on
+    /// every pass.
+    /// </summary>
+    [Serializable]
+    public class AS_ConnectionTrigger : AS_Trigger
+    {
+        public string ConnectionName = "";
+        public DCS_ConnectionState RequiredState;
+
+        public AS_ConnectionTrigger(string connectionName, DCS_ConnectionState requiredState) : base()
+        {
+            this.TriggerType = DCS_TriggerType.CONNECTION;
+            this.ConnectionName = connectionName;
+            this.RequiredState = requiredState;
+        }
+
+        public override bool Evaluate()
+        {
+            return Complete;
+        }
+    }
+
+    [Serializable]
+    public class AS_EventDataTrigger : AS_DataTrigger
     {
         public AS_EventTrigger TriggerParent;
 
@@ -795,6 +933,7 @@ namespace AS_DynamicCellSUpervisorData
         }
     }
 
+    [Serializable]
     public class AS_CfgTrigger : AS_Trigger
     {
         
@@ -840,6 +979,7 @@ namespace AS_DynamicCellSUpervisorData
         }
     }
 
+    [Serializable]
     public class AS_PlcTrigger : AS_Trigger
     {
      
@@ -882,9 +1022,14 @@ namespace AS_DynamicCellSUpervisorData
         }
     }
 
+    [Serializable]
     public class AS_Transition : DCS_Object
     {
         public AS_State destinationState;
+        /// <summary>
+        /// The run-time engine looks the destination state up by this name.
+        /// </summary>
+        public string destinationName = "";
         private List<AS_Trigger> _triggerList;
         public List<AS_Trigger> triggerList
         {
@@ -902,12 +1047,12 @@ namespace AS_DynamicCellSUpervisorData
                 }
             }
         }
-        private List<AS_Action> _actionList;
+        private List<AS_Data> _actionList;
         /// <summary>
         /// The same rule applies as for triggerList: with no list given, each call returns a fresh
         /// empty list.
         /// </summary>
-        public List<AS_Action> actionList
+        public List<AS_Data> actionList
         {
             get
             {
@@ -917,7 +1062,7 @@ namespace AS_DynamicCellSUpervisorData
                 }
                 else
                 {
-                    return new List<AS_Action>();
+                    return new List<AS_Data>();
                 }
             }
         }
@@ -928,18 +1073,20 @@ namespace AS_DynamicCellSUpervisorData
         public AS_Transition(AS_State destination, List<AS_Trigger> triggers)
         {
             this.destinationState = destination;
+            this.destinationName = (destination == null) ? "" : destination.Name;
             this._triggerList = triggers;
         }
-        public AS_Transition(AS_State destination, List<AS_Trigger> triggers, List<AS_Action> actions)
+        public AS_Transition(AS_State destination, List<AS_Trigger> triggers, List<AS_Data> actions)
         {
             this.destinationState = destination;
+            this.destinationName = (destination == null) ? "" : destination.Name;
             this._triggerList = triggers;
             this._actionList = actions;
         }
 
         /// <summary>
-        /// With no triggers the result is true and no action runs. The triggers are checked in
-        /// order, and evaluation stops at the first one that is false.
+        /// With no triggers the result is true. The triggers are checked in order, and evaluation
+        /// stops at the first one that is false. The run-time engine runs the actions.
         /// </summary>
         public bool IsComplete()
         {
@@ -951,27 +1098,13 @@ namespace AS_DynamicCellSUpervisorData
                     retvalue = false;
                     break;
                 }
-                else
-                {
-                    // The whole action list runs after each trigger that passes, before the next
-                    // trigger is checked. For example, with three triggers where the third fails,
-                    // the actions run twice and the result is false.
-                    if (retvalue)
-                    {
-                        //we should perform all Action in the transition.
-                        foreach (AS_Action act in this.actionList)
-                        {
-                            act.Execute();
-                        }
-                    }
-
-                }
             }
 
             return retvalue;
         }
     }
 
+    [Serializable]
     public abstract class AS_Stage : DCS_Object
     {
         protected DCS_StageType _Type;
@@ -992,48 +1125,56 @@ namespace AS_DynamicCellSUpervisorData
         #endregion //properties
     }
 
+    [Serializable]
     public abstract class AS_ActionStage : AS_Stage
     {
-        private List<AS_Action> _List;
+        private List<AS_Data> _List;
         protected AS_ActionStage(DCS_StageType type) : base(type)
         {
-            this._List = new List<AS_Action>();
+            this._List = new List<AS_Data>();
         }
         /// <summary>
         /// The list is kept as given, so a null list makes ActionList return null.
         /// </summary>
-        protected AS_ActionStage(DCS_StageType type, List<AS_Action> list) : base(type)
+        protected AS_ActionStage(DCS_StageType type, List<AS_Data> list) : base(type)
         {
             this._List = list;
         }
         #region Properties
      
-        public List<AS_Action> ActionList
+        public List<AS_Data> ActionList
         {
            get { return this._List; }
         }
         #endregion
     }
 
+    [Serializable]
     public class AS_EntryStage : AS_ActionStage
     {
         public AS_EntryStage() : base(DCS_StageType.ENTRY)
         {}
-        public AS_EntryStage(List<AS_Action> list) : base(DCS_StageType.ENTRY,list)
+        public AS_EntryStage(List<AS_Data> list) : base(DCS_StageType.ENTRY,list)
         {}
     }
 
+    [Serializable]
     public class AS_ExitStage : AS_ActionStage
     {
         public AS_ExitStage() : base(DCS_StageType.EXIT)
         { }
-        public AS_ExitStage(List<AS_Action> list): base(DCS_StageType.EXIT,list)
+        public AS_ExitStage(List<AS_Data> list): base(DCS_StageType.EXIT,list)
         { }
     }
 
+    [Serializable]
     public class AS_TransitionStage : AS_Stage
     {
         private List<AS_Transition> _List;
+        /// <summary>
+        /// Set by the run-time engine to the state of the transition that completed.
+        /// </summary>
+        public AS_State destinationState;
         public AS_TransitionStage() : base(DCS_StageType.TRANSITION)
         {
             this._List = new List<AS_Transition>();
@@ -1056,10 +1197,16 @@ namespace AS_DynamicCellSUpervisorData
 
     }
 
+    [Serializable]
     public class AS_State : DCS_Object
     {
         private List<AS_Stage> _Stages;
         public string Name = "";
+        public DCS_StateType Type;
+        /// <summary>
+        /// When true, the events queued before the state starts are dropped.
+        /// </summary>
+        public bool RemoveEvents;
         private AS_State()
         {
         }
@@ -1087,8 +1234,35 @@ namespace AS_DynamicCellSUpervisorData
         }
 
         #endregion
+
+        /// <summary>
+        /// Clears the completion of every trigger in the state's transition stages.
+        /// </summary>
+        public void Reset()
+        {
+            if (_Stages == null)
+            {
+                return;
+            }
+            foreach (AS_Stage stage in _Stages)
+            {
+                AS_TransitionStage transStage = stage as AS_TransitionStage;
+
+                if (transStage != null && transStage.TransitionList != null)
+                {
+                    foreach (AS_Transition trans in transStage.TransitionList)
+                    {
+                        foreach (AS_Trigger trig in trans.triggerList)
+                        {
+                            trig.Complete = false;
+                        }
+                    }
+                }
+            }
+        }
     }
 
+    [Serializable]
     public class AS_StateMachine : DCS_Object
     {
         private List<AS_State> _StateList;
@@ -1168,13 +1342,14 @@ namespace AS_DynamicCellSUpervisorData
         LIST = 6
     }
 
-    public enum DCS_DataSource
+    public enum DCS_DataObjectType
     {
         UNKNOWN = 0,
         EVENT = 1,
         CONFIG = 2,
         PLC = 3,
-        LITERAL = 4
+        LITERAL = 4,
+        REUSE = 5
     }
 
     public enum DCS_TriggerType
@@ -1183,7 +1358,9 @@ namespace AS_DynamicCellSUpervisorData
         EVENT = 1, 
         EVENT_DATA = 2,
         CFG_DATA = 3,
-        PLC_DATA = 4
+        PLC_DATA = 4,
+        CONNECTION = 5,
+        DATA = 6
     }
 
     public enum DCS_TriggerCondition
@@ -1203,6 +1380,33 @@ namespace AS_DynamicCellSUpervisorData
         ENTRY = 1,
         TRANSITION = 2,
         EXIT = 3
+    }
+
+    public enum DCS_StateType
+    {
+        UNKNOWN = 0,
+        STARTUP = 1,
+        NORMAL = 2,
+        BACKGROUND = 3,
+        EXIT = 4
+    }
+
+    /// <summary>
+    /// The component state a connection trigger waits for: ALIVE is any live state.
+    /// </summary>
+    public enum DCS_ConnectionState
+    {
+        ALIVE = 0,
+        INITIALIZED = 1,
+        ERROR = 2
+    }
+
+    public enum DCS_DataAction
+    {
+        UNKNOWN = 0,
+        ASSIGN = 1,
+        ADD = 2,
+        SUBTRACT = 3
     }
 
     public enum DCS_ActionType
