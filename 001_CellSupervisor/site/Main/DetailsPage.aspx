@@ -2,7 +2,7 @@
 <%@ Register TagPrefix="uc" TagName="ImageLabel" Src="~/Controls/ImageLabel.ascx" %>
 <asp:Content ID="BodyContent" runat="server" ContentPlaceHolderID="MainContent">
     <asp:ScriptManager ID="ScriptManager1" runat="server" />
-    <asp:Timer ID="Timer1" runat="server" Interval="5000" OnTick="Timer1_Tick" />
+    <asp:Timer ID="Timer1" runat="server" Interval="2000" OnTick="Timer1_Tick" />
     <asp:Timer ID="Timer2" runat="server" Interval="5000" OnTick="Timer2_Tick" />
     <div class="details-tabs">
         <asp:UpdatePanel ID="upTabs" runat="server" UpdateMode="Conditional">
