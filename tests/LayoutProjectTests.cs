@@ -15,11 +15,13 @@ namespace CellSupervision.Tests
         internal static DCSUILayout SampleLayout()
         {
             var tab = new DCSUITab(Guid.NewGuid(), "Main") { DisplayName = "Main tab", TabIndex = 2 };
-            var data = new DCSUIData("Speed", UIDataType.CONFIG_ITEM) { ItemValue = "7", IsEditable = true, DataType = "INTEGER" };
-            var baseItem = new DCSUIItem("Speed", "TextBox") { UIData = data, ItemOriginX = 20, ItemOriginY = 30, FontSize = 11, Bold = true, IsEditable = true, ItemValue = "7", TextColor = "#FF112233" };
-            tab.Items.Add(new DCSUIItemLed(baseItem, "#FFFF0000", "#FFFFFF00") { HasTag = true, ItemValue = "true" });
-            tab.Items.Add(new DCSUIItemTextBox(baseItem, 120, 30, 60, 25) { TextDirection = Orientation.Vertical });
-            tab.Items.Add(new DCSUIItemCheckbox(baseItem, true) { Italic = true });
+            var baseItem = new DCSUIItem("Speed", "TextBox") { ItemOriginX = 20, ItemOriginY = 30, FontSize = 11, Bold = true, IsEditable = true, ItemValue = "7", TextColor = "#FF112233" };
+            tab.Items.Add(new DCSUIItemLed(baseItem, "#FFFF0000", "#FFFFFF00") { HasTag = true, ItemValue = "true", IsEditable = false,
+                UIData = new DCSUIData("Lamp", UIDataType.PLC_ITEM) { ItemValue = "true" } });
+            tab.Items.Add(new DCSUIItemTextBox(baseItem, 120, 30, 60, 25) { TextDirection = Orientation.Vertical,
+                UIData = new DCSUIData("Speed", UIDataType.CONFIG_ITEM) { ItemValue = "7", IsEditable = true, DataType = "INTEGER" } });
+            tab.Items.Add(new DCSUIItemCheckbox(baseItem, true) { Italic = true, ItemValue = "True",
+                UIData = new DCSUIData("Enable", UIDataType.CONFIG_ITEM) { ItemValue = "True" } });
             tab.Frames.Add(new DCSUIFrame { Name = "Box", TabId = tab.Id, Visible = true, OriginX = 5, OriginY = 6, Width = 300, Height = 200 });
             tab.Labels.Add(new DCSUILabel("Cell 1") { TabId = tab.Id, OriginX = 8, OriginY = 9, FontSize = 18, Underline = true, TextColor = "#FF00FF00" });
             var layout = new DCSUILayout("Cell layout") { Comments = "first", ImageString = "img" };
