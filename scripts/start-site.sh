@@ -63,7 +63,7 @@ nginx -c "$RUN/nginx/nginx.conf" -p "$RUN/nginx" -e "$RUN/logs/nginx-error.log"
 
 URL="http://127.0.0.1:$SITE_PORT/"
 for i in $(seq 1 120); do
-    code=$(curl -s -o /dev/null -w '%{http_code}' "${URL}Account/CustomLogin.aspx" || true)
+    code=$( (exec 3<>/dev/tcp/127.0.0.1/$SITE_PORT && printf 'GET /Account/CustomLogin.aspx HTTP/1.0\r\nHost: 127.0.0.1\r\n\r\n' >&3 && head -n 1 <&3 | cut -d' ' -f2) 2>/dev/null || true)
     [ "$code" = 200 ] && break
     sleep 1
 done
