@@ -797,11 +797,16 @@ namespace AS_DynamicCellSUpervisorData
 
         /// <summary>
         /// True once the run-time engine has seen the event (Complete) and every condition on its
-        /// data holds.
+        /// data holds. An event whose data fails a condition does not count: Complete is cleared
+        /// so that the next event of the type is checked.
         /// </summary>
         public override bool Evaluate()
         {
-            return Complete && DataList.TrueForAll(i => i.Evaluate());
+            if (Complete && DataList.TrueForAll(i => i.Evaluate()) == false)
+            {
+                Complete = false;
+            }
+            return Complete;
         }
 
         public bool Evaluate(List<AS_Event> eventList)

@@ -253,7 +253,9 @@ public class ActiveEBComponentCollection : List<ActiveEBComponent>
                 }
             }
         }
-        this.Add(new ActiveEBComponent(name, true));
+        ActiveEBComponent component = new ActiveEBComponent(name, true);
+        component.MachineState = (ASESys_ComponentStateType)msg.State;
+        this.Add(component);
         return true;
     }
 
