@@ -5,6 +5,7 @@ using System.Globalization;
 
 namespace AS_DynamicCellSUpervisorData
 {
+    [Serializable]
     public abstract class DCS_Object
     {
         /// <summary>
@@ -22,6 +23,7 @@ namespace AS_DynamicCellSUpervisorData
     /// Every value is kept as one string in data, and the typed getters parse it back. Type records
     /// which setter ran last, and only Type decides how the comparison operators read the value.
     /// </summary>
+    [Serializable]
     public class AS_Data : DCS_Object
     {
 
@@ -351,6 +353,7 @@ namespace AS_DynamicCellSUpervisorData
     /// A value that comes from configuration, identified by Name. The private parameterless
     /// constructor forces every instance to carry a name.
     /// </summary>
+    [Serializable]
     public class AS_CfgData : AS_Data
     {
         private AS_CfgData()
@@ -385,6 +388,7 @@ namespace AS_DynamicCellSUpervisorData
     /// <summary>
     /// A value that comes from the PLC, identified by Name.
     /// </summary>
+    [Serializable]
     public class AS_PlcData : AS_Data
     {
         private AS_PlcData()
@@ -420,6 +424,7 @@ namespace AS_DynamicCellSUpervisorData
     /// A value whose ObjectType says where it is read from, combined with sourceData by Update
     /// according to Action.
     /// </summary>
+    [Serializable]
     public class AS_DynamicData : AS_Data
     {
         public AS_Data sourceData;
@@ -464,6 +469,7 @@ namespace AS_DynamicCellSUpervisorData
         }
     }
 
+    [Serializable]
     public class AS_EventData : AS_Data
     {
         public AS_Event ParentEvent;
@@ -525,6 +531,7 @@ namespace AS_DynamicCellSUpervisorData
         }
     }
 
+    [Serializable]
     public class AS_Event : AS_Data
     {
         private List<AS_Data> dataList;
@@ -581,6 +588,7 @@ namespace AS_DynamicCellSUpervisorData
         }
     }
 
+    [Serializable]
     public abstract class AS_Action : DCS_Object
     {
         public DCS_ActionType Type;
@@ -600,6 +608,7 @@ namespace AS_DynamicCellSUpervisorData
         }
     }
 
+    [Serializable]
     public class AS_ActionEvent : AS_Action
     {
         public AS_Event Event;
@@ -624,6 +633,7 @@ namespace AS_DynamicCellSUpervisorData
         }
     }
 
+    [Serializable]
     public class AS_ActionCfg : AS_Action
     {
         public AS_CfgData CfgItem;
@@ -654,6 +664,7 @@ namespace AS_DynamicCellSUpervisorData
         }
     }
 
+    [Serializable]
     public class AS_ActionPlc : AS_Action
     {
         public AS_PlcData PlcItem;
@@ -684,6 +695,7 @@ namespace AS_DynamicCellSUpervisorData
         }
     }
 
+    [Serializable]
     public abstract class AS_Trigger : DCS_Object
     {
         public DCS_TriggerCondition Condition;
@@ -749,6 +761,7 @@ namespace AS_DynamicCellSUpervisorData
         }
     }
 
+    [Serializable]
     public class AS_EventTrigger : AS_Trigger
     {
       
@@ -824,6 +837,7 @@ namespace AS_DynamicCellSUpervisorData
     /// <summary>
     /// Compares DestData with SrcData; the run-time engine reads both from their sources first.
     /// </summary>
+    [Serializable]
     public class AS_DataTrigger : AS_Trigger
     {
         public AS_DataTrigger() : base()
@@ -843,6 +857,7 @@ namespace AS_DynamicCellSUpervisorData
     /// Met while the named component is in RequiredState; the run-time engine sets Complete on
     /// every pass.
     /// </summary>
+    [Serializable]
     public class AS_ConnectionTrigger : AS_Trigger
     {
         public string ConnectionName = "";
@@ -861,6 +876,7 @@ namespace AS_DynamicCellSUpervisorData
         }
     }
 
+    [Serializable]
     public class AS_EventDataTrigger : AS_DataTrigger
     {
         public AS_EventTrigger TriggerParent;
@@ -922,6 +938,7 @@ namespace AS_DynamicCellSUpervisorData
         }
     }
 
+    [Serializable]
     public class AS_CfgTrigger : AS_Trigger
     {
         
@@ -967,6 +984,7 @@ namespace AS_DynamicCellSUpervisorData
         }
     }
 
+    [Serializable]
     public class AS_PlcTrigger : AS_Trigger
     {
      
@@ -1009,6 +1027,7 @@ namespace AS_DynamicCellSUpervisorData
         }
     }
 
+    [Serializable]
     public class AS_Transition : DCS_Object
     {
         public AS_State destinationState;
@@ -1090,6 +1109,7 @@ namespace AS_DynamicCellSUpervisorData
         }
     }
 
+    [Serializable]
     public abstract class AS_Stage : DCS_Object
     {
         protected DCS_StageType _Type;
@@ -1110,6 +1130,7 @@ namespace AS_DynamicCellSUpervisorData
         #endregion //properties
     }
 
+    [Serializable]
     public abstract class AS_ActionStage : AS_Stage
     {
         private List<AS_Data> _List;
@@ -1133,6 +1154,7 @@ namespace AS_DynamicCellSUpervisorData
         #endregion
     }
 
+    [Serializable]
     public class AS_EntryStage : AS_ActionStage
     {
         public AS_EntryStage() : base(DCS_StageType.ENTRY)
@@ -1141,6 +1163,7 @@ namespace AS_DynamicCellSUpervisorData
         {}
     }
 
+    [Serializable]
     public class AS_ExitStage : AS_ActionStage
     {
         public AS_ExitStage() : base(DCS_StageType.EXIT)
@@ -1149,6 +1172,7 @@ namespace AS_DynamicCellSUpervisorData
         { }
     }
 
+    [Serializable]
     public class AS_TransitionStage : AS_Stage
     {
         private List<AS_Transition> _List;
@@ -1178,6 +1202,7 @@ namespace AS_DynamicCellSUpervisorData
 
     }
 
+    [Serializable]
     public class AS_State : DCS_Object
     {
         private List<AS_Stage> _Stages;
@@ -1242,6 +1267,7 @@ namespace AS_DynamicCellSUpervisorData
         }
     }
 
+    [Serializable]
     public class AS_StateMachine : DCS_Object
     {
         private List<AS_State> _StateList;
