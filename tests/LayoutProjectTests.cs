@@ -119,13 +119,9 @@ namespace CellSupervision.Tests
             string err = null;
             try
             {
-                var doc = new XmlDocument();
-                doc.AppendChild(SampleProject("Press").ExportXML(doc));
-                doc.Save(file);
-                doc = new XmlDocument();
-                doc.Load(file);
-                var back = new DcsProject();
-                Assert.True(back.ImportXML(doc.DocumentElement, ref err), err);
+                var mgr = new DynamicCellSupervisor.DCSUIManager();
+                Assert.True(mgr.WriteProjectToFile(SampleProject("Press"), file));
+                DcsProject back = mgr.ReadProjectFile(file);
 
                 Assert.Equal("Press", back.ProjectName);
                 Assert.Equal(3, back.Layout.Tabs[0].Items.Count);
@@ -141,6 +137,8 @@ namespace CellSupervision.Tests
                 Assert.Equal("Speed", trigger.DestData.Name);
                 Assert.True(trigger.Evaluate());
 
+                var doc = new XmlDocument();
+                doc.Load(file);
                 doc.DocumentElement.SelectSingleNode("StateMachine").InnerXml = "<AS_StateMachine/>";
                 Assert.False(back.ImportXML(doc.DocumentElement, ref err));
                 Assert.StartsWith("(DcsProject) Bad / invalid state machine", err);

@@ -12,7 +12,6 @@ using WAIASCellSupervisorSharedComponents;
 using WAIASApplicationLibrary;
 using CyraRo;
 using CalvoLix;
-using MockDatabase;
 using AS_DynamicCellSUpervisorData;
 using DCS_RunEngine;
 using System.Threading;
@@ -46,7 +45,6 @@ namespace DynamicCellSupervisor.ViewModels
         private List<AS_Data> cfgList                   = new List<AS_Data>();
         private AutomationServerRepositoryContainer ASRepo;
         private AS_StateMachine stateMachine;
-        private AS_MockDatabase mockDB;
         private string _eventBusAddress                 = "" ;
         private int _eventBusPort;
         private bool _useAutoDetect                     = true;
@@ -318,7 +316,7 @@ namespace DynamicCellSupervisor.ViewModels
             {
                 return bRetVal;
             }
-            config = WAIASXMLHelper.Load<ConfigSettings>(xmlPath);
+            config = DALNEZOConfigHelper.Load<ConfigSettings>(xmlPath);
             if (config == null)
             {
                 return bRetVal;
