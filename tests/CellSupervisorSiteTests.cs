@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
@@ -9,20 +10,39 @@ using Xunit;
 
 namespace CellSupervision.Tests
 {
-    /// <summary>Starts the site and its stand-ins with scripts/start-site.sh (ports from 46650) and stops them after.</summary>
+    /// <summary>Starts the site and its stand-ins with scripts/start-site.sh (on the first free port base of 46625, 46650,
+    /// 46675, in a run folder of this process) and stops them after.</summary>
     public sealed class CellSupervisorSiteFixture : IDisposable
     {
-        public const string Url = "http://127.0.0.1:46650/";
-        public readonly string RunDir = Path.Combine(Path.GetTempPath(), "cellsupervisor-site-tests");
+        public static string Url;
+        public readonly string RunDir = Path.Combine(Path.GetTempPath(), "cellsupervisor-site-tests-" + Process.GetCurrentProcess().Id);
         private readonly string root;
+        private readonly int portBase;
 
         public CellSupervisorSiteFixture()
         {
             root = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "scripts", "start-site.sh")))
                 root = Path.GetDirectoryName(root);
+            portBase = new[] { 46625, 46650, 46675 }.First(b => new[] { 0, 1, 5, 10, 20 }.All(offset => PortFree(b + offset)));
+            Url = "http://127.0.0.1:" + portBase + "/";
             if (Script("start-site.sh") != 0)
                 throw new InvalidOperationException("scripts/start-site.sh failed; logs in " + RunDir + "/logs");
+        }
+
+        private static bool PortFree(int port)
+        {
+            try
+            {
+                var listener = new System.Net.Sockets.TcpListener(IPAddress.Loopback, port);
+                listener.Start();
+                listener.Stop();
+                return true;
+            }
+            catch (System.Net.Sockets.SocketException)
+            {
+                return false;
+            }
         }
 
         public string DataFile(string name)
@@ -33,13 +53,14 @@ namespace CellSupervision.Tests
         public void Dispose()
         {
             Script("stop-site.sh");
+            Directory.Delete(RunDir, true);
         }
 
         private int Script(string name)
         {
             var info = new ProcessStartInfo("bash", Path.Combine(root, "scripts", name)) { UseShellExecute = false };
             info.EnvironmentVariables["RUN_DIR"] = RunDir;
-            info.EnvironmentVariables["PORT_BASE"] = "46650";
+            info.EnvironmentVariables["PORT_BASE"] = portBase.ToString();
             using (Process process = Process.Start(info))
             {
                 process.WaitForExit();
@@ -58,7 +79,7 @@ namespace CellSupervision.Tests
 
         public SiteBrowser()
         {
-            client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = new Uri(CellSupervisorSiteFixture.Url) };
+            client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = new Uri(CellSupervisorSiteFixture.Url), Timeout = TimeSpan.FromMinutes(10) };
         }
 
         public string Get(string path)
@@ -214,10 +235,14 @@ namespace CellSupervision.Tests
             admin.Post("__EVENTTARGET", M + "listBoxAllUsers", M + "listBoxAllUsers", "managed1");
             Assert.Matches("<input[^>]*checked=\"checked\"[^>]*value=\"Everybody\"|<input[^>]*value=\"Everybody\"[^>]*checked", admin.Page);
 
-            admin.Post(M + "CBLUserRoles$0", "Administrator", M + "CBLUserRoles$1", null, M + "btnSubmit", "Ok");
-            Assert.Contains("User role update success", admin.Page);
             var managed = new SiteBrowser();
             managed.LogIn("managed1", "managed1");
+            managed.Get("Config/GeneralConfigPage.aspx");
+            Assert.Contains("ChangePassword.aspx", managed.Page);
+            Assert.DoesNotContain("Register.aspx", managed.Page);
+
+            admin.Post(M + "CBLUserRoles$0", "Administrator", M + "CBLUserRoles$1", null, M + "btnSubmit", "Ok");
+            Assert.Contains("User role update success", admin.Page);
             managed.Get("Config/GeneralConfigPage.aspx");
             Assert.Contains("Register.aspx", managed.Page);
 
