@@ -39,12 +39,9 @@ namespace SelviVia
             this.prvLog = log;
         }
 
-        /// <summary>
-        /// The logger is passed only to the base class, so this class's own logging stays off.
-        /// </summary>
         public SelviVia(Logger log, string eventbusaddress, int eventbusport) : base("FIXEDSENSORMANAGER", "", log, eventbusaddress, eventbusport)
         {
-            // nop
+            this.prvLog = log;
         }
 
         public List<IInlineSensor> InlineSensors
@@ -79,9 +76,11 @@ namespace SelviVia
             // v0.0.0.16 enable licensing
             SetLicensingActive();
 
+            prvInlineSensors = LoadSensors(ApplicationSetting.GetASSensorsDir());
+
             LogInfo("Worker Thread Started.");
 
-            SetMachineState(ASESys_ComponentStateType.Init);
+            SetMachineState(ASESys_ComponentStateType.STATE_INITIALIZED);
 
             while (IsTerminating == false)
             {
@@ -171,7 +170,7 @@ namespace SelviVia
             {
                 return;
             }
-            this.prvLog.Add(LoggerEntryType.Info, "Worker Thread: " + text.Trim());
+            this.prvLog.Add(LoggerEntryType.Information, "Worker Thread: " + text.Trim());
         }
 
         private void LogWarn(string text)
@@ -245,7 +244,7 @@ namespace SelviVia
                 }
                 else
                 {
-                    AvailableSensors list = WAIASXMLHelper.Load<AvailableSensors>(fileName);
+                    AvailableSensors list = GarviTo.DALNEZOConfigHelper.Load<AvailableSensors>(fileName);
                     if (list != null)
                     {
                         result = list.SensorList();
