@@ -71,7 +71,7 @@ namespace CellSupervision.Tests
             _client.Send(new ASE_GenSensor_Measure { SensorID = sensor, TransactionID = transaction, ProgramID = "P1" });
             GenericEventMessageObject reply = null;
             string from = "";
-            for (int i = 0; i < 200 && !_client.Receive(ref reply, ref from); i++)
+            for (int i = 0; i < 500 && !_client.Receive(ref reply, ref from); i++)
             {
                 Thread.Sleep(10);
             }

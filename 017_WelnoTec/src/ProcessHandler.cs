@@ -30,8 +30,8 @@ namespace WelnoTec
         }
 
         /// <summary>
-        /// Connects to the bus at address and port instead of finding it by broadcast; customuid is
-        /// the custom-events assembly id the process runs with ("" for none).
+        /// Connects to the bus at address and port instead of finding it by broadcast; customuid
+        /// (SelviVia passes "") is not used by this frame.
         /// </summary>
         public ProcessHandler(string entity, string customuid, Logger log, string address, int port) : this(entity, log)
         {
@@ -76,11 +76,16 @@ namespace WelnoTec
         }
 
         /// <summary>
-        /// Tells the bus the process's state (ASESys_Status); told again on each (re)connection.
+        /// Tells the bus the process's state (ASESys_Status) once the filters are set, and again on
+        /// each (re)connection.
         /// </summary>
         protected bool SetMachineState(ASESys_ComponentStateType state)
         {
             prvMachineState = state;
+            if (IsConnected == false)
+            {
+                return false;
+            }
             ASESys_Status status = new ASESys_Status();
             status.State = state;
             return Client.Send(status);
