@@ -17,6 +17,7 @@ namespace CellSupervisorService
             var host = new ServiceHost(new CellSupervisorService(args[1], args[2]), new Uri("net.tcp://127.0.0.1:" + args[0] + "/"));
             host.AddServiceEndpoint(typeof(MelsaNix.ICellSupervisorWCFService), binding, "CellSupervisor");
             host.Open();
+            OptionsManagerService.AcceptWakeup.Watch(host);
             Console.WriteLine("CellSupervisor listening on net.tcp://127.0.0.1:" + args[0] + "/CellSupervisor");
             Thread.Sleep(Timeout.Infinite);
         }

@@ -15,6 +15,7 @@ namespace OptionsManagerService
             var host = new ServiceHost(new OptionsManagerService(args[1]), new Uri("net.tcp://127.0.0.1:" + args[0] + "/"));
             host.AddServiceEndpoint(typeof(RenmeVex.IConfigWCFService), binding, "OptionsManager");
             host.Open();
+            AcceptWakeup.Watch(host);
             Console.WriteLine("OptionsManager listening on net.tcp://127.0.0.1:" + args[0] + "/OptionsManager");
             Thread.Sleep(Timeout.Infinite);
         }
