@@ -63,6 +63,13 @@ namespace CellSupervision.Tests
             Select(admin, "listBoxDestinations", "Ursula");
             Assert.Contains(">ursula@example.com</option>", admin.Page);
 
+            // no PLC destination yet: with the empty list nothing is selected, so Remove keeps the user
+            admin.Post("__EVENTTARGET", M + "rbtnDestType", M + "rbtnDestType", "PLC");
+            Assert.DoesNotContain("</option>", admin.Page);
+            admin.Post(M + "btnRemoveDestination", "Remove");
+            admin.Post("__EVENTTARGET", M + "rbtnDestType", M + "rbtnDestType", "User");
+            Select(admin, "listBoxDestinations", "Ursula");
+
             admin.Post(M + "btnEditDestination", "Edit");
             Assert.Contains("value=\"Ursula\"", admin.Page);
             admin.Post("__EVENTTARGET", M + "gvAddresses", "__EVENTARGUMENT", "Edit$0");

@@ -294,7 +294,8 @@ namespace CellSupervisor
             this.listBoxDestinations.DataTextField = @"Name";
             this.listBoxDestinations.DataBind();
 
-            // select the first item as default
+            // select the first item as default; with an empty list nothing is selected
+            Session["SelectedDestination"] = null;
             if (this._destinations.Count > 0)
             {
                 _selectedDestination = _destinations[0];

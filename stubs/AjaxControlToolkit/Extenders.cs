@@ -27,11 +27,17 @@ namespace AjaxControlToolkit
             string script = "if(!confirm('" + HttpUtility.JavaScriptStringEncode(ConfirmText ?? string.Empty) + "'))return false;";
             Control target = TargetControl;
             if (target is Button)
-                ((Button)target).OnClientClick = script + ((Button)target).OnClientClick;
+                ((Button)target).OnClientClick = WithConfirm(script, ((Button)target).OnClientClick);
             else if (target is LinkButton)
-                ((LinkButton)target).OnClientClick = script + ((LinkButton)target).OnClientClick;
+                ((LinkButton)target).OnClientClick = WithConfirm(script, ((LinkButton)target).OnClientClick);
             else if (target is ImageButton)
-                ((ImageButton)target).OnClientClick = script + ((ImageButton)target).OnClientClick;
+                ((ImageButton)target).OnClientClick = WithConfirm(script, ((ImageButton)target).OnClientClick);
+        }
+
+        // OnClientClick is kept in the button's view state: after a postback it holds the question already.
+        private static string WithConfirm(string script, string onClientClick)
+        {
+            return (onClientClick ?? string.Empty).StartsWith(script) ? onClientClick : script + onClientClick;
         }
     }
 
