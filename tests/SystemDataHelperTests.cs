@@ -14,6 +14,7 @@ namespace CellSupervision.Tests
             "<Field Name=\"Count\" Type=\"int\" />" +
             "<Field Name=\"Rows\" Type=\"table\"><Field Name=\"X\" Type=\"double\" /><Field Name=\"Y\" Type=\"double\" /></Field>" +
             "<Field Name=\"Mode\" Type=\"enum\"><Value Name=\"Auto\" Type=\"int\" /><Value Name=\"Manual\" Type=\"int\" /></Field>" +
+            "<Field Name=\"Off\" Type=\"enum\" /><Field Name=\"Last\" Type=\"int\" />" +
             "</Event><Event Name=\"Alarm\" /></Events>" +
             "<PlcData><PlcItem Name=\"Speed\" UniqueName=\"PLC1.Speed\" Description=\"Belt speed\" ValueType=\"int\" /></PlcData>" +
             "<ActiveComponents><Component Name=\"EventBus\" /><Component Name=\"Sensors\" /></ActiveComponents></SystemData>";
@@ -36,8 +37,9 @@ namespace CellSupervision.Tests
             var events = AsSystemDataHelper.GetAllEvents(file);
             Assert.Equal(new[] { "PartDone", "Alarm" }, events.Select(e => e.EventName));
             var fields = events[0].FieldsList;
-            // The childless table must not swallow the fields after it.
-            Assert.Equal(new[] { "Empty", "Count", "Rows", "Mode" }, fields.Select(f => f.FieldName));
+            // The childless table and enum must not swallow the fields after them.
+            Assert.Equal(new[] { "Empty", "Count", "Rows", "Mode", "Off", "Last" }, fields.Select(f => f.FieldName));
+            Assert.Empty(fields[4].Enums);
             Assert.Empty(fields[0].Fields);
             Assert.Equal(new[] { "X", "Y" }, fields[2].Fields.Select(f => f.FieldName));
             Assert.Same(fields[2], fields[2].Fields[0].ParentObject);
@@ -79,6 +81,14 @@ namespace CellSupervision.Tests
             Assert.Null(ImportExportHelper.ImportXmlFromString(
                 "<SystemSnapshot><EventList><Event Name=\"E\"><FieldList><EventField Name=\"F\" /></FieldList></Event></EventList></SystemSnapshot>", ref err));
             Assert.Contains("ValueType attribute not found", err);
+        }
+
+        [Fact]
+        public void SnapshotImportOfAMissingFileGivesAnError()
+        {
+            string err = "";
+            Assert.Null(ImportExportHelper.ImportXmlFromFile(file + ".missing", ref err));
+            Assert.Equal("Unable to parse XML : unable to load file", err);
         }
     }
 }

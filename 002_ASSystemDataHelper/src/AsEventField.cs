@@ -43,9 +43,9 @@ namespace ASSystemDataHelper
             AsEventField evetfield = null;
 
             errdesc = "";
-            // Only Fields is cleared here; Enums is not, so importing twice into one instance
-            // appends the enum names again.
+            // Both lists are cleared, so importing twice into one instance does not append again.
             Fields.Clear();
+            Enums.Clear();
 
             if (node.Name != "EventField")
             {

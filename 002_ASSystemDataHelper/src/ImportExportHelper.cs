@@ -86,8 +86,8 @@ namespace ASSystemDataHelper
 
             if (!long.TryParse(value, out val))
             {
-                // A value that does not parse falls back to 1 January 2000, and err stays false.
-                err = false;
+                // A value that does not parse falls back to 1 January 2000 and sets err.
+                err = true;
                 return new DateTime(2000, 1, 1);
             }
             return DateTime.FromBinary(val);
@@ -112,17 +112,20 @@ namespace ASSystemDataHelper
                 return null;
             }
 
-            // The StreamReader constructor is outside the try, so a missing or locked file throws
-            // instead of returning an errdesc.
-            sr = new StreamReader(filename);
+            // A missing or locked file fails in the StreamReader constructor and returns an errdesc
+            // like a failed read.
             try
             {
+                sr = new StreamReader(filename);
                 fcontent = sr.ReadToEnd();
             }
             catch
             {
-                sr.Close();
-                sr.Dispose();
+                if (sr != null)
+                {
+                    sr.Close();
+                    sr.Dispose();
+                }
                 errdesc = "Unable to parse XML : unable to load file";
                 return null;
             }
