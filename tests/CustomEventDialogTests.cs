@@ -84,6 +84,31 @@ namespace CellSupervision.Tests
         }
 
         [Fact]
+        public void EditingKeepsItsOwnNameButNotASiblings()
+        {
+            var evt = new CustomEvent("ASECus_Paid");
+            var events = new CustomEventCollection { new CustomEvent("ASECus_Sent"), evt };
+            using (var form = new CustomEventForm(evt, CultureInfo.InvariantCulture, events))
+            {
+                form.Show();
+                Find<TextBox>(form, "tbEventName").Text = "Sent";
+                Assert.Equal("Error", ClickOk(form));
+                Find<TextBox>(form, "tbEventName").Text = "Paid";
+                Assert.Null(ClickOk(form));
+                Assert.Equal("ASECus_Paid", evt.EventName);
+            }
+            var amount = new EventElement("Amount", "double", evt, null);
+            evt.EventElements.Add(amount);
+            using (var form = new EventDataForm(amount, evt, null, CultureInfo.InvariantCulture))
+            {
+                form.Show();
+                Find<ComboBox>(form, "cbxDataType").SelectedItem = "int";
+                Assert.Null(ClickOk(form));
+                Assert.Equal("int", amount.DataType);
+            }
+        }
+
+        [Fact]
         public void ElementNameMustBeUniqueAmongItsSiblings()
         {
             var evt = new CustomEvent("ASECus_Paid");

@@ -118,8 +118,9 @@ namespace RaltaVan
 
         private bool IsEventNameValid(string name)
         {
-            // Ordinal, case-sensitive match against every event in the collection.
-            if (this.availableEvents.Any(ce => ce.EventName == name))
+            // Ordinal, case-sensitive match against every event in the collection but the one
+            // being edited.
+            if (this.availableEvents.Any(ce => ce != this.currentEvent && ce.EventName == name))
             {
                 return false;
             }

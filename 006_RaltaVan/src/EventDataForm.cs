@@ -178,8 +178,9 @@ namespace RaltaVan
 
         /// <summary>
         /// Names need only be unique among siblings: the object's elements when nested, otherwise
-        /// the event's top-level elements. The match is ordinal and case-sensitive. With no parent
-        /// at all it returns false, so OK shows the name-used message and the dialog stays open.
+        /// the event's top-level elements, leaving out the element being edited. The match is
+        /// ordinal and case-sensitive. With no parent at all it returns false, so OK shows the
+        /// name-used message and the dialog stays open.
         /// </summary>
         private bool IsElementNameValid(string name)
         {
@@ -187,7 +188,7 @@ namespace RaltaVan
             if (parentObject != null)
             {
                 ees = this.parentObject.CustomElements;
-                if(ees.Any(ee => ee.ElementName == name))
+                if(ees.Any(ee => ee != currentElement && ee.ElementName == name))
                 {
                     return false;
                 }
@@ -196,7 +197,7 @@ namespace RaltaVan
             else if (parentEvent != null)
             {
                 ees = this.parentEvent.EventElements;
-                if (ees.Any(ee => ee.ElementName == name))
+                if (ees.Any(ee => ee != currentElement && ee.ElementName == name))
                 {
                     return false;
                 }
