@@ -521,9 +521,10 @@ namespace WAIASCustomEventLibrary
                 }
 
                 // Save the doc to a file.
-                StreamWriter writer = File.CreateText(filename);
-                xmlDoc.Save(writer);
-                writer.Close();
+                using (StreamWriter writer = File.CreateText(filename))
+                {
+                    xmlDoc.Save(writer);
+                }
             }
             catch
             {
@@ -764,9 +765,10 @@ namespace WAIASCustomEventLibrary
             String encMessages = WAIASXMLHelper.EncryptStrings(origMessages, keyVal, cipherSaltVal);
 
             // File.CreateText overwrites an existing file.
-            StreamWriter writer = File.CreateText(filename);
-            writer.Write(encMessages);
-            writer.Close();
+            using (StreamWriter writer = File.CreateText(filename))
+            {
+                writer.Write(encMessages);
+            }
 
             return true;
         }
