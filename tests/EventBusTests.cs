@@ -130,5 +130,34 @@ namespace CellSupervision.Tests
             listener.Stop();
             Assert.False(new EventBusClient("Nobody").Connect("127.0.0.1", port));
         }
+
+        [Fact]
+        public void ServerClosingConnectionLeavesClientNotConnected()
+        {
+            var client = Connect("Dropped");
+            _server.Stop();
+            for (int i = 0; i < 300 && client.IsConnected; i++)
+            {
+                Thread.Sleep(10);
+            }
+            Assert.False(client.IsConnected);
+        }
+
+        [Fact]
+        public void StartThreadReportsFastWorkerStarted()
+        {
+            Assert.True(new ThreadBase().StartThread(() => { }));
+        }
+
+        [Fact]
+        public void ComponentNamedInMixedCaseIsFound()
+        {
+            var components = new ActiveEBComponentCollection();
+            Assert.True(components.RefreshActiveStatus("Sensor1"));
+            Assert.False(components.RefreshActiveStatus("Sensor1"));
+            Assert.True(components.FlagDisconnected("Sensor1"));
+            Assert.Single(components);
+            Assert.True(components[0].Disconnected);
+        }
     }
 }

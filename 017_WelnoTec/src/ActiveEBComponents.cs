@@ -205,6 +205,12 @@ namespace WelnoTec
 
 public class ActiveEBComponentCollection : List<ActiveEBComponent>
 {
+    // The form ActiveEBComponent.Name stores a name in: trimmed, upper case, at most 32 characters.
+    private static string StoredName(string name)
+    {
+        return new ActiveEBComponent(name).Name;
+    }
+
     public bool DataChanged
     {
         get
@@ -245,17 +251,17 @@ public class ActiveEBComponentCollection : List<ActiveEBComponent>
         {
             for (int i = 0; i < this.Count; i++)
             {
-                if (this[i].Name == name.Trim())
+                if (this[i].Name == StoredName(name))
                 {
                     this[i].RefreshActiveStatus();
                     this[i].MachineState = (ASESys_ComponentStateType)msg.State;
                     return false;
                 }
             }
+            ActiveEBComponent component = new ActiveEBComponent(name, true);
+            component.MachineState = (ASESys_ComponentStateType)msg.State;
+            this.Add(component);
         }
-        ActiveEBComponent component = new ActiveEBComponent(name, true);
-        component.MachineState = (ASESys_ComponentStateType)msg.State;
-        this.Add(component);
         return true;
     }
 
@@ -269,14 +275,14 @@ public class ActiveEBComponentCollection : List<ActiveEBComponent>
         {
             for (int i = 0; i < this.Count; i++)
             {
-                if (this[i].Name == name.Trim())
+                if (this[i].Name == StoredName(name))
                 {
                     this[i].RefreshActiveStatus();
                     return false;
                 }
             }
+            this.Add(new ActiveEBComponent(name, true));
         }
-        this.Add(new ActiveEBComponent(name, true));
         return true;
     }
 
@@ -290,7 +296,7 @@ public class ActiveEBComponentCollection : List<ActiveEBComponent>
         {
             for (int i = 0; i < this.Count; i++)
             {
-                if (this[i].Name == name.Trim())
+                if (this[i].Name == StoredName(name))
                 {
                     this[i].FlagDisconnected();
                     return true;
@@ -327,7 +333,7 @@ public class ActiveEBComponentCollection : List<ActiveEBComponent>
         {
             for (int i = 0; i < this.Count; i++)
             {
-                if (this[i].Name == name.Trim())
+                if (this[i].Name == StoredName(name))
                 {
                     if ((this[i].MachineState != msg.State) ||
                         (this[i].ErrorCode != msg.ErrorCode) ||

@@ -8,6 +8,7 @@ namespace WelnoTec
     #region Private Variables...
 
     private bool prvIsRunning = false;
+    private bool prvStarted = false;
     protected bool prvCancel = false;
     private Thread prvThread;
 
@@ -78,20 +79,21 @@ namespace WelnoTec
         prvError = false;
         prvErrorText = "";
         prvCancel = false;
+        prvStarted = false;
         prvThreadBaseWorkerThread = worker;
         ThreadStart threadStart = new ThreadStart(WorkerThreadWrapperFunc);
         prvThread = new Thread(threadStart);
         prvThread.Start();
-        // Spin until we know thread is running or 5 second timeout
+        // Spin until we know thread has started (a fast worker may have ended already) or 5 second timeout
         for (int i = 0; i < 500; i++)
         {
-            if (prvIsRunning == true)
+            if (prvStarted == true)
             {
                 break;
             }
             Thread.Sleep(10);
         }
-        if (prvIsRunning == true)
+        if (prvStarted == true)
         {
             return true;
         }
@@ -127,6 +129,7 @@ namespace WelnoTec
     protected void WorkerThreadWrapperFunc()
     {
         prvIsRunning = true;
+        prvStarted = true;
         prvThreadBaseWorkerThread();
         prvIsRunning = false;
     }
