@@ -55,7 +55,14 @@ namespace WelnoTec
             return false;
         }
         str = sessionid.Trim();
-        keybuf = Convert.FromBase64CharArray(str.ToCharArray(), 0, str.Length);
+        try
+        {
+            keybuf = Convert.FromBase64CharArray(str.ToCharArray(), 0, str.Length);
+        }
+        catch (FormatException)
+        {
+            return false;
+        }
         if (keybuf.Length < 20)
         {
             return false;

@@ -655,6 +655,7 @@ namespace WelnoTec
             }
             catch
             {
+                this.prvSocket.Close();
                 return;
             }
 
@@ -665,6 +666,8 @@ namespace WelnoTec
             if (this.Register() == false)
             {
                 this.prvKillReceive = true;
+                this.prvThread.SleepThread(100);
+                this.prvSocket.Close();
 
                 return;
             }
@@ -721,6 +724,7 @@ namespace WelnoTec
                 {
                     if (this.IsSocketConnected() == false)
                     {
+                        this.prvIsConnected = false;
                         return;
                     }
 
@@ -1335,6 +1339,10 @@ namespace WelnoTec
                         {
                             this.prvMessagePort = EventBusClient.TCPCOMMUNICATIONSPORT;
                         }
+                    }
+                    else
+                    {
+                        this.prvMessagePort = EventBusClient.TCPCOMMUNICATIONSPORT;
                     }
 
                     try
