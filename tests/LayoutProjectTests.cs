@@ -56,6 +56,7 @@ namespace CellSupervision.Tests
                 Assert.True(box.IsEditable && box.Bold);
                 Assert.Equal(UIDataType.CONFIG_ITEM, box.UIData.SourceType);
                 Assert.Equal("CfgItem", box.UIData.StrSourceType);
+                Assert.Equal(new[] { "PlcItem", "PlcItem" }, new[] { layout.Tabs[0].Items[0].UIData.StrSourceType, new DCSUIData(led.UIData).StrSourceType });
                 Assert.True(box.UIData.IsEditable);
                 Assert.True(check.Status && check.Italic);
                 Assert.Equal(300, tab.Frames[0].Width);
@@ -100,7 +101,8 @@ namespace CellSupervision.Tests
             var idle = new AS_State("Idle") { Type = DCS_StateType.STARTUP };
             var run = new AS_State("Run") { Type = DCS_StateType.NORMAL };
             var trigger = new AS_CfgTrigger(new AS_CfgData("Speed", 5L), new AS_Data(5L), DCS_TriggerCondition.EQ);
-            var transition = new AS_Transition(run, new List<AS_Trigger> { trigger }) { destinationName = "Run" };
+            var lamp = new AS_PlcTrigger(new AS_PlcData("Lamp", "ON"), new AS_Data("ON"), DCS_TriggerCondition.EQ);
+            var transition = new AS_Transition(run, new List<AS_Trigger> { trigger, lamp }) { destinationName = "Run" };
             idle.StageList.Add(new AS_TransitionStage(new List<AS_Transition> { transition }));
             var project = new DcsProject
             {
@@ -136,6 +138,8 @@ namespace CellSupervision.Tests
                 var trigger = Assert.IsType<AS_CfgTrigger>(transition.triggerList[0]);
                 Assert.Equal("Speed", trigger.DestData.Name);
                 Assert.True(trigger.Evaluate());
+                Assert.Equal(5L, trigger.SrcData.IntData);
+                Assert.Equal("ON", Assert.IsType<AS_PlcTrigger>(transition.triggerList[1]).SrcData.StrData);
 
                 var doc = new XmlDocument();
                 doc.Load(file);

@@ -969,13 +969,12 @@ namespace AS_DynamicCellSUpervisorData
             }
         }
 
-        public AS_CfgData SrcData
+        public AS_Data SrcData
         {
             get
             {
-                // The constructor accepts any AS_Data as the source, so a literal source makes
-                // this getter throw InvalidCastException.
-                return (AS_CfgData)this._SrcData;
+                // The constructor accepts any AS_Data as the source, such as a literal value.
+                return this._SrcData;
             }
             set
             {
@@ -1013,12 +1012,12 @@ namespace AS_DynamicCellSUpervisorData
             }
         }
 
-        public AS_PlcData SrcData
+        public AS_Data SrcData
         {
             get
             {
-                // A literal or config source passed to the constructor makes this cast throw.
-                return (AS_PlcData)this._SrcData;
+                // A literal or config source is accepted by the constructor as well.
+                return this._SrcData;
             }
             set
             {
@@ -1038,8 +1037,8 @@ namespace AS_DynamicCellSUpervisorData
         private List<AS_Trigger> _triggerList;
         public List<AS_Trigger> triggerList
         {
-            // When no list was given, this returns a new empty list on each call, and the list is
-            // not stored. Items added to it are lost.
+            // When no list was given, the first call stores a new empty list, so items added to it
+            // are kept.
             get
             {
                 if (_triggerList != null)
@@ -1048,13 +1047,13 @@ namespace AS_DynamicCellSUpervisorData
                 }
                 else
                 {
-                    return new List<AS_Trigger>();
+                    return _triggerList = new List<AS_Trigger>();
                 }
             }
         }
         private List<AS_Data> _actionList;
         /// <summary>
-        /// The same rule applies as for triggerList: with no list given, each call returns a fresh
+        /// The same rule applies as for triggerList: with no list given, the first call stores a new
         /// empty list.
         /// </summary>
         public List<AS_Data> actionList
@@ -1067,7 +1066,7 @@ namespace AS_DynamicCellSUpervisorData
                 }
                 else
                 {
-                    return new List<AS_Data>();
+                    return _actionList = new List<AS_Data>();
                 }
             }
         }

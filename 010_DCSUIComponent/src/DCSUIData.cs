@@ -21,14 +21,13 @@ namespace DCSUIComponent
         }
 
         /// <summary>
-        /// This constructor writes the field directly, so StrSourceType stays "Unknown" whatever
-        /// type is passed until SourceType or StrSourceType is set through its property.
+        /// The type is set through SourceType, so StrSourceType follows it.
         /// </summary>
         public DCSUIData(string name, UIDataType type)
         {
             this.Id = Guid.NewGuid();
             this._name = name;
-            this._sourceType = type;
+            this.SourceType = type;
             this.DisplayName = name;
             this.DataType = "STRING";
             this.ItemValue = string.Empty;
@@ -42,8 +41,8 @@ namespace DCSUIComponent
         {
             this.Id = data.Id;
             this._name = data.Name;
-            // Only the enum field is copied, so the copy's StrSourceType starts as "Unknown".
-            this._sourceType = data.SourceType;
+            // Set through the property, so the copy's StrSourceType follows the enum.
+            this.SourceType = data.SourceType;
             this.DisplayName = data.DisplayName;
             this.DataType = data.DataType;
             this.ItemValue = data.ItemValue;
