@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using AS_DynamicCellSUpervisorData;
 using CalvoLix;
@@ -167,6 +168,43 @@ namespace CellSupervision.Tests
             _engine.StopMachine();
             Assert.True(Until(() => !_engine.IsActive, 5000));
             Assert.Equal("yes", Config("Stopped"));
+        }
+
+        [Fact]
+        public void StateWithNoTransitionWaitsForStopWithoutSpinning()
+        {
+            Run(State("Start", DCS_StateType.STARTUP, new AS_EntryStage(new List<AS_Data> { new AS_CfgData("Done", "yes") })));
+            Assert.True(Until(() => Config("Done") == "yes", 3000));
+            Thread.Sleep(1000);
+            Assert.True(_engine.IsActive);
+            Assert.True(_manager.m_Logger.GetEntries().Count(e => e.EntryText.Contains("'nextState' is null")) < 20);
+        }
+
+        [Fact]
+        public void ActionStageWithAFailedSendStaysIncompleteThoughALaterWriteSucceeds()
+        {
+            AS_State exit = State("End", DCS_StateType.EXIT);
+            Run(State("Start", DCS_StateType.STARTUP, new AS_EntryStage(new List<AS_Data> { new AS_Event("ASE_NoSuchEvent"), new AS_CfgData("Sent", "yes") }),
+                Go(exit, new AS_DataTrigger(new AS_CfgData("Sent"), DCS_TriggerCondition.EQ, new AS_Data("yes")))), exit);
+            Assert.True(Until(() => Config("Sent") == "yes", 3000));
+            Assert.False(Until(() => !_engine.IsActive, 1500));
+        }
+
+        [Fact]
+        public void TransitionBuiltWithoutListsKeepsTheTriggersAndActionsAddedToIt()
+        {
+            AS_State exit = State("End", DCS_StateType.EXIT);
+            var go = new AS_Transition { destinationName = "End" };
+            go.triggerList.Add(new AS_DataTrigger(new AS_CfgData("Go"), DCS_TriggerCondition.EQ, new AS_Data("yes")));
+            go.actionList.Add(new AS_CfgData("Went", "yes"));
+            Run(State("Start", DCS_StateType.STARTUP, new AS_TransitionStage(new List<AS_Transition> { go })), exit);
+            Thread.Sleep(500);
+            _manager.UpdateConfigEntry("Go", "no");
+            Assert.False(Until(() => !_engine.IsActive, 1000));
+
+            _manager.UpdateConfigEntry("Go", "yes");
+            Assert.True(Until(() => !_engine.IsActive, 5000));
+            Assert.Equal("yes", Config("Went"));
         }
     }
 }

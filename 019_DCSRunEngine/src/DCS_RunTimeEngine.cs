@@ -85,6 +85,7 @@ namespace DCS_RunEngine
             {
                 Thread t = new Thread(new ThreadStart(this.RunThread));
                 _ThreadActive = true;                
+                _mainThreadLoopActive = true;
                 t.Start();
                 Log("StartMachine()");
             }
@@ -159,10 +160,8 @@ namespace DCS_RunEngine
             }
 
             Log("Starting RunTime Thread Loop");
-            // A StopMachine call made before this point would be overwritten here, because the
-            // loop flag is copied from _ThreadActive.
-            _mainThreadLoopActive = _ThreadActive;         
-
+            // The loop flag is set by StartMachine, so a StopMachine call made before this point
+            // still holds.
 
             while (_mainThreadLoopActive)
             {
@@ -222,8 +221,8 @@ namespace DCS_RunEngine
                     {
                         // ProcessStage is retried every SLEEP_LOOP_TIME until it reports
                         // completion. An ENTRY or EXIT action stage therefore repeats all of its
-                        // actions each pass until the last action succeeds, so writes and sends
-                        // can happen more than once.
+                        // actions each pass until every write and send succeeds, so writes and
+                        // sends can happen more than once.
                         stageComplete = ProcessStage(_StateMachineContainer, currentStage);
 
                         if (stageComplete == false)
@@ -301,8 +300,9 @@ namespace DCS_RunEngine
                 {
                     // nextState is null when the loop was stopped, or when the state had no
                     // transition stage that set one. In that case the next pass has no state to
-                    // run, so it only spins while the loop stays active.
+                    // run, so it only waits while the loop stays active.
                     Log("'nextState' is null! THIS IS AN ERROR AND SHOULD NEVER HAPPEN!!");
+                    Thread.Sleep(SLEEP_LOOP_TIME);
                 } 
             }
 
@@ -884,6 +884,7 @@ namespace DCS_RunEngine
         private bool ProcessActionList(AutomationServerRepositoryContainer currentContainer, List<AS_Data> actionList, List<EventItem> eventList)
         {
             bool complete = false;
+            bool failed = false;
             Log("ProcessActionList().Count:" + actionList.Count);
             int actionCount = actionList.Count;
 
@@ -933,12 +934,13 @@ namespace DCS_RunEngine
 
                 String value = "";                
 
-                // complete reflects only the last CONFIG, PLC or EVENT action in the list. An
-                // earlier failure is overwritten by a later success.
+                // complete reflects the last CONFIG, PLC or EVENT action in the list, and failed
+                // keeps an earlier failure, so a later success does not hide it.
                 switch (nextData.ObjectType)
                 {                 
                     case DCS_DataObjectType.CONFIG:
                         complete = _RepoMgr.UpdateConfigEntry(nextData.Name, nextData.StrData);
+                        failed = failed || !complete;
                         ConfigDataItem conItem = currentContainer.ConfigItems.GetDataItem(nextData.Name, false);
 
                         value = (conItem == null) ? "" : conItem.Record.Value;
@@ -949,6 +951,7 @@ namespace DCS_RunEngine
                         break;
                     case DCS_DataObjectType.PLC:
                         complete = currentContainer.PlcItems.WritePlcItem(_RepoMgr.PeerManager, nextData.Name, nextData.StrData);
+                        failed = failed || !complete;
                         PLCDataItem plcItem = currentContainer.PlcItems.GetDataItem(nextData.Name, false);
 
                         value = (plcItem == null) ? "" : plcItem.Record.Value;
@@ -959,6 +962,7 @@ namespace DCS_RunEngine
                         break;
                     case DCS_DataObjectType.EVENT:
                         complete = SendEvent(currentContainer, (AS_Event)nextData);
+                        failed = failed || !complete;
                         Log("Action.Event Sent: Name: '" + nextData.Name + "', Value:" + nextData.StrData + ", Complete:" + complete);
                         break;
                     default:
@@ -966,7 +970,7 @@ namespace DCS_RunEngine
                 }
             }
 
-            return complete;
+            return complete && !failed;
         }
     }
 }
