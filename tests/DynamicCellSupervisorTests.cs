@@ -20,6 +20,7 @@ namespace CellSupervision.Tests
 
             Assert.Equal(new[] { typeof(ItemFrameViewModel), typeof(ItemLabelViewModel), typeof(ItemLedViewModel), typeof(ItemTextAndBoxViewModel), typeof(ItemCheckboxViewModel) },
                 vm.Items.Select(i => i.GetType()));
+            Assert.Equal(new[] { "ItemFrame", "ItemLabel", "ItemLed", "ItemTextAndBox", "ItemCheckbox" }, vm.Items.Select(i => i.Name));
             var led = (ItemLedViewModel)vm.Items[2];
             var box = (ItemTextAndBoxViewModel)vm.Items[3];
             var check = (ItemCheckboxViewModel)vm.Items[4];

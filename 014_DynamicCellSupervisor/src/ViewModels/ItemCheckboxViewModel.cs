@@ -63,8 +63,8 @@ namespace DynamicCellSupervisor.ViewModels
         /// <param name="item">Item Checkbox对象</param>
         public ItemCheckboxViewModel(DCSUIItemCheckbox item)
         {
-            // With a null item only the field defaults hold, and Name stays unset because this
-            // constructor never assigns it.
+            // Name is set before the null check; with a null item only the field defaults hold.
+            this.Name = "ItemCheckbox";
             if (item != null)
             {
                 this.ItemName = item.Name;

@@ -358,12 +358,12 @@ namespace DynamicCellSupervisor.ViewModels
                 return this._isVertical;
             }
 
-            // Orientation is computed from this field but its PropertyChanged is not raised here,
-            // so a binding to Orientation sees only the value at first read.
+            // Orientation is computed from this field, so its PropertyChanged is raised here too.
             set
             {
                 this._isVertical = value;
                 RaisePropertyChanged("IsVertical");
+                RaisePropertyChanged("Orientation");
             }
         }
 

@@ -555,10 +555,12 @@ namespace DynamicCellSupervisor.ViewModels
         {
             if (this.ASRepo == null)
                 return;
+            // A later Start replaces SmRuntimeEngine; this worker then leaves its loop.
+            DCS_RunTimeEngine engine = this.SmRuntimeEngine;
             AddCfgListToRepo();
             UpdateThreadActive = true;
 
-            while (this.UpdateThreadActive)
+            while (this.UpdateThreadActive && engine == this.SmRuntimeEngine)
             {
                 UpdateRepoData();
                 if (this.SmRuntimeEngine.IsActive)
@@ -627,10 +629,12 @@ namespace DynamicCellSupervisor.ViewModels
         }
         private void OnStartStateMachine()
         {
+            // With no project selected there is no state machine or UI data to run.
+            if (this.stateMachine == null)
+                return;
             // Cleared first so the combo box, Load and Start are disabled for the whole run.
             CanPressStart = false;
-            // A new engine is built on every start from the current stateMachine, which may be
-            // null.
+            // A new engine is built on every start from the current stateMachine.
             SmRuntimeEngine = new DCS_RunTimeEngine(RepoMgr, this.stateMachine);
 
             if (uiMgr != null)
