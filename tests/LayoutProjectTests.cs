@@ -91,6 +91,9 @@ namespace CellSupervision.Tests
 
             Assert.Null(ImportExportHelper.ImportXmlFromString("<Layout Id=", ref err));
             Assert.StartsWith("Unable to parse XML : ", err);
+
+            Assert.Null(ImportExportHelper.ImportXmlFromFile(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".missing"), ref err));
+            Assert.StartsWith("Unable to parse XML : ", err);
         }
     }
 

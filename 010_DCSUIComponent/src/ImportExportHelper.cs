@@ -175,18 +175,20 @@ namespace DCSUIComponent
             if (filename == null) { errdesc = "Unable to parse XML : invalid file specification"; return null; }
             if (filename.Trim() == "") { errdesc = "Unable to parse XML : invalid file specification"; return null; }
 
-            // The reader is opened before the try, so a missing or unreadable file throws out of
-            // this method instead of returning an error.
-            reader = new StreamReader(filename);
-
+            // A missing or unreadable file fails in the StreamReader constructor and returns an error
+            // like a failed read.
             try
             {
+                reader = new StreamReader(filename);
                 file_xml = reader.ReadToEnd();
             }
             catch
             {
-                reader.Close();
-                reader.Dispose();
+                if (reader != null)
+                {
+                    reader.Close();
+                    reader.Dispose();
+                }
                 errdesc = "Unable to parse XML : unable to0 load file";
                 return null;
             }
