@@ -97,6 +97,20 @@ namespace CellSupervision.Tests
                 StringsHelper.LoadLocalizedString("WAIASMnuFile", new CultureInfo("fr-FR")));
             Assert.NotNull(StringsHelper.LoadString("WAIASMnuFile"));
         }
+
+        [Fact]
+        public void LoadStringPicksTheTableOfTheCurrentUICulture()
+        {
+            CultureInfo saved = CultureInfo.CurrentUICulture;
+            try
+            {
+                CultureInfo.CurrentUICulture = new CultureInfo("zh-CN");
+                Assert.Equal("WAIASMnuSettings", StringsHelper.LoadString("WAIASMnuSettings"));
+                CultureInfo.CurrentUICulture = new CultureInfo("es-ES");
+                Assert.NotNull(StringsHelper.LoadString("WAIASSysCfg_WebSiteDlgErr3_2"));
+            }
+            finally { CultureInfo.CurrentUICulture = saved; }
+        }
     }
 
     public class DataObjectTriggerTests

@@ -13,7 +13,7 @@ namespace ObbeBex
         public static string GetString(string name)
         {
             // No culture given means the current UI culture picks the resource.
-            return srmEn.GetString(name);
+            return GetString(name, CultureInfo.CurrentUICulture);
         }
 
         public static string GetString(string name, CultureInfo culture)
