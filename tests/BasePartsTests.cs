@@ -80,6 +80,23 @@ namespace CellSupervision.Tests
             log.Clear();
             Assert.Null(log.GetEntries());
         }
+
+        [Fact]
+        public void ThreadBaseReportsAFastWorkerAndTheErrorOfAThrowingOne()
+        {
+            Type type = typeof(Logger).Assembly.GetType("CalvoLix.ThreadBase");
+            Type worker = typeof(Logger).Assembly.GetType("CalvoLix.ThreadBaseWorkerThreadDelegate");
+            object thread = Activator.CreateInstance(type);
+            Func<Action, bool> start = w => (bool)type.GetMethod("StartThread")
+                .Invoke(thread, new object[] { Delegate.CreateDelegate(worker, w.Target, w.Method) });
+
+            Assert.True(start(() => { }));
+            Assert.True((bool)type.GetMethod("StopThread").Invoke(thread, null));
+            Assert.True(start(() => { throw new InvalidOperationException("worker failed"); }));
+            Assert.True((bool)type.GetMethod("StopThread").Invoke(thread, null));
+            Assert.True((bool)type.GetProperty("HasError").GetValue(thread));
+            Assert.Equal("worker failed", type.GetProperty("ErrorText").GetValue(thread));
+        }
     }
 
     public class ObbeBexStringsTests

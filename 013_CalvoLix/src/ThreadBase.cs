@@ -11,8 +11,8 @@ namespace CalvoLix
     /// </summary>
     class ThreadBase
     {
-        private bool prvIsRunning;
-        protected bool prvCancel;
+        private volatile bool prvIsRunning;
+        protected volatile bool prvCancel;
         private Thread prvThread;
         private string prvErrorText = "";
         private bool prvError;
@@ -91,16 +91,18 @@ namespace CalvoLix
             prvThread = new Thread(ts);
             prvThread.Start();
 
+            // A worker that already returned within the polling interval has ended its thread,
+            // which counts as started too.
             for (i = 0; i < 500; i++)
             {
-                if (prvIsRunning)
+                if (prvIsRunning || !prvThread.IsAlive)
                 {
                     break;
                 }
                 Thread.Sleep(10);
             }
 
-            if (prvIsRunning)
+            if (prvIsRunning || !prvThread.IsAlive)
             {
                 return true;
             }
@@ -145,9 +147,18 @@ namespace CalvoLix
         /// </summary>
         protected void WorkerThreadWrapperFunc()
         {
-            // IsRunning is true only from just before the delegate is called until it returns.
+            // IsRunning is true only from just before the delegate is called until it returns or
+            // throws; an exception is kept in HasError and ErrorText.
             prvIsRunning = true;
-            prvThreadBaseWorkerThread();
+            try
+            {
+                prvThreadBaseWorkerThread();
+            }
+            catch (Exception ex)
+            {
+                prvErrorText = ex.Message;
+                prvError = true;
+            }
             prvIsRunning = false;
         }
     }
