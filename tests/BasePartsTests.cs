@@ -97,6 +97,46 @@ namespace CellSupervision.Tests
             Assert.True((bool)type.GetProperty("HasError").GetValue(thread));
             Assert.Equal("worker failed", type.GetProperty("ErrorText").GetValue(thread));
         }
+
+        [Fact]
+        public void StartDiskWriteWritesTheEntriesToTheFile()
+        {
+            string file = Path.GetTempFileName();
+            var log = new Logger(16);
+            log.Add(LoggerEntryType.Warning, "disk entry");
+            try
+            {
+                Assert.True(log.StartDiskWrite(file));
+                for (int i = 0; i < 50 && new FileInfo(file).Length == 0; i++) System.Threading.Thread.Sleep(100);
+                Assert.True(log.StopDiskWrite());
+                Assert.EndsWith("WARN   disk entry", File.ReadAllText(file).TrimEnd());
+            }
+            finally { File.Delete(file); }
+        }
+
+        [Fact]
+        public void ASecondLoggerOnTheSamePipeServesOnceTheFirstStops()
+        {
+            string name = "calvolix.test." + Guid.NewGuid().ToString("N");
+            var first = new Logger(16, name);
+            var second = new Logger(16, name);
+            System.Threading.Thread.Sleep(300);
+            first.Stop();
+            second.Add("retry");
+            var rec = new byte[18];
+            try
+            {
+                using (var client = new System.IO.Pipes.NamedPipeClientStream(".", name.ToUpper(), System.IO.Pipes.PipeDirection.In))
+                {
+                    client.Connect(3000);
+                    var read = client.ReadAsync(rec, 0, 18);
+                    for (int i = 0; i < 50 && !read.IsCompleted; i++) { second.Add("hello"); read.Wait(100); }
+                    Assert.Equal(18, read.IsCompleted ? read.Result : 0);
+                }
+            }
+            finally { second.Stop(); }
+            Assert.Equal("hello", System.Text.Encoding.ASCII.GetString(rec, 13, 5));
+        }
     }
 
     public class ObbeBexStringsTests

@@ -225,6 +225,15 @@ namespace CalvoLix
                     {
                         prvQueueHead = 0;
                     }
+                    // A full queue drops its oldest entry, so the head never overtakes the tail.
+                    if (prvQueueHead == prvQueueTail)
+                    {
+                        prvQueueTail++;
+                        if (prvQueueTail >= prvQueue.Length)
+                        {
+                            prvQueueTail = 0;
+                        }
+                    }
                 }
             }
         }
@@ -279,7 +288,7 @@ namespace CalvoLix
             // directory check. For "C:\logs\app.txt" the check is on "C:\logs".
             if (s.Length > 3)
             {
-                i = s.LastIndexOf('\\');
+                i = s.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
                 s = s.Substring(0, i);
 
                 if (!Directory.Exists(s))
@@ -567,11 +576,12 @@ namespace CalvoLix
                 if (prvWaitingForConnect)
                 {
                     // Wait for the thread to exit...By opening, and closing a pipe connection
-                    // we know the connection threads will exit...
+                    // we know the connection threads will exit...The timeout covers a connection
+                    // thread whose wait has just failed, so nothing is listening.
                     NamedPipeClientStream tempPipe = new NamedPipeClientStream(".", prvPipeName, PipeDirection.In);
                     try
                     {
-                        tempPipe.Connect();
+                        tempPipe.Connect(1000);
                         tempPipe.Dispose();
                     }
                     catch
@@ -631,8 +641,18 @@ namespace CalvoLix
             {
                 // Created once, with one instance, outbound only, byte mode; later calls reuse it
                 // after Disconnect.
-                prvPipe = new NamedPipeServerStream(prvPipeName, PipeDirection.Out,
-                    1, PipeTransmissionMode.Byte, PipeOptions.None, 8192, 8192);
+                try
+                {
+                    prvPipe = new NamedPipeServerStream(prvPipeName, PipeDirection.Out,
+                        1, PipeTransmissionMode.Byte, PipeOptions.None, 8192, 8192);
+                }
+                catch
+                {
+                    // The name is held by another server; as after a failed wait below, the next
+                    // failed write tries again.
+                    prvWaitingForConnect = false;
+                    return;
+                }
             }
             else
             {  // Disconnect from the prior stream..
@@ -654,8 +674,9 @@ namespace CalvoLix
             {
                 // This will typically occur if the pipe gets disconnected inadvertantly
                 // We will try to stay alive in this case
-                prvWaitingForConnect = true;
-                // The flag stays set, so nothing is queued or sent.
+                prvWaitingForConnect = false;
+                // The flag is cleared, so the pipe thread's next write fails and kicks off a new
+                // connection thread.
                 return;
             }
 
