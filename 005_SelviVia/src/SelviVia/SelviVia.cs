@@ -249,10 +249,15 @@ namespace SelviVia
                     {
                         result = list.SensorList();
                     }
+                    else
+                    {
+                        LogError("Cannot read the active sensors file " + fileName);
+                    }
                 }
             }
             catch (Exception ex)
             {
+                LogError(ex.Message);
                 return result;
             }
             return result;
