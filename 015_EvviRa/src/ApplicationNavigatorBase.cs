@@ -78,6 +78,7 @@ namespace EvviRa
             Frame = window;
             // Frame.Content must be a Grid or this cast throws. Popups are layered into that grid.
             RootSpace = (Grid)Frame.Content;
+            Chrome = (Panel)chromePanel;
             ActivitySpace = (Panel)activityPanel;
             // Only the head creates a mediator and children reuse it, so every queued message
             // enters the tree at the top.
@@ -349,6 +350,10 @@ namespace EvviRa
                 entry = new ANPopupEntry();
                 entry.ViewModel = viewModel;
             }
+            else
+            {
+                RootSpace.Children.Remove(entry.View);
+            }
 
             entry.View = view;
             entry.View.Visibility = Visibility.Collapsed;
@@ -378,6 +383,7 @@ namespace EvviRa
             //
             //-- Get notified if a popup has completed
             //
+            entry.ViewModel.PopupCompleted -= new PopupCompetedDelegate(ViewModel_PopupCompleted);
             entry.ViewModel.PopupCompleted += new PopupCompetedDelegate(ViewModel_PopupCompleted);
         }
 

@@ -37,9 +37,9 @@ namespace EvviRa
 
         public bool Start()
         {
-            if (IsRunning == true)
+            if (IsRunning == true && _cancel == false)
             {
-                //-- Do nothing as we're already active
+                //-- Do nothing as we're already active (a pending Stop falls through to a restart)
                 //
                 return false;
             }

@@ -99,7 +99,8 @@ namespace EvviRa
         /// </summary>
         private void OnCancel()
         {
-            _process.Stop();
+            if (_process != null)
+                _process.Stop();
 
             try
             {
