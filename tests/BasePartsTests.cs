@@ -80,6 +80,63 @@ namespace CellSupervision.Tests
             log.Clear();
             Assert.Null(log.GetEntries());
         }
+
+        [Fact]
+        public void ThreadBaseReportsAFastWorkerAndTheErrorOfAThrowingOne()
+        {
+            Type type = typeof(Logger).Assembly.GetType("CalvoLix.ThreadBase");
+            Type worker = typeof(Logger).Assembly.GetType("CalvoLix.ThreadBaseWorkerThreadDelegate");
+            object thread = Activator.CreateInstance(type);
+            Func<Action, bool> start = w => (bool)type.GetMethod("StartThread")
+                .Invoke(thread, new object[] { Delegate.CreateDelegate(worker, w.Target, w.Method) });
+
+            Assert.True(start(() => { }));
+            Assert.True((bool)type.GetMethod("StopThread").Invoke(thread, null));
+            Assert.True(start(() => { throw new InvalidOperationException("worker failed"); }));
+            Assert.True((bool)type.GetMethod("StopThread").Invoke(thread, null));
+            Assert.True((bool)type.GetProperty("HasError").GetValue(thread));
+            Assert.Equal("worker failed", type.GetProperty("ErrorText").GetValue(thread));
+        }
+
+        [Fact]
+        public void StartDiskWriteWritesTheEntriesToTheFile()
+        {
+            string file = Path.GetTempFileName();
+            var log = new Logger(16);
+            log.Add(LoggerEntryType.Warning, "disk entry");
+            try
+            {
+                Assert.True(log.StartDiskWrite(file));
+                for (int i = 0; i < 50 && new FileInfo(file).Length == 0; i++) System.Threading.Thread.Sleep(100);
+                Assert.True(log.StopDiskWrite());
+                Assert.EndsWith("WARN   disk entry", File.ReadAllText(file).TrimEnd());
+            }
+            finally { File.Delete(file); }
+        }
+
+        [Fact]
+        public void ASecondLoggerOnTheSamePipeServesOnceTheFirstStops()
+        {
+            string name = "calvolix.test." + Guid.NewGuid().ToString("N");
+            var first = new Logger(16, name);
+            var second = new Logger(16, name);
+            System.Threading.Thread.Sleep(300);
+            first.Stop();
+            second.Add("retry");
+            var rec = new byte[18];
+            try
+            {
+                using (var client = new System.IO.Pipes.NamedPipeClientStream(".", name.ToUpper(), System.IO.Pipes.PipeDirection.In))
+                {
+                    client.Connect(3000);
+                    var read = client.ReadAsync(rec, 0, 18);
+                    for (int i = 0; i < 50 && !read.IsCompleted; i++) { second.Add("hello"); read.Wait(100); }
+                    Assert.Equal(18, read.IsCompleted ? read.Result : 0);
+                }
+            }
+            finally { second.Stop(); }
+            Assert.Equal("hello", System.Text.Encoding.ASCII.GetString(rec, 13, 5));
+        }
     }
 
     public class ObbeBexStringsTests
@@ -96,6 +153,20 @@ namespace CellSupervision.Tests
             Assert.Equal(StringsHelper.LoadLocalizedString("WAIASMnuFile", new CultureInfo("en-US")),
                 StringsHelper.LoadLocalizedString("WAIASMnuFile", new CultureInfo("fr-FR")));
             Assert.NotNull(StringsHelper.LoadString("WAIASMnuFile"));
+        }
+
+        [Fact]
+        public void LoadStringPicksTheTableOfTheCurrentUICulture()
+        {
+            CultureInfo saved = CultureInfo.CurrentUICulture;
+            try
+            {
+                CultureInfo.CurrentUICulture = new CultureInfo("zh-CN");
+                Assert.Equal("WAIASMnuSettings", StringsHelper.LoadString("WAIASMnuSettings"));
+                CultureInfo.CurrentUICulture = new CultureInfo("es-ES");
+                Assert.NotNull(StringsHelper.LoadString("WAIASSysCfg_WebSiteDlgErr3_2"));
+            }
+            finally { CultureInfo.CurrentUICulture = saved; }
         }
     }
 
