@@ -217,6 +217,16 @@ namespace CellSupervision.Tests
 
             Assert.EndsWith("/Account/CustomLogin.aspx", LastLocation("changer1", "oldpass1"));
             Assert.EndsWith("/Main/DetailsPage.aspx", LastLocation("changer1", "newpass1"));
+
+            // removed meanwhile: the change fails and says so
+            SiteBrowser admin = Admin();
+            admin.Get("Account/UserManagement.aspx");
+            admin.Post("__EVENTTARGET", M + "listBoxAllUsers", M + "listBoxAllUsers", "changer1");
+            admin.Post("__EVENTTARGET", M + "rblAction", M + "rblAction", "RemoveUser");
+            admin.Post(M + "btnSubmit", "Ok");
+            admin.Post(M + "chxConfirm", "on", M + "btnSubmit", "Ok");
+            user.Post(M + "NewPassword", "newpass2", M + "ConfirmNewPassword", "newpass2", M + "ChangePasswordPushButton", "Change password");
+            Assert.Contains("Password change failed", user.Page);
         }
 
         private static string LastLocation(string user, string password)
@@ -274,6 +284,24 @@ namespace CellSupervision.Tests
             SiteBrowser later = Admin();
             later.Get("Config/GeneralConfigPage.aspx");
             Assert.Contains("<span>2500</span>", later.Page);
+        }
+
+        [Fact]
+        public void GeneralConfig_UserWithoutEditPrivilegeCannotSave()
+        {
+            var user = new SiteBrowser();
+            user.LogIn("operator", "operator1");
+            user.Get("Config/GeneralConfigPage.aspx");
+            user.Post("__EVENTTARGET", M + "rblComponents", M + "rblComponents", "PLCManager");
+            user.Post("__EVENTTARGET", M + "gvConfigItems", "__EVENTARGUMENT", "Edit$0");
+            string list = Regex.Match(user.Page, "name=\"([^\"]*ddlValueOptions)\"").Groups[1].Value;
+            string update = Regex.Match(user.Page, "__doPostBack\\(&#39;(ctl00\\$MainContent\\$gvConfigItems\\$ctl\\d+\\$ctl\\d+)&#39;").Groups[1].Value;
+            user.Post("__EVENTTARGET", update, "__EVENTARGUMENT", "", list, "OnChange");
+
+            SiteBrowser admin = Admin();
+            admin.Get("Config/GeneralConfigPage.aspx");
+            admin.Post("__EVENTTARGET", M + "rblComponents", M + "rblComponents", "PLCManager");
+            Assert.Contains("<span>Cyclic</span>", admin.Page);
         }
 
         [Fact]
@@ -337,6 +365,24 @@ namespace CellSupervision.Tests
                 admin.Post("__EVENTTARGET", "ctl00$MainContent$Timer1");
                 Assert.Equal("Red", LedColour(admin.Page, "Robot running"));
                 Assert.Equal("43", TextValue(admin.Page, "Part count"));
+            }
+            finally
+            {
+                File.WriteAllText(file, data);
+            }
+        }
+
+        [Fact]
+        public void Dashboard_LedsSharingADescription_BothShown()
+        {
+            string file = site.DataFile("cellsupervisor.xml");
+            string data = File.ReadAllText(file);
+            try
+            {
+                File.WriteAllText(file, data.Replace("<ItemDescription>Drive fault</ItemDescription>", "<ItemDescription>Robot running</ItemDescription>"));
+                SiteBrowser admin = Admin();
+                admin.Post("__EVENTTARGET", "ctl00$MainContent$Timer1");
+                Assert.Equal(2, Regex.Matches(admin.Page, ">Robot running</span>").Count);
             }
             finally
             {

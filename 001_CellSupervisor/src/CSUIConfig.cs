@@ -173,56 +173,66 @@ namespace CellSupervisor
             MelsaNix.ICellSupervisorWCFService wcfService = factory.CreateChannel();
             ((IClientChannel)wcfService).OperationTimeout = System.TimeSpan.FromMinutes(10);
             ((IClientChannel)wcfService).Open();
-            if (wcfService != null)
+            try
             {
-                oTabs = wcfService.GetAvailableCSTabs(this._applicationName);
-                // Without this clear, loading again would add the same LED keys twice and throw.
-                AvailableItemLeds.Clear(); // in case of reload data
-                foreach (MelsaNix.CSTab tab in oTabs)
+                if (wcfService != null)
                 {
-                    // Each level is cleared before it is refilled, so nested lists hold only what
-                    // the service returned on this load.
-                    tab.Sections.Clear();
-                    MelsaNix.CSSectionCollection sections = wcfService.GetSectionsForCSTab(tab.Id);
-                    if (sections != null && sections.Count > 0)
+                    oTabs = wcfService.GetAvailableCSTabs(this._applicationName);
+                    // Without this clear, LEDs dropped from the configuration would stay after a reload.
+                    AvailableItemLeds.Clear(); // in case of reload data
+                    foreach (MelsaNix.CSTab tab in oTabs)
                     {
-                        tab.Sections.AddRange(sections);
-                        foreach (MelsaNix.CSSection section in tab.Sections)
+                        // Each level is cleared before it is refilled, so nested lists hold only what
+                        // the service returned on this load.
+                        tab.Sections.Clear();
+                        MelsaNix.CSSectionCollection sections = wcfService.GetSectionsForCSTab(tab.Id);
+                        if (sections != null && sections.Count > 0)
                         {
-                            section.Groups.Clear();
-                            MelsaNix.CSGroupCollection groups = wcfService.GetGroupsForCSSection(section.Id);
-                            if (groups != null && groups.Count > 0)
+                            tab.Sections.AddRange(sections);
+                            foreach (MelsaNix.CSSection section in tab.Sections)
                             {
-                                section.Groups.AddRange(groups);
-                                foreach (MelsaNix.CSGroup group in section.Groups)
+                                section.Groups.Clear();
+                                MelsaNix.CSGroupCollection groups = wcfService.GetGroupsForCSSection(section.Id);
+                                if (groups != null && groups.Count > 0)
                                 {
-                                    group.Items.Clear();
-                                    MelsaNix.CSItemCollection items = wcfService.GetItemsForCSGroup(group.Id);
-                                    if (items != null && items.Count > 0)
+                                    section.Groups.AddRange(groups);
+                                    foreach (MelsaNix.CSGroup group in section.Groups)
                                     {
-                                        group.Items.AddRange(items);
-                                        // store Led items in Session
-                                        foreach (MelsaNix.CSItem item in items)
+                                        group.Items.Clear();
+                                        MelsaNix.CSItemCollection items = wcfService.GetItemsForCSGroup(group.Id);
+                                        if (items != null && items.Count > 0)
                                         {
-                                            if (item.Category == "Led")
+                                            group.Items.AddRange(items);
+                                            // store Led items in Session
+                                            foreach (MelsaNix.CSItem item in items)
                                             {
-                                                // Every LED starts off. Dictionary.Add throws on a
-                                                // repeated description, even across groups, and that
-                                                // stops the whole load.
-                                                AvailableItemLeds.Add(item.ItemDescription, false);
+                                                if (item.Category == "Led")
+                                                {
+                                                    // Every LED starts off. LEDs that share a description,
+                                                    // even across groups, share one entry.
+                                                    AvailableItemLeds[item.ItemDescription] = false;
+                                                }
                                             }
-                                        }
-                                    }                                        
+                                        }                                        
+                                    }
                                 }
                             }
                         }
                     }
+                    // These are assigned directly to the fields and skip the property setters, so a
+                    // null result is stored as null.
+                    _availablePLCItems = wcfService.GetPLCItemsFromDB();
+                    _availableEventItems = wcfService.GetAllEventMessagesFromDB();
+                    _availableEventDataItems = wcfService.GetAllEventsDataFromDB();
                 }
-                // These are assigned directly to the fields and skip the property setters, so a
-                // null result is stored as null.
-                _availablePLCItems = wcfService.GetPLCItemsFromDB();
-                _availableEventItems = wcfService.GetAllEventMessagesFromDB();
-                _availableEventDataItems = wcfService.GetAllEventsDataFromDB();
+            }
+            catch
+            {
+                // A failed call can leave the channel faulted, so both are aborted before the error
+                // goes on.
+                ((IClientChannel)wcfService).Abort();
+                factory.Abort();
+                throw;
             }
             ((IClientChannel)wcfService).Close();
             // The channel is closed first, then the factory that created it.

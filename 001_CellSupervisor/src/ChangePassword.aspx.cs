@@ -46,7 +46,10 @@ namespace CellSupervisor
             string username = Page.User.Identity.Name;
             string newPassword = NewPassword.Text.Trim();
 
-            ResetPassword(username, newPassword);
+            if (!ResetPassword(username, newPassword))
+            {
+                FailureText.Text = Resources.CSStrings.WAICS_PasswordChangeFailed;
+            }
         }
 
         protected void OnCancel(object sender, EventArgs e)
@@ -71,11 +74,11 @@ namespace CellSupervisor
             var channel = factory.CreateChannel();
             ((IClientChannel)channel).Open();
 
-            channel.ResetPassword(username, newPassword);
+            bool isReset = channel.ResetPassword(username, newPassword);
 
             ((IClientChannel)channel).Close();
             factory.Close();
-            return true;
+            return isReset;
         }
 
         #endregion

@@ -177,7 +177,9 @@ namespace CellSupervisor
                 }
             }
 
-            if (_availableTabs.Count > 0)
+            // Privileges can hide tabs, so the index is checked against the tabs built, not the
+            // tabs configured.
+            if (csTabContainer.Tabs.Count > activeIndex)
             {
                 csTabContainer.ActiveTabIndex = activeIndex;
             }

@@ -284,7 +284,7 @@ namespace CellSupervisor
                 }
             }
 
-            if (isSet)
+            if (isSet && IsModifyAllowed())
             {
                 Action<bool> saveDataCallback = isOk =>
                 {
