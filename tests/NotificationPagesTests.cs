@@ -126,6 +126,34 @@ namespace CellSupervision.Tests
         }
 
         [Fact]
+        public void SaveOfDestinationOrGroupRemovedMeanwhile_StaysAndSaysItFailed()
+        {
+            SiteBrowser admin = Admin("DestinationConfigPage.aspx");
+            SiteBrowser other = Admin("DestinationConfigPage.aspx");
+            AddPLC(admin, "GoneLamp", "DriveFault", "On");
+            Select(admin, "listBoxDestinations", "GoneLamp");
+            admin.Post(M + "btnEditDestination", "Edit");
+            other.Post("__EVENTTARGET", M + "rbtnDestType", M + "rbtnDestType", "PLC");
+            Select(other, "listBoxDestinations", "GoneLamp");
+            other.Post(M + "btnRemoveDestination", "Remove");
+            admin.Post(M + "btnOk", "Ok");
+            Assert.EndsWith("PLCDestinationPage.aspx", admin.Location.AbsolutePath);
+            Assert.Contains("Destination creation failed", admin.Page);
+
+            admin.Get("Notification/GroupConfigPage.aspx");
+            admin.Post(M + "btnAddGroup", "Add");
+            admin.Post(M + "groupName", "Gone crew", M + "btnSave", "Save");
+            Select(admin, "listBoxGroups", "Gone crew");
+            admin.Post(M + "btnEditGroup", "Edit");
+            other.Get("Notification/GroupConfigPage.aspx");
+            Select(other, "listBoxGroups", "Gone crew");
+            other.Post(M + "btnRemoveGroup", "Remove");
+            admin.Post(M + "btnSave", "Save");
+            Assert.EndsWith("NotificationGroupPage.aspx", admin.Location.AbsolutePath);
+            Assert.Contains("Save failed", admin.Page);
+        }
+
+        [Fact]
         public void Group_CreatedWithTwoDestinations_EditedToOne()
         {
             SiteBrowser admin = Admin("DestinationConfigPage.aspx");

@@ -103,7 +103,8 @@ namespace CellSupervisor
             }
 
             // update the database
-            if (this.SaveDestination())
+            bool wasSaved = this.SaveDestination();
+            if (wasSaved)
             {
                 this.lbMessage.Text = Resources.CSStrings.WAICS_DestinationCreationSuccess;
             }
@@ -115,8 +116,11 @@ namespace CellSupervisor
             // show the message
             this.lbMessage.Visible = true;
 
-            // redirect to destination config page
-            Response.Redirect(@"DestinationConfigPage.aspx");
+            // redirect to destination config page once saved; a failed save stays here to show its message
+            if (wasSaved)
+            {
+                Response.Redirect(@"DestinationConfigPage.aspx");
+            }
         }
 
         protected void CancelDestination_Clicked(object sender, EventArgs e)

@@ -224,7 +224,7 @@ namespace CellSupervisor
 			}
 			((ICommunicationObject)proxy).Close();
 			channelfactory.Close();
-			return true;
+			return success;
 		}
 		/********************************** GetSelectedItems ***************************** 
 		 * Gets the selected items in the listbox
@@ -264,7 +264,12 @@ namespace CellSupervisor
 			_selectedDestinations.Clear();
 			_selectedDestinations = GetSelectedDestinations();
 
-			SaveNotificationGroup();
+			if (!SaveNotificationGroup())
+			{
+				lbMessage.Text = Resources.CSStrings.WAICS_SaveFailed;
+				lbMessage.Visible = true;
+				return;
+			}
 
 			Response.Redirect("GroupConfigPage.aspx");
 		}

@@ -110,7 +110,12 @@ namespace CellSupervisor
         private void PopulateDestinations(TreeNode node)
         {
             // Each postback runs on a new page instance with fresh empty collections, so the lists
-            // are fetched from the service again before every expansion.
+            // are fetched from the service again before every expansion, and the edited
+            // notification is taken back from the session.
+            if (Session["SelectedNotification"] != null)
+            {
+                _notification = (SOLLETIXNotification)Session["SelectedNotification"];
+            }
             LoadAvailableNotificationGroups();
             LoadAvailableDestinations();
 
@@ -389,7 +394,8 @@ namespace CellSupervisor
                     Guid id = clientProxy.CreateNotification(_notification);
                     // An empty Guid from the service means creation did not happen, so no
                     // destinations are linked.
-                    if (id != Guid.Empty)
+                    retVal = id != Guid.Empty;
+                    if (retVal)
                     {
                         clientProxy.AddDestinationsToNotification(_notification);
                     }
@@ -398,7 +404,7 @@ namespace CellSupervisor
             ((IClientChannel)clientProxy).Close();
             wrapper.Close();
 
-            return true;
+            return retVal;
         }
 
         protected void SaveNotification_Clicked(object sender, EventArgs e)
@@ -433,7 +439,12 @@ namespace CellSupervisor
             _selectedGroups = GetSelectedGroups();
             // Selections must be rebuilt from the tree before saving, because the collections
             // filled during tree expansion belonged to earlier requests.
-            SaveNotification();
+            if (!SaveNotification())
+            {
+                lbMessage.Text = Resources.CSStrings.WAICS_SaveFailed;
+                lbMessage.Visible = true;
+                return;
+            }
 
             Response.Redirect("NotificationConfigPage.aspx");
         }

@@ -98,7 +98,7 @@ namespace CellSupervisor
             {
                     destinationId = factoryChannel.CreateDestination(_plcDestination);
                     _plcDestination.Id = destinationId;
-                    wasSaved = true;
+                    wasSaved = destinationId != Guid.Empty;
             }
             ((IClientChannel)factoryChannel).Close();
             factory.Close();
@@ -143,13 +143,16 @@ namespace CellSupervisor
             _plcDestination.UniqueName = listBoxPLCs.SelectedValue;
             _plcDestination.On = isOn;
             _plcDestination.Active = chxActive.Checked;
-            if (SaveDestination())
+            bool wasSaved = SaveDestination();
+            if (wasSaved)
                 lbMessage.Text = Resources.CSStrings.WAICS_DestinationCreationSuccess;
             else
                 lbMessage.Text = Resources.CSStrings.WAICS_DestinationCreationFailed;
             lbMessage.Visible = true;
 
-            Response.Redirect("DestinationConfigPage.aspx");
+            // A failed save stays on this page to show its message; a saved one shows in the list.
+            if (wasSaved)
+                Response.Redirect("DestinationConfigPage.aspx");
         }
 
         protected void Cancel_Clicked(object sender, EventArgs e)

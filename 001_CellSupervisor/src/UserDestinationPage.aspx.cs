@@ -209,7 +209,7 @@ namespace CellSupervisor
             ((IClientChannel)factoryChannel).Close();
             factory.Close();
 
-            return true;
+            return bSaved;
         }
 
         protected void Ok_Clicked(object sender, EventArgs e)
@@ -237,7 +237,12 @@ namespace CellSupervisor
                 _addresses = (NotificationAddressCollection)Session["CurrentAddresses"];
                 _userDestination.Addresses = _addresses;
             }
-            SaveUserDestination(_userDestination, isUpdate);
+            if (!SaveUserDestination(_userDestination, isUpdate))
+            {
+                lbMessage.Text = Resources.CSStrings.WAICS_DestinationCreationFailed;
+                lbMessage.Visible = true;
+                return;
+            }
 
             Response.Redirect("DestinationConfigPage.aspx");
         }

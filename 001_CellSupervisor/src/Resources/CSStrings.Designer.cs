@@ -536,6 +536,11 @@ namespace Resources {
                 return ResourceManager.GetString("WAICS_Save", resourceCulture);
             }
         }
+        internal static string WAICS_SaveFailed {
+            get {
+                return ResourceManager.GetString("WAICS_SaveFailed", resourceCulture);
+            }
+        }
         internal static string WAICS_SelectDestinationForNotification {
             get {
                 return ResourceManager.GetString("WAICS_SelectDestinationForNotification", resourceCulture);
