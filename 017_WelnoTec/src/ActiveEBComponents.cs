@@ -247,11 +247,12 @@ public class ActiveEBComponentCollection : List<ActiveEBComponent>
         {
             return false;
         }
+        string storedName = StoredName(name);
         lock (this)
         {
             for (int i = 0; i < this.Count; i++)
             {
-                if (this[i].Name == StoredName(name))
+                if (this[i].Name == storedName)
                 {
                     this[i].RefreshActiveStatus();
                     this[i].MachineState = (ASESys_ComponentStateType)msg.State;
@@ -271,11 +272,12 @@ public class ActiveEBComponentCollection : List<ActiveEBComponent>
         {
             return false;
         }
+        string storedName = StoredName(name);
         lock (this)
         {
             for (int i = 0; i < this.Count; i++)
             {
-                if (this[i].Name == StoredName(name))
+                if (this[i].Name == storedName)
                 {
                     this[i].RefreshActiveStatus();
                     return false;
@@ -292,11 +294,12 @@ public class ActiveEBComponentCollection : List<ActiveEBComponent>
         {
             return false;
         }
+        string storedName = StoredName(name);
         lock (this)
         {
             for (int i = 0; i < this.Count; i++)
             {
-                if (this[i].Name == StoredName(name))
+                if (this[i].Name == storedName)
                 {
                     this[i].FlagDisconnected();
                     return true;
@@ -329,11 +332,12 @@ public class ActiveEBComponentCollection : List<ActiveEBComponent>
             return false;
         }
         bool dataChanged = false;
+        string storedName = StoredName(name);
         lock (this)
         {
             for (int i = 0; i < this.Count; i++)
             {
-                if (this[i].Name == StoredName(name))
+                if (this[i].Name == storedName)
                 {
                     if ((this[i].MachineState != msg.State) ||
                         (this[i].ErrorCode != msg.ErrorCode) ||
