@@ -8,7 +8,6 @@ namespace WelnoTec
     #region Private Variables...
 
     private bool prvIsRunning = false;
-    private bool prvStarted = false;
     protected bool prvCancel = false;
     private Thread prvThread;
 
@@ -79,21 +78,20 @@ namespace WelnoTec
         prvError = false;
         prvErrorText = "";
         prvCancel = false;
-        prvStarted = false;
         prvThreadBaseWorkerThread = worker;
         ThreadStart threadStart = new ThreadStart(WorkerThreadWrapperFunc);
         prvThread = new Thread(threadStart);
         prvThread.Start();
-        // Spin until we know thread has started (a fast worker may have ended already) or 5 second timeout
+        // Spin until we know thread is running, or has already ended (a fast worker), or 5 second timeout
         for (int i = 0; i < 500; i++)
         {
-            if (prvStarted == true)
+            if (prvIsRunning == true || prvThread.IsAlive == false)
             {
                 break;
             }
             Thread.Sleep(10);
         }
-        if (prvStarted == true)
+        if (prvIsRunning == true || prvThread.IsAlive == false)
         {
             return true;
         }
@@ -129,7 +127,6 @@ namespace WelnoTec
     protected void WorkerThreadWrapperFunc()
     {
         prvIsRunning = true;
-        prvStarted = true;
         prvThreadBaseWorkerThread();
         prvIsRunning = false;
     }
