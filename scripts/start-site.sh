@@ -13,15 +13,15 @@ PORT_BASE=${PORT_BASE:-46600}
 SITE_PORT=$PORT_BASE; BUS_PORT=$((PORT_BASE + 1)); FCGI_PORT=$((PORT_BASE + 5)); OPTIONS_PORT=$((PORT_BASE + 10)); CS_PORT=$((PORT_BASE + 20))
 "$ROOT/scripts/stop-site.sh" >/dev/null 2>&1 || true
 
-for p in 001_CellSupervisor/001_CellSupervisor.csproj stubs/EventBusServer/EventBusServer.csproj \
+for p in CellSupervisor/CellSupervisor.csproj stubs/EventBusServer/EventBusServer.csproj \
          stubs/OptionsManagerService/OptionsManagerService.csproj stubs/CellSupervisorService/CellSupervisorService.csproj; do
     dotnet build "$p" -nologo -v q -clp:ErrorsOnly >/dev/null
 done
 
 rm -rf "$RUN"; mkdir -p "$RUN/logs" "$RUN/data" "$RUN/nginx"
-cp -r 001_CellSupervisor/site "$RUN/site"
+cp -r CellSupervisor/site "$RUN/site"
 mkdir -p "$RUN/site/bin"
-cp 001_CellSupervisor/bin/Debug/net48/*.dll "$RUN/site/bin/"
+cp CellSupervisor/bin/Debug/net48/*.dll "$RUN/site/bin/"
 sed -i "s/key=\"EventBusPort\" value=\"[0-9]*\"/key=\"EventBusPort\" value=\"$BUS_PORT\"/" "$RUN/site/Web.config"
 cp stubs/OptionsManagerService/Data/*.xml stubs/CellSupervisorService/Data/*.xml "$RUN/data/"
 sed "s/\"46610\"/\"$OPTIONS_PORT\"/; s/\"46620\"/\"$CS_PORT\"/" stubs/EventBusServer/ConnectionTable.xml >"$RUN/data/ConnectionTable.xml"

@@ -16,7 +16,7 @@ namespace CellSupervision.Tests
 {
     /// <summary>
     /// The Fixed Sensor Manager (018 with 005) against the event-bus stand-in, its folders laid
-    /// out from 018_PelveTor/data with the stand-in sensor DLL.
+    /// out from PelveTor/data with the stand-in sensor DLL.
     /// </summary>
     public class SensorServiceTests : IDisposable
     {
