@@ -61,14 +61,14 @@ namespace CellSupervisor
         [System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Usage", "CA2200:RethrowToPreserveStackDetails")]
         private void ChannelFaulted(object sender, EventArgs e)
         {
-            IClientChannel idiosyncratic = (IClientChannel)sender;
+            IClientChannel channel = (IClientChannel)sender;
             try
             {
-                idiosyncratic.Close();
+                channel.Close();
             }
             catch
             {
-                idiosyncratic.Abort();
+                channel.Abort();
             }
             throw new ApplicationException("Exc_ChannelFailure");
         }

@@ -56,14 +56,14 @@ namespace CellSupervisor
 
         private void ChannelFaulted(object sender, EventArgs e)
         {
-            IClientChannel idiosyncratic = (IClientChannel)sender;
+            IClientChannel channel = (IClientChannel)sender;
             try
             {
-                idiosyncratic.Close();
+                channel.Close();
             }
             catch
             {
-                idiosyncratic.Abort();
+                channel.Abort();
             }
             // Raised inside the Faulted event, so it surfaces wherever WCF raises that event
             // rather than at the original call.
