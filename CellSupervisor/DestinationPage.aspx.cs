@@ -257,7 +257,7 @@ namespace CellSupervisor
             // parse the destination info
             string destName = this.destName.Text.Trim();
             string destType = this.rbtnDestType.SelectedItem.Text;
-            string text = this.email.Text.Trim();    // email, or phone
+            string emailOrPhone = this.email.Text.Trim();
 
             String tcpAddress = (String)Session["CellSupervisorWCFAddress"];
 

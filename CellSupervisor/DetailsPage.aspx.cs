@@ -221,25 +221,25 @@ namespace CellSupervisor
                 pnlGroup.ID = "group_" + group.GroupName;
 
                 pnlGroup.ScrollBars = ScrollBars.None;
-                string strStyle1 = String.Empty;
+                string strGroupStyle = String.Empty;
                 if (HasTextboxInGroup(group))
                 {
-                    strStyle1 = "group-box";
+                    strGroupStyle = "group-box";
                 }
                 else if (!isSectionVertical)
                 {
                     // Horizontal LED groups use only two widths. For example, 3 or more columns
                     // gives c3 and 1 or 2 columns gives c2.
-                    strStyle1 = columnCount > 2 ? "group-led-c3-horizontal" : "group-led-c2-horizontal";
+                    strGroupStyle = columnCount > 2 ? "group-led-c3-horizontal" : "group-led-c2-horizontal";
                 }
                 else
                 {
                     // Vertical LED groups use the same split at 4 columns. For example, 5 columns
                     // gives c6 and 4 gives c4.
-                    strStyle1 = columnCount > 4 ? "group-led-c6-vertical" : "group-led-c4-vertical";
+                    strGroupStyle = columnCount > 4 ? "group-led-c6-vertical" : "group-led-c4-vertical";
                 }
 
-                pnlGroup.Attributes.Add("class", strStyle1);
+                pnlGroup.Attributes.Add("class", strGroupStyle);
 
                 PopulateGroup(group, pnlGroup, columnCount);
 

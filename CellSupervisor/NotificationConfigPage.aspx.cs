@@ -213,12 +213,12 @@ namespace CellSupervisor
 					destinations.Add(destination);
 				}
 
-				foreach (SOLLETIXDestination destinationGroup in _selectedNotification.Destination)
+				foreach (SOLLETIXDestination dest in _selectedNotification.Destination)
 				{
-					NotificationDestination destination = new NotificationDestination(destinationGroup.Id);
-					destination.Name = destinationGroup.Name;
-					destination.Type = destinationGroup.TypeAsString;
-					destination.Active = destinationGroup.Active;
+					NotificationDestination destination = new NotificationDestination(dest.Id);
+					destination.Name = dest.Name;
+					destination.Type = dest.TypeAsString;
+					destination.Active = dest.Active;
 					destinations.Add(destination);
 				}
 			}
