@@ -93,7 +93,7 @@ namespace CellSupervisor
             if (e.Row.RowType != DataControlRowType.DataRow)
                 return;
 
-            CheckBox chk = ((CheckBox)e.Row.FindControl("chkActive")) as CheckBox;
+            CheckBox chk = (CheckBox)e.Row.FindControl("chkActive");
             if (chk != null)
             {
                 string value = gvAddresses.DataKeys[e.Row.RowIndex].Values[1].ToString();
