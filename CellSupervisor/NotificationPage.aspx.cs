@@ -480,7 +480,7 @@ namespace CellSupervisor
                     {
                         if (node.Checked)
                         {
-                            // For a category other than "Users" or "PLCs" the type stays NotSet,
+                            // For a category other than "Users" or "PLCs" the type stays UNDEFINED,
                             // and GetDestinationsByName returns null for it.
                             SOLLETIXDestination dest = GetDestinationsByName(node.Text, notifType);
                             _selectedDestinations.Add(dest);
