@@ -14,7 +14,7 @@ namespace CellSupervisor
         {
             EventBusClient client = new EventBusClient("CellSupervisorWebApp");
             // Message type 6 is registered as the response type before connecting.
-            client.RegisterMessageObject(6, typeof(ASESys_ConnectionTableResponse));
+            client.RegisterMessageObject((int)GenericEventMessageFactory.GenericEventMessageType.ASESys_ConnectionTableResponse, typeof(ASESys_ConnectionTableResponse));
             // The EventBusAddress/EventBusPort settings (Web.config) point the client at one event bus
             // instead of the broadcast discovery.
             string busAddress = System.Configuration.ConfigurationManager.AppSettings["EventBusAddress"];
