@@ -153,10 +153,10 @@ namespace DynamicCellSupervisor
         /// Name and value of each editable configuration item of the named project, as the operator
         /// left them.
         /// </summary>
-        public Dictionary<string, string> GetUpdatedCfgItems(string layoutName)
+        public Dictionary<string, string> GetUpdatedCfgItems(string projectName)
         {
             Dictionary<string, string> result = new Dictionary<string, string>();
-            DcsProject project = _projects.FirstOrDefault(p => p.ProjectName == layoutName);
+            DcsProject project = _projects.FirstOrDefault(p => p.ProjectName == projectName);
             foreach (DCSUIItem item in Items(project))
             {
                 if (item.UIData != null && item.UIData.IsEditable && item.UIData.SourceType == UIDataType.CONFIG_ITEM)
