@@ -307,7 +307,7 @@ namespace DynamicCellSupervisor.ViewModels
             NetworkHelper.GetAdapters();
             string ip = "127.0.0.1";
             string busport = "4561";
-            string srvAddr;
+            string messagePort;
 
             _eventBusAddress = ip;
             _eventBusPort = Convert.ToInt32(busport, 10);
@@ -337,12 +337,12 @@ namespace DynamicCellSupervisor.ViewModels
                 return bRetVal;
             }
 
-            srvAddr = config.GetValue("Message Port");
+            messagePort = config.GetValue("Message Port");
 
             try {
                 // A value that is not base-10 digits or is outside the Int32 range falls back to
                 // port 4561.
-                _eventBusPort = Convert.ToInt32(srvAddr, 10);
+                _eventBusPort = Convert.ToInt32(messagePort, 10);
             } catch {
                 _eventBusPort = Convert.ToInt32(busport, 10);
             }
@@ -670,16 +670,16 @@ namespace DynamicCellSupervisor.ViewModels
             updateRepoDataThread.Start();
             Thread.Sleep(100);
             CanPressStop = true;
-            DefaultViewModel vm2;
+            DefaultViewModel tabViewModel;
             foreach (var tabItem in this.TabCollection)
             {
                 if (tabItem.TabContent.Name != "DefaultViewModel")
                     continue;
-                vm2 = tabItem.TabContent as DefaultViewModel;
-                if (vm2 != null)
+                tabViewModel = tabItem.TabContent as DefaultViewModel;
+                if (tabViewModel != null)
                 {
-                    vm2.StartTimer();
-                    vm2.IsStateMachineStarted = true;
+                    tabViewModel.StartTimer();
+                    tabViewModel.IsStateMachineStarted = true;
                 }
             }
 
