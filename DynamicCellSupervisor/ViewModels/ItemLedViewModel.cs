@@ -44,8 +44,8 @@ namespace DynamicCellSupervisor.ViewModels
         /// </summary>
         public ItemLedViewModel()
         {
-            // OnColorCode and OffColorCode are set after Status has no effect here, because Status
-            // is set last and picks its image from them.
+            // OnColorCode and OffColorCode are set before Status, which is set last and picks its
+            // image from them.
             this.Name = "ItemLed";
             this.FontSize = 14;
             this.IsBold = false;
