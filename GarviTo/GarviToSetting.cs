@@ -470,8 +470,7 @@ namespace GarviTo
         private bool ValidateByteArray(string value)
         {
             bool err = false;
-            object temp = null;
-            temp = NormalizeValue(value, ref err);
+            NormalizeValue(value, ref err);
             if( err )
             {
                 return false;
@@ -558,14 +557,12 @@ namespace GarviTo
         }
         private bool ValidateBoolean(string value)
         {
-            bool temp = false;
             bool err = false;
-            object rslt = NormalizeValue(value, ref err);
+            NormalizeValue(value, ref err);
             if(err)
             {
                 return false;
             }
-            temp = (bool)rslt;
             return true;
         }
         /// <summary>
@@ -700,7 +697,6 @@ namespace GarviTo
 		public string GetValue(string name)
         {
             int n = 0;
-            string strvalue = "";
             if(name == null)
             {
                 return "";
@@ -713,8 +709,7 @@ namespace GarviTo
             {
                 if(prvValues[n].Name.ToUpper() == name.Trim().ToUpper())
                 {
-                    strvalue = prvValues[n].Value;
-                    return strvalue;
+                    return prvValues[n].Value;
                 }
             }
             return "";
