@@ -730,7 +730,7 @@ namespace GarviTo
             bool boolvalue = false;
             byte[] barray = null;
             bool err = false;
-            ConfigSettingParameter obj = null;
+            ConfigSettingParameter parameter = null;
 
             if(name == null)
             {
@@ -745,11 +745,11 @@ namespace GarviTo
             {
                 if(prvParameters[n].Name.ToUpper() == name.Trim().ToUpper())
                 {
-                    obj = prvParameters[n];
+                    parameter = prvParameters[n];
                     break;
                 }
             }
-            if(obj == null)
+            if(parameter == null)
             {
                 return false;
             }
@@ -759,35 +759,35 @@ namespace GarviTo
                 {
                     // Validation runs before the switch, so the casts below cannot see a null
                     // result from NormalizeValue.
-                    if( !obj.IsValidValue(value) )
+                    if( !parameter.IsValidValue(value) )
                     {
                         return false;
                     }
-                    switch(obj.ValueType)
+                    switch(parameter.ValueType)
                     {
                         case ConfigSettingsValueType.BooleanValue:
-                            boolvalue = (bool)obj.NormalizeValue(value, ref err);
-                            prvValues[n].Value = obj.ConvertValue(boolvalue);
+                            boolvalue = (bool)parameter.NormalizeValue(value, ref err);
+                            prvValues[n].Value = parameter.ConvertValue(boolvalue);
                             break;
                         case ConfigSettingsValueType.ByteArrayValue:
-                            barray = (byte[])obj.NormalizeValue(value, ref err);
-                            prvValues[n].Value = obj.ConvertValue(barray);
+                            barray = (byte[])parameter.NormalizeValue(value, ref err);
+                            prvValues[n].Value = parameter.ConvertValue(barray);
                             break;
                         case ConfigSettingsValueType.DateTimeValue:
-                            datevalue = (DateTime)obj.NormalizeValue(value, ref err);
-                            prvValues[n].Value = obj.ConvertValue(datevalue);
+                            datevalue = (DateTime)parameter.NormalizeValue(value, ref err);
+                            prvValues[n].Value = parameter.ConvertValue(datevalue);
                             break;
                         case ConfigSettingsValueType.FloatValue:
-                            dblvalue = (double)obj.NormalizeValue(value, ref err);
-                            prvValues[n].Value = obj.ConvertValue(dblvalue);
+                            dblvalue = (double)parameter.NormalizeValue(value, ref err);
+                            prvValues[n].Value = parameter.ConvertValue(dblvalue);
                             break;
                         case ConfigSettingsValueType.IntValue:
-                            lngvalue = (Int64)obj.NormalizeValue(value, ref err);
-                            prvValues[n].Value = obj.ConvertValue(lngvalue);
+                            lngvalue = (Int64)parameter.NormalizeValue(value, ref err);
+                            prvValues[n].Value = parameter.ConvertValue(lngvalue);
                             break;
                         case ConfigSettingsValueType.OrdinalValue:
-                            intvalue = (int)obj.NormalizeValue(value, ref err);
-                            prvValues[n].Value = obj.ConvertValue(intvalue);
+                            intvalue = (int)parameter.NormalizeValue(value, ref err);
+                            prvValues[n].Value = parameter.ConvertValue(intvalue);
                             break;
                         case ConfigSettingsValueType.StringValue:
                             prvValues[n].Value = value;
