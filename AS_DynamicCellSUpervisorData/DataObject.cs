@@ -824,13 +824,10 @@ namespace AS_DynamicCellSUpervisorData
 
         public bool Evaluate(List<AS_Event> eventList)
         {
-            bool retvalue = false;
-
             // The trigger fires when any event in the list has an eventName equal to
             // DestData.Name. An empty list gives false. A null list or a null DestData throws
             // NullReferenceException.
-            retvalue = !(null == eventList.Find(i => i.Name == this.DestData.Name));
-            return retvalue;
+            return !(null == eventList.Find(i => i.Name == this.DestData.Name));
         }
     }
 
