@@ -373,8 +373,8 @@ namespace DCS_RunEngine
             {
                 AS_Data currentData = dataList[i];
 
-                // DataList is followed at most two levels down. An entry that has children updates
-                // only its grandchildren, and never its direct children that have their own lists.
+                // DataList is followed at most two levels down. Of an entry's children, one without
+                // a list is updated itself, and one with a list only through its own children.
                 if (currentData.DataList == null)
                 {
                     Update_AS_Data(currentContainer, currentData, eventList);
