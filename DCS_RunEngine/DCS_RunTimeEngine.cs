@@ -422,29 +422,27 @@ namespace DCS_RunEngine
                         // until the state Reset clears them.
                         if (evtTrigger.Complete == false)
                         {
-                            EventItem el = evItem;
-
-                            if (evtTrigger.Complete == false && el != null)
+                            if (evtTrigger.Complete == false && evItem != null)
                             {
                                 // An empty SourceComponent accepts the event from any source.
                                 // Otherwise the source must match exactly, and the event type must
                                 // always match the trigger's EventName.
-                                if ((evtTrigger.SourceComponent.Equals(String.Empty) || evtTrigger.SourceComponent.Equals(el.EventSource)) &&
+                                if ((evtTrigger.SourceComponent.Equals(String.Empty) || evtTrigger.SourceComponent.Equals(evItem.EventSource)) &&
                                     evItem.EventType.Equals(evtTrigger.EventName))
                                 {
                                     update = true;
                                     evtTrigger.Complete = true;
-                                    Log("Event found:" + evtTrigger.EventName + ", Source:" + el.EventSource);
+                                    Log("Event found:" + evtTrigger.EventName + ", Source:" + evItem.EventSource);
 
                                     if (evtTrigger.DataList != null && evtTrigger.DataList.Count > 0)
                                     {
-                                        GetEventTriggerDataFromEvent(currentContainer, el, evtTrigger.DataList);
+                                        GetEventTriggerDataFromEvent(currentContainer, evItem, evtTrigger.DataList);
                                     }
                                 }
                                 else
                                 {
                                     Log("Event discarded!: Looking for: " + evtTrigger.EventName +
-                                        ", Found: " + el.EventType + ". From Component: " + el.EventSource);
+                                        ", Found: " + evItem.EventType + ". From Component: " + evItem.EventSource);
                                 }
                             }
                         }
@@ -699,11 +697,7 @@ namespace DCS_RunEngine
         
         private bool SendEvent(AutomationServerRepositoryContainer currentContainer, AS_Event evnt)
         {
-            bool retVal = false;
-
-            retVal = currentContainer.Events.SendEventXml(_RepoMgr.PeerManager, PackXmlEvent(evnt), evnt.DestSrcComponent);
-
-            return retVal;
+            return currentContainer.Events.SendEventXml(_RepoMgr.PeerManager, PackXmlEvent(evnt), evnt.DestSrcComponent);
         }
 
         private AS_State FindStateByName(AS_StateMachine machine, String name)
@@ -800,7 +794,6 @@ namespace DCS_RunEngine
                     if (isComplete == true)
                     {
                         Log("Transition '" + currentTrans.destinationName + "' Complete!");
-                        int trigCount = currentTrans.triggerList.Count;
 
                         foreach (AS_Trigger trigger in currentTrans.triggerList)
                         {
@@ -874,11 +867,7 @@ namespace DCS_RunEngine
 
         private bool ProcessActionStage(AutomationServerRepositoryContainer currentContainer, AS_ActionStage stage)
         {
-            bool retVal = false;
-
-            retVal = ProcessActionList(currentContainer, stage.ActionList, null);
-
-            return retVal;
+            return ProcessActionList(currentContainer, stage.ActionList, null);
         }
 
         private bool ProcessActionList(AutomationServerRepositoryContainer currentContainer, List<AS_Data> actionList, List<EventItem> eventList)
