@@ -346,11 +346,11 @@ namespace WelnoTec
         public bool ClearRegisteredMessageObjects()
         {
             this.prvDecoder.ClearEventMessageTypes();
-            this.prvDecoder.AppendEventMessageType(1, typeof(ASESys_RegisterResponse));
-            this.prvRegisteredMessages.Add(1);
+            this.prvDecoder.AppendEventMessageType((int)GenericEventMessageFactory.GenericEventMessageType.ASESys_RegisterResponse, typeof(ASESys_RegisterResponse));
+            this.prvRegisteredMessages.Add((int)GenericEventMessageFactory.GenericEventMessageType.ASESys_RegisterResponse);
 
-            this.prvDecoder.AppendEventMessageType(4, typeof(ASESys_SetFilterResponse));
-            this.prvRegisteredMessages.Add(4);
+            this.prvDecoder.AppendEventMessageType((int)GenericEventMessageFactory.GenericEventMessageType.ASESys_SetFilterResponse, typeof(ASESys_SetFilterResponse));
+            this.prvRegisteredMessages.Add((int)GenericEventMessageFactory.GenericEventMessageType.ASESys_SetFilterResponse);
 
             return true;
         }
@@ -499,7 +499,7 @@ namespace WelnoTec
                 }
                 else
                 {
-                    if (responsemessage.EventType != 4)
+                    if (responsemessage.EventType != (int)GenericEventMessageFactory.GenericEventMessageType.ASESys_SetFilterResponse)
                     {
                         this.prvThread.SleepThread(1);
                         dt = DateTime.Now;
@@ -886,7 +886,7 @@ namespace WelnoTec
 
                     if (messageobj != null)
                     {
-                        if (messageobj.EventType == 9)
+                        if (messageobj.EventType == (int)GenericEventMessageFactory.GenericEventMessageType.ASESys_MessageFormatError)
                         {
                             error = (ASESys_MessageFormatError)messageobj;
                             error.SourceComponent = msg.DestinationID;
@@ -1102,7 +1102,7 @@ namespace WelnoTec
 
                     responsemessage = responseitem.Msg;
 
-                    if (responsemessage.EventType != 1)
+                    if (responsemessage.EventType != (int)GenericEventMessageFactory.GenericEventMessageType.ASESys_RegisterResponse)
                     {
                         this.prvThread.SleepThread(1);
                         dt = DateTime.Now;
