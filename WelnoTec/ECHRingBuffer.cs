@@ -130,7 +130,7 @@ namespace WelnoTec
         {
             return false;
         }
-        ret = (UInt32)0;
+        ret = 0;
         for (count = 0; count < 4; count++)
         {
             if (shift > 0)

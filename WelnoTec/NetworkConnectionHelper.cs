@@ -134,7 +134,7 @@ namespace WelnoTec
                         if (index == localaddresses[i].Index)
                         {
                             // Store address as first one from potential array of addresses
-                            localaddresses[i].Address = (string)address;
+                            localaddresses[i].Address = address;
                         }
                     }
                 }
@@ -165,7 +165,7 @@ namespace WelnoTec
         /// <summary>
         /// Defaults to uint.MaxValue (4294967295) until enumeration sets the real index.
         /// </summary>
-        public uint Index = 4294967295;
+        public uint Index = uint.MaxValue;
 
         /// <summary>
         /// Empty rather than null, so callers can read it without a null check when no IP

@@ -42,7 +42,7 @@ namespace WelnoTec {
             // A negative input is cast to a very large ulong, so the addition wraps around and
             // moves the deadline back; for example -1000 gives the current tick minus 1000.
             ticks += (ulong)milliseconds;
-            if (ticks < 1) ticks = 0; ;
+            if (ticks < 1) ticks = 0;
 
             return ticks;
         }
