@@ -1,5 +1,4 @@
 using System;
-using inc = System;
 using System.Collections.Generic;
 
 namespace WelnoTec
