@@ -143,7 +143,7 @@ namespace WelnoTec
         CryptoStream cryptStream = null;
         MemoryStream stream = null;
         ICryptoTransform decryptor = null;
-        int _index = 0;
+        int length = 0;
         if (key < 0)
         {
             return null;
@@ -178,27 +178,27 @@ namespace WelnoTec
         stream.Position = 0;
         cryptStream.Write(data, 0, size);
         cryptStream.FlushFinalBlock();
-        _index = (int)stream.Length;
-        if (_index < 4)
+        length = (int)stream.Length;
+        if (length < 4)
         {
             return null;
         }
-        if (_index > prvDataBuffer_D.Length)
+        if (length > prvDataBuffer_D.Length)
         {
-            prvDataBuffer_D = new byte[_index];
+            prvDataBuffer_D = new byte[length];
         }
         stream.Position = 0;
-        stream.Read(prvDataBuffer_D, 0, _index);
-        _index = prvDataBuffer_D[0] << 24;
-        _index += prvDataBuffer_D[1] << 16;
-        _index += prvDataBuffer_D[2] << 8;
-        _index += prvDataBuffer_D[3];
-        if (_index < 1)
+        stream.Read(prvDataBuffer_D, 0, length);
+        length = prvDataBuffer_D[0] << 24;
+        length += prvDataBuffer_D[1] << 16;
+        length += prvDataBuffer_D[2] << 8;
+        length += prvDataBuffer_D[3];
+        if (length < 1)
         {
             return null;
         }
-        cryptedbuf = new byte[_index];
-        Array.Copy(prvDataBuffer_D, 4, cryptedbuf, 0, _index);
+        cryptedbuf = new byte[length];
+        Array.Copy(prvDataBuffer_D, 4, cryptedbuf, 0, length);
         cryptStream.Close();
         stream.Close();
         return cryptedbuf;

@@ -40,7 +40,7 @@ namespace WelnoTec
 
     public bool Add(byte[] data, int size)
     {
-        bool retVal = false;
+        bool overflowed = false;
         if (data == null)
         {
             return false;
@@ -69,10 +69,10 @@ namespace WelnoTec
             if (prvHead == prvTail)
             {
                 prvLength = 0;
-                retVal = true;
+                overflowed = true;
             }
         }
-        if (retVal == true)
+        if (overflowed == true)
         { 
             return false; 
         }

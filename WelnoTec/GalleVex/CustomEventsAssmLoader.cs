@@ -18,7 +18,7 @@ namespace GalleVex {
         /// references are cleared on each failure.
         /// </summary>
         public static bool Load( Logger logger = null ) {
-            int num = 0;
+            int stepsDone = 0;
             Assembly	assembly = null;
 
             // A repeat call keeps the first load and its logger; it returns true without checking
@@ -84,7 +84,7 @@ namespace GalleVex {
                 _customMsgInitInvk.Invoke( null , new object[] {
                     WAIASEventBusFoundation.GenericEventMessageType.EventXRef
                 } );
-                num++;
+                stepsDone++;
             } catch (Exception ex) {
                 AppendToLogger( LoggerEntryType.Error , "Unable to initialize custom message assembly : " + ex.Message );
                 _customMessageTypeType = null;
@@ -97,7 +97,7 @@ namespace GalleVex {
                 // The identifier is read as a compile-time constant on the field, so it must be
                 // declared const or the call throws and the load is abandoned.
                 _customMessageUID = _customMsgIDInvk.GetRawConstantValue().ToString();
-                num++;
+                stepsDone++;
             } catch (Exception ex) {
                 AppendToLogger( LoggerEntryType.Error , "Unable to query custom message assembly version information : " + ex.Message );
                 _customMessageTypeType = null;
@@ -106,9 +106,9 @@ namespace GalleVex {
                 return false;
             }
 
-            // Each successful step increments num, so 2 means both initialisation and identifier
+            // Each successful step increments stepsDone, so 2 means both initialisation and identifier
             // lookup completed.
-            if ( num < 2 ) {
+            if ( stepsDone < 2 ) {
                 AppendToLogger( LoggerEntryType.Error , "Unable to properly load and initialize custom message assembly." );
                 _customMessageTypeType = null;
                 _customMsgIDInvk = null;
