@@ -1,5 +1,4 @@
 using System;
-using inc = System;
 using System.Management;
 using System.Collections.Generic;
 
@@ -134,7 +133,7 @@ namespace WelnoTec
                         if (index == localaddresses[i].Index)
                         {
                             // Store address as first one from potential array of addresses
-                            localaddresses[i].Address = (string)address;
+                            localaddresses[i].Address = address;
                         }
                     }
                 }
@@ -165,7 +164,7 @@ namespace WelnoTec
         /// <summary>
         /// Defaults to uint.MaxValue (4294967295) until enumeration sets the real index.
         /// </summary>
-        public uint Index = 4294967295;
+        public uint Index = uint.MaxValue;
 
         /// <summary>
         /// Empty rather than null, so callers can read it without a null check when no IP
