@@ -5,15 +5,14 @@ namespace EvviRa
     public class YesNoPopupViewModel : PopupObject
     {
         /// <summary>
-        /// Yes reports Ok (equal to Yes) and No reports PopupResult.No despite the handler name
-        /// OnCancel.
+        /// Yes reports Ok (equal to Yes) and No reports PopupResult.No.
         /// </summary>
         public YesNoPopupViewModel(string yesText, string noText)
         {
             Option1Text = yesText;
             Option1Command = new RelayCommand(p => this.OnOk(), null);
             Option2Text = noText;
-            Option2Command = new RelayCommand(p => this.OnCancel(), null);
+            Option2Command = new RelayCommand(p => this.OnNo(), null);
         }
 
         private void OnOk()
@@ -21,7 +20,7 @@ namespace EvviRa
             CloseWithResult(PopupResult.Ok);
         }
 
-        private void OnCancel()
+        private void OnNo()
         {
             CloseWithResult(PopupResult.No);
         }
