@@ -679,7 +679,7 @@ namespace EvviRa
             }
 
             // Null becomes an empty string. Otherwise " Next " becomes "next".
-            if ( (Object)directive == null)
+            if (directive == null)
             {
                 newDirective = "";
             }
