@@ -31,7 +31,7 @@ namespace ASSystemDataHelper
             XmlAttribute attrib = null;
             XmlNode cnode = null;
             Boolean f_foundname = false;
-            XmlNode FieldList = null;
+            XmlNode fieldnode = null;
             String name = "";
             AsEventField evetfield = null;
 
@@ -87,18 +87,18 @@ namespace ASSystemDataHelper
                     {
                         if (cnode.ChildNodes != null && cnode.ChildNodes.Count > 0)
                         {
-                            FieldList = cnode.ChildNodes[0];
-                            while (FieldList != null)
+                            fieldnode = cnode.ChildNodes[0];
+                            while (fieldnode != null)
                             {
                                 evetfield = new AsEventField();
                                 // One bad child fails the whole event, and errdesc carries the
                                 // child's message.
-                                if (!evetfield.ImportXML(FieldList, ref errdesc))
+                                if (!evetfield.ImportXML(fieldnode, ref errdesc))
                                 {
                                     return false;
                                 }
                                 FieldsList.Add(evetfield);
-                                FieldList = FieldList.NextSibling;
+                                fieldnode = fieldnode.NextSibling;
                             }
                             // Update parent event for fields
                             for (int i = 0; i < FieldsList.Count; i++)

@@ -37,7 +37,7 @@ namespace ASSystemDataHelper
             XmlNode cnode = null;
             Boolean f_foundname = false;
             Boolean f_foundtype = false;
-            XmlNode FieldList = null;
+            XmlNode fieldnode = null;
             String name = "";
             String ftype= "";
             AsEventField evetfield = null;
@@ -115,13 +115,13 @@ namespace ASSystemDataHelper
                     {
                         if (cnode.ChildNodes != null && cnode.ChildNodes.Count > 0)
                         {
-                            FieldList = cnode.ChildNodes[0];
-                            while (FieldList != null)
+                            fieldnode = cnode.ChildNodes[0];
+                            while (fieldnode != null)
                             {
                                 evetfield = new AsEventField();
                                 // A nested failure aborts the whole import, so the parent stops at
                                 // the first bad child.
-                                if (!evetfield.ImportXML(FieldList, ref errdesc))
+                                if (!evetfield.ImportXML(fieldnode, ref errdesc))
                                 {
                                     return false;
                                 }
@@ -129,7 +129,7 @@ namespace ASSystemDataHelper
                                 // the owning AsEvent, which walks the tree.
                                 evetfield.ParentObject = this;
                                 Fields.Add(evetfield);
-                                FieldList = FieldList.NextSibling;
+                                fieldnode = fieldnode.NextSibling;
                             }
                         }
                     }
