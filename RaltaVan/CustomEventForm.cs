@@ -211,7 +211,7 @@ namespace RaltaVan
             set
             {
                 if (value == null)
-                    ((List<CustomEvent>)availableEvents).Clear();
+                    availableEvents.Clear();
                 else
                     availableEvents = value;
             }

@@ -155,8 +155,7 @@ namespace RaltaVan
             {
                 if(dataType == "Custom Object List")
                 {
-                    var newObject = new CustomObject(name, parentEvent, parentObject);
-                    currentElement = newObject;
+                    currentElement = new CustomObject(name, parentEvent, parentObject);
                 }
                 else
                 {
