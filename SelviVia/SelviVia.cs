@@ -96,23 +96,23 @@ namespace SelviVia
                 ASE_GenSensor_PrepareMeasure prepareForMeasure = null;
                 ASE_GenSensor_Measure measure = null;
 
-                GenericEventMessageObject obj = new GenericEventMessageObject();
+                GenericEventMessageObject message = new GenericEventMessageObject();
 
                 if (ReceivedEventCount > 0)
                 {
-                    GetNextIncomingMessage(ref obj, ref sourceId);
+                    GetNextIncomingMessage(ref message, ref sourceId);
 
-                    if (obj != null)
+                    if (message != null)
                     {
-                        LogInfo(string.Format("Recieved events: {0}", obj.EventType.ToString()));
+                        LogInfo(string.Format("Recieved events: {0}", message.EventType.ToString()));
 
                         // v0.0.0.19, updated to new message format processing
-                        switch (obj.EventType)
+                        switch (message.EventType)
                         {
                             case (int)GenericEventMessageFactory.GenericEventMessageType.Sensor_InitDevice:
                                 // A direct cast throws on a type mismatch rather than giving null,
-                                // so the null checks only catch a null obj.
-                                initDevice = (ASE_GenSensor_InitDevice)obj;
+                                // so the null checks only catch a null message.
+                                initDevice = (ASE_GenSensor_InitDevice)message;
                                 if (initDevice == null)
                                 {
                                     break;
@@ -121,7 +121,7 @@ namespace SelviVia
                                 InitilizeDevice(initDevice);
                                 break;
                             case (int)GenericEventMessageFactory.GenericEventMessageType.Sensor_CloseDevice:
-                                closeDevice = (ASE_GenSensor_CloseDevice)obj;
+                                closeDevice = (ASE_GenSensor_CloseDevice)message;
                                 if (closeDevice == null)
                                 {
                                     break;
@@ -130,7 +130,7 @@ namespace SelviVia
                                 CloseDevice(closeDevice);
                                 break;
                             case (int)GenericEventMessageFactory.GenericEventMessageType.Sensor_PrepareMeasure:
-                                prepareForMeasure = (ASE_GenSensor_PrepareMeasure)obj;
+                                prepareForMeasure = (ASE_GenSensor_PrepareMeasure)message;
                                 if (prepareForMeasure == null)
                                 {
                                     break;
@@ -139,7 +139,7 @@ namespace SelviVia
                                 PrepareMeasure(prepareForMeasure);
                                 break;
                             case (int)GenericEventMessageFactory.GenericEventMessageType.Sensor_Measure:
-                                measure = (ASE_GenSensor_Measure)obj;
+                                measure = (ASE_GenSensor_Measure)message;
                                 if (measure != null)
                                 {
                                     LogInfo("Recieved event: ASE_GenSensor_Measure.");
