@@ -309,16 +309,16 @@ namespace SelviVia
                 return;
             }
 
-            bool found = false;
+            bool succeeded = false;
 
             try
             {
                 IInlineSensor currentSensor = ActiveSensors.FirstOrDefault(s => s.SensorID() == messageObj.SensorID);
                 if (currentSensor != null)
                 {
-                    // An unknown SensorID leaves found false and is logged as a failure, the same
+                    // An unknown SensorID leaves succeeded false and is logged as a failure, the same
                     // as a device refusing.
-                    found = currentSensor.InitDevice();
+                    succeeded = currentSensor.InitDevice();
                 }
             }
             catch (Exception err)
@@ -327,7 +327,7 @@ namespace SelviVia
                 return;
             }
 
-            if (found == true) 
+            if (succeeded == true) 
             {
                 LogInfo("Initilize device: Successful");
             }
@@ -347,14 +347,14 @@ namespace SelviVia
                 return;
             }
 
-            bool found = false;
+            bool succeeded = false;
 
             try
             {
                 IInlineSensor currentSensor = ActiveSensors.FirstOrDefault(s => s.SensorID() == messageObj.SensorID);
                 if (currentSensor != null)
                 {
-                    found = currentSensor.CloseDevice();
+                    succeeded = currentSensor.CloseDevice();
                 }
             }
             catch (Exception err)
@@ -363,7 +363,7 @@ namespace SelviVia
                 return;
             }
 
-            if (found == true)
+            if (succeeded == true)
             {
                 LogInfo("Close device: Successful");
             }
@@ -384,14 +384,14 @@ namespace SelviVia
             }
 
             // Stays -1 when no sensor matches, which also falls through to the failure log.
-            int found = -1;
+            int result = -1;
 
             try
             {
                 IInlineSensor currentSensor = ActiveSensors.FirstOrDefault(s => s.SensorID() == messageObj.SensorID);
                 if (currentSensor != null)
                 {
-                    found = currentSensor.PrepareForMeasure(messageObj.TransactionID, messageObj.ProgramID) ? 1 : 0;
+                    result = currentSensor.PrepareForMeasure(messageObj.TransactionID, messageObj.ProgramID) ? 1 : 0;
                 }
             }
             catch (Exception err)
@@ -400,7 +400,7 @@ namespace SelviVia
                 return;
             }
 
-            if (found == 1)
+            if (result == 1)
             {
                 LogInfo("Prepare measure: Successful");
             }
