@@ -244,10 +244,10 @@ namespace SelviVia
                 }
                 else
                 {
-                    AvailableSensors list = GarviTo.DALNEZOConfigHelper.Load<AvailableSensors>(fileName);
-                    if (list != null)
+                    AvailableSensors availableSensors = GarviTo.DALNEZOConfigHelper.Load<AvailableSensors>(fileName);
+                    if (availableSensors != null)
                     {
-                        result = list.SensorList();
+                        result = availableSensors.SensorList();
                     }
                     else
                     {
