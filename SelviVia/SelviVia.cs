@@ -19,7 +19,7 @@ namespace SelviVia
     public class SelviVia : ProcessHandler
     {
         /// <summary>
-        /// Declared but not read in the code shown.
+        /// Not read anywhere.
         /// </summary>
         private const int DATE_YEAR_CHECK_THRESHOLD = 2999;
         private String _connectionString = String.Empty;
