@@ -21,8 +21,7 @@ namespace SelviVia
         /// </summary>
         public List<string> SensorList()
         {
-            var list = SensorIds.Split(',');
-            return list.ToList<string>();
+            return SensorIds.Split(',').ToList<string>();
         }
     }
 }

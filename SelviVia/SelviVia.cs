@@ -70,9 +70,6 @@ namespace SelviVia
         /// </summary>
         protected override void ProcessWorkerThead()
         {
-            DateTime dt = DateTime.Now;
-            ReceivedEventRecord er = null;
-
             // v0.0.0.16 enable licensing
             SetLicensingActive();
 
