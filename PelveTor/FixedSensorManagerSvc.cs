@@ -98,7 +98,7 @@ namespace PelveTor
         private void LoadEventBusSettings()
         {
             GarviTo.ConfigSettings settings = null;
-            AdapterInformationCollection buffer = null;
+            AdapterInformationCollection adapters = null;
             string configFile = "";
             int i = 0;
             string parameter = "";
@@ -108,7 +108,7 @@ namespace PelveTor
             _eventBusAddress = "";
             _eventBusPort = 0;
             configFile = System.IO.Path.Combine(ApplicationSetting.GetEventBusConfigDir(), "config.xml");
-            buffer = NetworkHelper.GetAdapters();            
+            adapters = NetworkHelper.GetAdapters();            
             settings = GarviTo.DALNEZOConfigHelper.Load<GarviTo.ConfigSettings>(configFile);
             if (settings == null)
             {
@@ -134,17 +134,17 @@ namespace PelveTor
                 _eventBusAddress = "127.0.0.1";
             else
             {
-                if (buffer == null)
+                if (adapters == null)
                     _eventBusAddress = "127.0.0.1";
                 else
                 {
                     //Get address from adapter
-                    for (i = 0; i < buffer.Count; i++)
+                    for (i = 0; i < adapters.Count; i++)
                     {
                         // Exact, case-sensitive name match; the first match wins.
-                        if (adapter == buffer[i].Name)
+                        if (adapter == adapters[i].Name)
                         {
-                            _eventBusAddress = buffer[i].Address;
+                            _eventBusAddress = adapters[i].Address;
                             break;
                         }
                     }                
