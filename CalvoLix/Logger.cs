@@ -450,9 +450,9 @@ namespace CalvoLix
             LoggerEntry entry = new LoggerEntry();
             int lp1;
             int count;
-            long le;
-            byte[] arr1 = null;
-            byte[] arr2 = null;
+            long binaryTime;
+            byte[] lengthBytes = null;
+            byte[] timeBytes = null;
             byte[] rec = new byte[4096];
             byte[] data;
             bool errFlag = false;
@@ -514,17 +514,17 @@ namespace CalvoLix
                         rec = new byte[data.Length + 8 + 4 + 1];
                     }
 
-                    le = entry.EntryTime.ToBinary();
+                    binaryTime = entry.EntryTime.ToBinary();
                     // Record: int length (type + time + text), type byte, DateTime.ToBinary value,
                     // then ASCII text, in machine byte order. For "Hello", count = 5 + 8 + 1 = 14
                     // and 18 bytes are written. Non-ASCII characters become '?'.
                     count = data.Length + 8 + 1;
-                    arr1 = System.BitConverter.GetBytes(count);
-                    arr2 = System.BitConverter.GetBytes(le);
+                    lengthBytes = System.BitConverter.GetBytes(count);
+                    timeBytes = System.BitConverter.GetBytes(binaryTime);
                     
-                    System.Array.Copy(arr1, 0, rec, 0, arr1.Length);
+                    System.Array.Copy(lengthBytes, 0, rec, 0, lengthBytes.Length);
                     rec[4] = (byte) entry.EntryType;
-                    System.Array.Copy(arr2, 0, rec, 5, arr2.Length);
+                    System.Array.Copy(timeBytes, 0, rec, 5, timeBytes.Length);
                     System.Array.Copy(data, 0, rec, 13, data.Length);
 
                     // Push data out the pipe
