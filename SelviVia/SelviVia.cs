@@ -19,7 +19,7 @@ namespace SelviVia
     public class SelviVia : ProcessHandler
     {
         /// <summary>
-        /// Declared but not read in the code shown.
+        /// Not read anywhere.
         /// </summary>
         private const int DATE_YEAR_CHECK_THRESHOLD = 2999;
         private String _connectionString = String.Empty;
@@ -70,9 +70,6 @@ namespace SelviVia
         /// </summary>
         protected override void ProcessWorkerThead()
         {
-            DateTime dt = DateTime.Now;
-            ReceivedEventRecord er = null;
-
             // v0.0.0.16 enable licensing
             SetLicensingActive();
 
@@ -96,23 +93,23 @@ namespace SelviVia
                 ASE_GenSensor_PrepareMeasure prepareForMeasure = null;
                 ASE_GenSensor_Measure measure = null;
 
-                GenericEventMessageObject obj = new GenericEventMessageObject();
+                GenericEventMessageObject message = new GenericEventMessageObject();
 
                 if (ReceivedEventCount > 0)
                 {
-                    GetNextIncomingMessage(ref obj, ref sourceId);
+                    GetNextIncomingMessage(ref message, ref sourceId);
 
-                    if (obj != null)
+                    if (message != null)
                     {
-                        LogInfo(string.Format("Recieved events: {0}", obj.EventType.ToString()));
+                        LogInfo(string.Format("Recieved events: {0}", message.EventType.ToString()));
 
                         // v0.0.0.19, updated to new message format processing
-                        switch (obj.EventType)
+                        switch (message.EventType)
                         {
                             case (int)GenericEventMessageFactory.GenericEventMessageType.Sensor_InitDevice:
                                 // A direct cast throws on a type mismatch rather than giving null,
-                                // so the null checks only catch a null obj.
-                                initDevice = (ASE_GenSensor_InitDevice)obj;
+                                // so the null checks only catch a null message.
+                                initDevice = (ASE_GenSensor_InitDevice)message;
                                 if (initDevice == null)
                                 {
                                     break;
@@ -121,7 +118,7 @@ namespace SelviVia
                                 InitilizeDevice(initDevice);
                                 break;
                             case (int)GenericEventMessageFactory.GenericEventMessageType.Sensor_CloseDevice:
-                                closeDevice = (ASE_GenSensor_CloseDevice)obj;
+                                closeDevice = (ASE_GenSensor_CloseDevice)message;
                                 if (closeDevice == null)
                                 {
                                     break;
@@ -130,7 +127,7 @@ namespace SelviVia
                                 CloseDevice(closeDevice);
                                 break;
                             case (int)GenericEventMessageFactory.GenericEventMessageType.Sensor_PrepareMeasure:
-                                prepareForMeasure = (ASE_GenSensor_PrepareMeasure)obj;
+                                prepareForMeasure = (ASE_GenSensor_PrepareMeasure)message;
                                 if (prepareForMeasure == null)
                                 {
                                     break;
@@ -139,7 +136,7 @@ namespace SelviVia
                                 PrepareMeasure(prepareForMeasure);
                                 break;
                             case (int)GenericEventMessageFactory.GenericEventMessageType.Sensor_Measure:
-                                measure = (ASE_GenSensor_Measure)obj;
+                                measure = (ASE_GenSensor_Measure)message;
                                 if (measure != null)
                                 {
                                     LogInfo("Recieved event: ASE_GenSensor_Measure.");
@@ -244,10 +241,10 @@ namespace SelviVia
                 }
                 else
                 {
-                    AvailableSensors list = GarviTo.DALNEZOConfigHelper.Load<AvailableSensors>(fileName);
-                    if (list != null)
+                    AvailableSensors availableSensors = GarviTo.DALNEZOConfigHelper.Load<AvailableSensors>(fileName);
+                    if (availableSensors != null)
                     {
-                        result = list.SensorList();
+                        result = availableSensors.SensorList();
                     }
                     else
                     {
@@ -309,16 +306,16 @@ namespace SelviVia
                 return;
             }
 
-            bool found = false;
+            bool succeeded = false;
 
             try
             {
                 IInlineSensor currentSensor = ActiveSensors.FirstOrDefault(s => s.SensorID() == messageObj.SensorID);
                 if (currentSensor != null)
                 {
-                    // An unknown SensorID leaves found false and is logged as a failure, the same
+                    // An unknown SensorID leaves succeeded false and is logged as a failure, the same
                     // as a device refusing.
-                    found = currentSensor.InitDevice();
+                    succeeded = currentSensor.InitDevice();
                 }
             }
             catch (Exception err)
@@ -327,7 +324,7 @@ namespace SelviVia
                 return;
             }
 
-            if (found == true) 
+            if (succeeded == true) 
             {
                 LogInfo("Initilize device: Successful");
             }
@@ -347,14 +344,14 @@ namespace SelviVia
                 return;
             }
 
-            bool found = false;
+            bool succeeded = false;
 
             try
             {
                 IInlineSensor currentSensor = ActiveSensors.FirstOrDefault(s => s.SensorID() == messageObj.SensorID);
                 if (currentSensor != null)
                 {
-                    found = currentSensor.CloseDevice();
+                    succeeded = currentSensor.CloseDevice();
                 }
             }
             catch (Exception err)
@@ -363,7 +360,7 @@ namespace SelviVia
                 return;
             }
 
-            if (found == true)
+            if (succeeded == true)
             {
                 LogInfo("Close device: Successful");
             }
@@ -384,14 +381,14 @@ namespace SelviVia
             }
 
             // Stays -1 when no sensor matches, which also falls through to the failure log.
-            int found = -1;
+            int result = -1;
 
             try
             {
                 IInlineSensor currentSensor = ActiveSensors.FirstOrDefault(s => s.SensorID() == messageObj.SensorID);
                 if (currentSensor != null)
                 {
-                    found = currentSensor.PrepareForMeasure(messageObj.TransactionID, messageObj.ProgramID) ? 1 : 0;
+                    result = currentSensor.PrepareForMeasure(messageObj.TransactionID, messageObj.ProgramID) ? 1 : 0;
                 }
             }
             catch (Exception err)
@@ -400,7 +397,7 @@ namespace SelviVia
                 return;
             }
 
-            if (found == 1)
+            if (result == 1)
             {
                 LogInfo("Prepare measure: Successful");
             }
