@@ -202,7 +202,7 @@ namespace CellSupervisor
                         {
                             addr.OwnerId = id;
                         }
-                        bSaved = CreateEmailsAndSMSsForDestination(dest);
+                        bSaved = dest.Addresses.Count == 0 || CreateEmailsAndSMSsForDestination(dest);
                     }
                 }
             }

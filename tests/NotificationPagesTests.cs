@@ -86,6 +86,12 @@ namespace CellSupervision.Tests
             Assert.DoesNotContain(">Ursula B</option>", admin.Page);
             admin.Get("Notification/DestinationConfigPage.aspx");
             Assert.DoesNotContain(">Ursula B</option>", admin.Page);
+
+            // a user with no address yet is saved and listed
+            admin.Post(M + "btnAddDestination", "Add");
+            admin.Post(M + "tbUserName", "Temp Tester", M + "btnOk", "Ok");
+            Assert.EndsWith("DestinationConfigPage.aspx", admin.Location.AbsolutePath);
+            Assert.Contains(">Temp Tester</option>", admin.Page);
         }
 
         [Fact]
